@@ -1,0 +1,470 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using System.Windows;
+using System;
+namespace AccountRecovery
+{
+    public class RecoverAccountViewModel : hCVgUp1yiVPWQGXIISD.RegisterViewModel
+    {
+        private Captcha.CaptchaImage captcha;
+        private string nextText;
+        private int pageIndex;
+        private System.Windows.Visibility backButtonVisibility;
+        private System.Collections.Generic.Stack<int> pageHistory;
+        private string userId;
+        private string randomCode;
+        private System.Windows.Input.ICommand nextCommand;
+        private System.Windows.Input.ICommand previewCommand;
+        private System.Windows.Input.ICommand newVerifyCodeCommand;
+        private bool checkPhone;
+        private bool checkEmail;
+        private System.Windows.Visibility emailVisibility;
+        private System.Windows.Visibility phoneVisibility;
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public RecoverAccountViewModel()
+        {
+            // The wizard starts on Account with an empty history, so Back starts hidden.
+            this.backButtonVisibility = System.Windows.Visibility.Collapsed;
+            this.pageHistory = new System.Collections.Generic.Stack<int>();
+            this.NextCommand = new vbu6tHGzA74SbiZE3KX.RelayCommand(new System.Func<System.Threading.Tasks.Task>(this.NextAsync));
+            this.NewVerifyCodeCommand = new vbu6tHGzA74SbiZE3KX.RelayCommand(new System.Action(this.RefreshRandomCode));
+            this.PreviewCommand = new vbu6tHGzA74SbiZE3KX.RelayCommand(new System.Action(this.GoBack));
+            // A 4-character captcha in mixed style, generated once here and again after each
+            // failed match or successful lookup.
+            this.captcha = new Captcha.CaptchaImage(4, Captcha.CaptchaImage.CaptchaStyle.Mixed);
+            this.RandomCode = this.captcha.GenerateText();
+            this.nextText = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.nextText);
+        }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void GoBack()
+        {
+            // Popping from an empty history is skipped, so an extra Back press does nothing.
+            if (this.pageHistory.Count > 0)
+            {
+                this.PageIndex = this.pageHistory.Pop();
+                // Returning to Account clears the shared VerifyCode field, so a server code typed
+                // later is not shown in the captcha box.
+                if (this.pageIndex == 0)
+                {
+                    this.VerifyCode = null;
+                }
+            }
+
+            // Back hides itself once the history is empty, which puts the button state back to how
+            // the constructor set it up.
+            if (this.pageHistory.Count == 0)
+            {
+                this.BackButtonVisibility = System.Windows.Visibility.Collapsed;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ShowContactMethod(bool useEmail)
+        {
+            if (useEmail)
+            {
+                this.CheckEmail = true;
+                this.PhoneVisibility = System.Windows.Visibility.Collapsed;
+                this.EmailVisibility = System.Windows.Visibility.Visible;
+            }
+            else
+            {
+                this.CheckPhone = true;
+                this.EmailVisibility = System.Windows.Visibility.Collapsed;
+                this.PhoneVisibility = System.Windows.Visibility.Visible;
+            }
+
+            base.wcoR1euWjV<System.Windows.Visibility>((System.Linq.Expressions.Expression<System.Func<System.Windows.Visibility>>)(() => this.EmailVisibility));
+            base.wcoR1euWjV<System.Windows.Visibility>((System.Linq.Expressions.Expression<System.Func<System.Windows.Visibility>>)(() => this.PhoneVisibility));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool ValidateCurrentStep()
+        {
+            yVrD9616PLUJPysEpw4.RecoverStep step = (yVrD9616PLUJPysEpw4.RecoverStep)this.pageIndex;
+            string error = null;
+            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Account)
+            {
+                if (string.IsNullOrEmpty(this.UserName))
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.loginName) +
+                        App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
+                }
+                else if (string.IsNullOrEmpty(this.VerifyCode))
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.verifyCode) +
+                        App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
+                }
+                else if (this.RandomCode != this.VerifyCode.ToUpper())
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.verifyCodeError);
+                    this.RefreshRandomCode();
+                }
+            }
+            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.ChooseMethod)
+            {
+                // ChooseMethod has no fields to check. It applies the chosen channel here so the
+                // Verify page shows the matching field.
+                this.ShowContactMethod(this.CheckEmail);
+            }
+            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.Verify)
+            {
+                if (this.CheckEmail)
+                {
+                    if (string.IsNullOrEmpty(this.Email))
+                    {
+                        error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.email) +
+                            App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
+                    }
+                }
+                else if (string.IsNullOrEmpty(this.TelPhone))
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.telPhone) +
+                        App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
+                }
+
+                // This check runs after the channel check and overwrites its error, so when both
+                // fail only the missing-code message is shown.
+                if (string.IsNullOrEmpty(this.VerifyCode))
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.verifyCode) +
+                        App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
+                }
+            }
+            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.ResetPassword)
+            {
+                if (string.IsNullOrEmpty(this.PassWord))
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.password) +
+                        App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
+                }
+                else if (this.PassWord.Length < 6)
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.passwordLessThan6Digits);
+                }
+                else if (this.PassWord != this.ConfirmPassword)
+                {
+                    error = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.passwordsDonotMatch);
+                }
+            }
+
+            // Errors here always come from the resolved UI strings above, so any non-empty text
+            // means failure.
+            bool valid = string.IsNullOrEmpty(error);
+            if (!valid)
+            {
+                Dialogs2.MessageBoxHelper.ShowError(error);
+            }
+
+            return valid;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private async System.Threading.Tasks.Task NextAsync()
+        {
+            yVrD9616PLUJPysEpw4.RecoverStep step = (yVrD9616PLUJPysEpw4.RecoverStep)this.pageIndex;
+            // Completed needs no checks or server call. Pressing Next here only closes the wizard.
+            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Completed)
+            {
+                this.Closed = true;
+                return;
+            }
+
+            // Local checks run before any request is made. A failure has already shown its
+            // message, so this only stops here.
+            if (!this.ValidateCurrentStep())
+            {
+                return;
+            }
+
+            string error = null;
+            // Pages advanced on success. It stays 1 unless only one contact channel is on file, in
+            // which case it becomes 2 so the ChooseMethod page is skipped.
+            int stepCount = 1;
+            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Account)
+            {
+                Arxsl7VktFMOJJxrHwN.ApiResult result = await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42694), (object)this.UserName);
+                error = result.xHXW0Ae29x();
+                if (!string.IsNullOrEmpty(((PYErTeVnvDZHCftaUs7.ActivityRecord)result).WXURRK9AIt()))
+                {
+                    R8Dbo0VE5bPkhv84bXP.AccountInfo account = KEk2Y5e79fyqnl8o7iO.FInwhke6yswZNGASHaO.UBPNjmIpcbt<R8Dbo0VE5bPkhv84bXP.AccountInfo>(((PYErTeVnvDZHCftaUs7.ActivityRecord)result).WXURRK9AIt());
+                    this.userId = account.iouL7kJXCB();
+                    this.Email = account.mHbLdCYxvX();
+                    this.TelPhone = account.QhLL4Qe1hi();
+                    // Email and TelPhone are raised by hand so the view picks up values that came
+                    // from the server.
+                    base.wcoR1euWjV<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.Email));
+                    base.wcoR1euWjV<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.TelPhone));
+                    if (string.IsNullOrEmpty(this.Email) && string.IsNullOrEmpty(this.TelPhone))
+                    {
+                        // The account has neither an email nor a phone to send a code to, so this
+                        // is reported as an error and the page does not advance.
+                        error = ResourceStrings.StringTable.dlkG5CVw4QA(42714);
+                    }
+                    else
+                    {
+                        if (!string.IsNullOrEmpty(this.Email) && !string.IsNullOrEmpty(this.TelPhone))
+                        {
+                            this.CheckEmail = true;
+                            base.wcoR1euWjV<bool>((System.Linq.Expressions.Expression<System.Func<bool>>)(() => this.CheckEmail));
+                            // Both channels exist, so the user goes to ChooseMethod with email
+                            // preselected.
+                            stepCount = 1;
+                        }
+                        else if (!string.IsNullOrEmpty(this.Email))
+                        {
+                            this.ShowContactMethod(true);
+                            // Only an email is on file, so there is nothing to choose: the email
+                            // field is shown and the index jumps two pages, straight to Verify.
+                            stepCount = 2;
+                        }
+                        else if (!string.IsNullOrEmpty(this.TelPhone))
+                        {
+                            this.ShowContactMethod(false);
+                            // Same for a phone-only account. Because only the starting index is
+                            // pushed, Back from Verify returns directly to Account.
+                            stepCount = 2;
+                        }
+
+                        // The same VerifyCode field is reused on the Verify page for the code the
+                        // server sends. The captcha is renewed and the entry cleared so the old
+                        // captcha text is not carried over.
+                        this.RefreshRandomCode();
+                        this.VerifyCode = null;
+                    }
+                }
+                else
+                {
+                    // An empty payload leaves no account to reset. Any error from the call is
+                    // shown below, and the page does not move.
+                    this.userId = null;
+                }
+            }
+            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.Verify)
+            {
+                gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest request = this.GetSendVerifyCodeModel();
+                // The entry is upper-cased the same way the captcha entry is compared. A null
+                // entry stays null.
+                request.S0KIiYjoE8(this.VerifyCode?.ToUpper());
+                error = (await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42758), (object)request)).xHXW0Ae29x();
+            }
+            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.ResetPassword)
+            {
+                TUBZr4V4Gegjdu6JLxR.ResetPasswordRequest resetRequest = new TUBZr4V4Gegjdu6JLxR.ResetPasswordRequest();
+                ((EPeYWEaD3wfy4o4naCA.IUserRequest)resetRequest).BkyIgNxTLt(this.userId);
+                resetRequest.fCJLMFqnEQ(this.PassWord);
+                error = (await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42804), (object)resetRequest)).xHXW0Ae29x();
+            }
+
+            // Any server error keeps the user on the current page, and the history is not changed.
+            if (!string.IsNullOrEmpty(error))
+            {
+                Dialogs2.MessageBoxHelper.ShowError(error);
+                return;
+            }
+
+            // The page being left is pushed before the index moves, so GoBack pops back to it even
+            // when stepCount skipped a page.
+            this.pageHistory.Push(this.PageIndex);
+            this.PageIndex = this.PageIndex + stepCount;
+            step = (yVrD9616PLUJPysEpw4.RecoverStep)this.pageIndex;
+            // Back is offered only on the middle pages. It stays hidden on Account, which has
+            // nothing to return to, and on Completed, once the password has been reset.
+            if (step > yVrD9616PLUJPysEpw4.RecoverStep.Account && step < yVrD9616PLUJPysEpw4.RecoverStep.Completed)
+            {
+                this.BackButtonVisibility = System.Windows.Visibility.Visible;
+            }
+            else
+            {
+                this.BackButtonVisibility = System.Windows.Visibility.Collapsed;
+            }
+
+            // On the final page the button shows the done text, and the next press closes the
+            // wizard instead of validating.
+            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Completed)
+            {
+                this.NextText = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.done);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void RefreshRandomCode()
+        {
+            this.RandomCode = this.captcha.GenerateText();
+            base.wcoR1euWjV<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.RandomCode));
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected override gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest GetSendVerifyCodeModel()
+        {
+            gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest request = new gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest();
+            if (this.CheckEmail)
+            {
+                request.TsPIaaNjrZ(this.Email);
+                request.DSmISm4paP(1);
+            }
+            else
+            {
+                request.TsPIaaNjrZ(this.TelPhone);
+                request.DSmISm4paP(2);
+            }
+
+            request.af8IwRhDp1(true);
+            request.vfqIONh52i(2);
+            return request;
+        }
+
+        public string RandomCode
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.randomCode;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.randomCode = value;
+            }
+        }
+        public System.Windows.Input.ICommand NextCommand
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.nextCommand;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.nextCommand = value;
+            }
+        }
+        public System.Windows.Input.ICommand PreviewCommand
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.previewCommand;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.previewCommand = value;
+            }
+        }
+        public System.Windows.Input.ICommand NewVerifyCodeCommand
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.newVerifyCodeCommand;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.newVerifyCodeCommand = value;
+            }
+        }
+        public int PageIndex
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.pageIndex;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                // Raises the page change that drives which page the view shows.
+                this.pageIndex = value;
+                base.S5hR8dVEcL(ResourceStrings.StringTable.dlkG5CVw4QA(28256));
+            }
+        }
+
+        public bool CheckPhone
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.checkPhone;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.checkPhone = value;
+            }
+        }
+        public bool CheckEmail
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.checkEmail;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.checkEmail = value;
+            }
+        }
+        public System.Windows.Visibility EmailVisibility
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.emailVisibility;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.emailVisibility = value;
+            }
+        }
+        public System.Windows.Visibility PhoneVisibility
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.phoneVisibility;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.phoneVisibility = value;
+            }
+        }
+
+        public System.Windows.Visibility BackButtonVisibility
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.backButtonVisibility;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.backButtonVisibility = value;
+                base.S5hR8dVEcL(ResourceStrings.StringTable.dlkG5CVw4QA(28278));
+            }
+        }
+
+        public string NextText
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.nextText;
+            }
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            set
+            {
+                this.nextText = value;
+                base.S5hR8dVEcL(ResourceStrings.StringTable.dlkG5CVw4QA(28322));
+            }
+        }
+    }
+}

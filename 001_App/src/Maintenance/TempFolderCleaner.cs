@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using ShellIntegration;
+using iwV34l5WNkOPoR4Hgy7;
+using Permissions2;
+using VisualEffects;
+
+namespace Maintenance;
+
+internal class TempFolderCleaner
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void DeleteTempFolder()
+	{
+		// Either source of the flag is enough to run the registrar call below.
+		bool flag = zLLcPl5vUen5qyn5DAW.vvFNhQGeNWa();
+		if (PermissionChecks.IsTrialAllowed())
+		{
+			flag = true;
+		}
+		if (flag)
+		{
+			ContextMenuRegistrar.jBRkrDAY9b(true, true);
+		}
+		// Any failure to delete is swallowed, so shutdown goes on even if the folder is missing,
+		// in use or not empty.
+		try
+		{
+			// Directory.Delete without the recursive flag only removes an empty folder.
+			Directory.Delete(EffectState.GetEffectSettings().aZPGz1RIOU()[0]);
+		}
+		catch (Exception)
+		{
+		}
+	}
+}

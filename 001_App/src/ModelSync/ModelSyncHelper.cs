@@ -1,0 +1,138 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows;
+using Comparison;
+using Dialogs2;
+using EEeKSnCDTQCZjyX3Em0;
+using nIi4PlFjaGT5hFRQvtM;
+using ResourceHelper;
+using ResourceStrings;
+using ShellIntegration;
+using ShortcutCommands;
+using uCFXSnt37Lor2VZ5Cqy;
+using VuCS9OKDlQPBTX2KFWH;
+using wKouCwFe00kMJWKenHD;
+using wpTjfOayaLnWXqdsoqM;
+
+namespace ModelSync
+{
+    /// <summary>
+    /// Applies a settings model to the shell: menu options, theme files and error reporting.
+    /// </summary>
+    internal class ModelSyncHelper
+    {
+        /// <summary>
+        /// Async void, so callers cannot await it and exceptions are not returned to them. All four
+        /// menu flags are passed as set values, so every option is applied whether or not it
+        /// changed.
+        /// </summary>
+        public static async void SyncModelAsync(SettingsModel currentModel)
+        {
+            await ContextMenuRegistrar.ApplyMenuOptionsAsync(new bool?(currentModel.BtLNZJNwPxO()), new bool?(currentModel.nofNZ1I7GKp()), new bool?(currentModel.wd3NZyq045b()), new bool?(currentModel.VRKNZxJFwZp()), null);
+            string str1 = ShortcutCommands.CommandRegistry.qRadaXaJfi(currentModel.BQbNZT8hjfA());
+            ModelSnapshot str = currentModel.F07NZcx22Xq();
+            ThemeLoader.LoadThemeFile(str.b4rNNAxtHOH(), str.nPoNNM7t2CG());
+            StringBuilder stringBuilder = new StringBuilder();
+            if (!string.IsNullOrEmpty(str1))
+                stringBuilder.AppendLine(str1);
+            string message = stringBuilder.ToString();
+            if (!string.IsNullOrEmpty(message))
+                MessageBoxHelper.ShowError(message);
+        }
+
+        /// <summary>
+        /// Only settings that differ from configModel are sent; unchanged flags stay null. The
+        /// result is whatever the menu registrar returns.
+        /// </summary>
+        public static async Task<bool> CompareModelsAsync(SettingsModel configModel, SettingsModel currentModel)
+        {
+            ModelSyncHelper.UpdateThemeIfChanged(configModel, currentModel);
+            ModelSyncHelper.UpdateFallbackThemeIfChanged(configModel, currentModel);
+            string message1 = CommandRegistry.qRadaXaJfi(currentModel.BQbNZT8hjfA());
+            if (!string.IsNullOrEmpty(message1))
+                MessageBoxHelper.ShowError(message1);
+            bool? wallpaper = new bool?();
+            bool? transparency = new bool?();
+            bool? colors = new bool?();
+            bool? matchModeOnly = new bool?();
+            // Both keys exist up front, so items can be added by their boolean value without a
+            // lookup check.
+            Dictionary<bool, List<string>> dictionary = new Dictionary<bool, List<string>>()
+            {
+                { true, new List<string>() },
+                { false, new List<string>() }
+            };
+            bool? nullable;
+            if (configModel.VRKNZxJFwZp() != currentModel.VRKNZxJFwZp())
+            {
+                nullable = new bool?(currentModel.VRKNZxJFwZp());
+                wallpaper = nullable;
+            }
+            if (configModel.BtLNZJNwPxO() != currentModel.BtLNZJNwPxO())
+            {
+                nullable = new bool?(currentModel.BtLNZJNwPxO());
+                transparency = nullable;
+            }
+            if (configModel.nofNZ1I7GKp() != currentModel.nofNZ1I7GKp())
+            {
+                nullable = new bool?(currentModel.nofNZ1I7GKp());
+                colors = nullable;
+            }
+            if (configModel.wd3NZyq045b() != currentModel.wd3NZyq045b())
+            {
+                nullable = new bool?(currentModel.wd3NZyq045b());
+                matchModeOnly = nullable;
+            }
+            // Only items present in currentModel but not in configModel are sent, matched on both
+            // fields. An item whose flag flipped counts as new and goes under its new key.
+            if (currentModel.I08NZpq3RfN())
+            {
+                // The list is built before the loop, so the dictionary is filled from a finished
+                // set.
+                foreach (IconItemView item in currentModel.EvMNZq2PE1X().Except<IconItemView>(configModel.EvMNZq2PE1X(), new DelegateComparer<IconItemView>((x, y) => x.IC5Nn8vn7cR() == y.IC5Nn8vn7cR() && x.vYyNnKkrIgw() == y.vYyNnKkrIgw())).ToList<IconItemView>())
+                    dictionary[item.vYyNnKkrIgw()].Add(item.IC5Nn8vn7cR());
+            }
+            return await ShellIntegration.ContextMenuRegistrar.ApplyMenuOptionsAsync(transparency, colors, matchModeOnly, wallpaper, dictionary);
+        }
+
+        private static void UpdateThemeIfChanged(SettingsModel configModel, SettingsModel currentModel)
+        {
+            // Reloads only when this value differs, so an unchanged theme is not loaded again.
+            if (((FontSizeItem)configModel.F07NZcx22Xq()).B2uNyBk9kaP() != ((FontSizeItem)currentModel.F07NZcx22Xq()).B2uNyBk9kaP())
+            {
+                ModelSnapshot snapshot = currentModel.F07NZcx22Xq();
+                ThemeLoader.LoadThemeFile(snapshot.b4rNNAxtHOH(), snapshot.nPoNNM7t2CG());
+            }
+        }
+
+        private static void UpdateFallbackThemeIfChanged(SettingsModel configModel, SettingsModel currentModel)
+        {
+            if (configModel.ClENZO3Q4ri().B2uNyBk9kaP() != currentModel.ClENZO3Q4ri().B2uNyBk9kaP())
+                ThemeLoader.LoadFallbackTheme(currentModel.ClENZO3Q4ri().B2uNyBk9kaP());
+        }
+
+        /// <summary>
+        /// With askUser false the reset runs without a prompt. An empty or null message falls back
+        /// to the localized default text.
+        /// </summary>
+        public static void ConfirmAndReset(bool askUser = true, string message = null)
+        {
+            bool flag = true;
+            if (askUser)
+            {
+                if (string.IsNullOrEmpty(message))
+                    message = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.sysExplorerReset);
+                // Only an explicit No cancels; any other result goes ahead with the reset.
+                if (MessageBoxHelper.P88Ga36vAXU(message) == MessageBoxResult.No)
+                    flag = false;
+            }
+            if (!flag)
+                return;
+            L6aWA0tINPRftknbG2W.QjlNwPUOCpS();
+        }
+
+        internal static void ShowNotice() => VuCS9OKDlQPBTX2KFWH.ConfigStore.zmlUGCxQTM(StringTable.dlkG5CVw4QA(14476), "");
+    }
+}

@@ -1,0 +1,15 @@
+namespace Startup
+{
+    /// <summary>
+    /// Interaction logic for StartupWindow.xaml
+    /// </summary>
+    public partial class StartupWindow
+    {
+        public StartupWindow()
+        {
+            InitializeComponent();
+            // A new view model per window, so no recovery state carries over between openings.
+            DataContext = new AccountRecovery.RecoverAccountViewModel();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Runtime.CompilerServices;
+using System.Windows.Controls;
+using ValidationRules;
+using ValidationRegistryStore;
+
+namespace Validators
+{
+	public class ErrorMessageValidationRule : ValidationRuleBase
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public override ValidationResult Validate(object value)
+		{
+			string key = ErrorTag;
+			string strToRet = null;
+			// A null ErrorTag makes ContainsKey throw; a tag present in the map makes the field
+			// invalid, with that entry as the message.
+			bool isvalid = ValidationRegistry.GetMessages().ContainsKey(key);
+			if (isvalid)
+			{
+				strToRet = ValidationRegistry.GetMessages()[key];
+			}
+			return new ValidationResult(!isvalid, strToRet);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Bootstrap
+{
+	/// <summary>
+	/// Holds no members.
+	/// </summary>
+	public class BootstrapHelper
+	{
+	}
+}

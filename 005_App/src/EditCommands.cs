@@ -1,0 +1,1 @@
+using System;using System.ComponentModel;using System.Text;using System.Collections;using System.Collections.Generic;using System.Runtime.CompilerServices;using System.Runtime.InteropServices;using System.IO; namespace EditCommands{public enum PropertyKind{Cut=3,Copy=4,Paste=5,}}

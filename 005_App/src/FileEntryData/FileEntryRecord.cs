@@ -1,0 +1,21 @@
+using System.Runtime.InteropServices;
+
+namespace FileEntryData
+{
+    /// <summary>
+    /// Unicode layout with the file name as an inline fixed buffer of 100 characters.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct FileEntryRecord
+    {
+        public uint Size;
+        public uint Flags;
+        public uint Attributes;
+        /// <summary>
+        /// ByValTStr sizes a 100-character inline field even though the managed type is a single
+        /// char.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
+        public char FileName;
+    }
+}

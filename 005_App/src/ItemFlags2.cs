@@ -1,0 +1,1 @@
+using System;using System.ComponentModel;using System.Text;using System.Collections;using System.Collections.Generic;using System.Runtime.CompilerServices;using System.Runtime.InteropServices;using System.IO; namespace ItemFlags2{[global::System.Flags]public enum ColumnFlags:int{None=0x0,Hidden=0x100,Extended=0x40,}}

@@ -1,0 +1,1 @@
+using System;using System.ComponentModel;using System.Text;using System.Collections;using System.Collections.Generic;using System.Runtime.CompilerServices;using System.Runtime.InteropServices;using System.IO; namespace ItemVisibility2{[global::System.Flags]public enum ItemFlags:int{None=0x0,Hidden=0x80000,}}

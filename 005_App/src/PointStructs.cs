@@ -1,0 +1,1 @@
+using System;using System.ComponentModel;using System.Text;using System.Collections;using System.Collections.Generic;using System.Runtime.CompilerServices;using System.Runtime.InteropServices;using System.IO; namespace PointStructs{public struct ItemEntry{public uint X;public uint Y;}}

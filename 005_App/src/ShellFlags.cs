@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// Flags enum. Disabled is 0, so it cannot be tested with HasFlag. Compare for equality instead.
+/// </summary>
+[Flags]
+public enum ShellFlags
+{
+    Disabled = 0,
+    File = 4
+}

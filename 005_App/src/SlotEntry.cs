@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Field order fixes the native layout, so keep it.
+/// </summary>
+[StructLayout(LayoutKind.Sequential)]
+struct SlotEntry
+{
+    internal ColumnAlignment Key;
+    internal int Slot;
+    internal ItemOwner Owner;
+}

@@ -1,0 +1,1 @@
+using System;using System.ComponentModel;using System.Text;using System.Collections;using System.Collections.Generic;using System.Runtime.CompilerServices;using System.Runtime.InteropServices;using System.IO; namespace MsyNIbcZHZG2vIOntmd{public struct UintBuffer{[MarshalAs(UnmanagedType.ByValArray,SizeConst=6)]public uint[]Values;}}
