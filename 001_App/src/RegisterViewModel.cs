@@ -1,3 +1,4 @@
+using ResourceStrings;
 using App.Text;
 using Localization2;
 using System;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Channels;
-using Strings;
+using ResourceStrings;
 
 namespace MessageBus
 {

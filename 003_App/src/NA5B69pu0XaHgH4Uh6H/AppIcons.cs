@@ -1,3 +1,4 @@
+using ResourceStrings;
 using System;
 using System.Collections.Generic;
 using System.IO;
