@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ColorModels;
 
 namespace ColorNames;
 
@@ -34,12 +35,12 @@ public class NearestColorFinder
         namedColors = new List<NamedColor>();
         customColors = new List<NamedColor>();
         NamedColor black = new NamedColor();
-        black.mCqN8fljV8P("black");
-        black.egFN8BhlvOH(Color.Black);
+        black.Name = "black";
+        black.SetColor(Color.Black);
         customColors.Add(black);
         NamedColor white = new NamedColor();
-        white.mCqN8fljV8P("white");
-        white.egFN8BhlvOH(Color.White);
+        white.Name = "white";
+        white.SetColor(Color.White);
         customColors.Add(white);
         PropertyInfo[] properties = typeof(Color).GetProperties();
         foreach (PropertyInfo propertyInfo in properties)
@@ -48,12 +49,12 @@ public class NearestColorFinder
             {
                 Color color = (Color)propertyInfo.GetValue(null, null);
                 NamedColor namedColor = new NamedColor();
-                namedColor.mCqN8fljV8P(propertyInfo.Name);
-                namedColor.egFN8BhlvOH(color);
+                namedColor.Name = propertyInfo.Name;
+                namedColor.SetColor(color);
                 // Skips names containing "darker" or "lighter" so they cannot collide with the
                 // shade tags added in GetNearestName, and skips colours already in the custom
                 // list.
-                if (!IsShadeName(namedColor.lk1N8e5U0En()) && !ContainsColor(namedColor))
+                if (!IsShadeName(namedColor.Name) && !ContainsColor(namedColor))
                 {
                     namedColors.Add(namedColor);
                 }
@@ -64,8 +65,8 @@ public class NearestColorFinder
     public string GetColorName(Color color)
     {
         NamedColor namedColor = new NamedColor();
-        namedColor.mCqN8fljV8P("");
-        namedColor.egFN8BhlvOH(color);
+        namedColor.Name = "";
+        namedColor.SetColor(color);
         return GetNearestName(namedColor);
     }
 
@@ -74,9 +75,9 @@ public class NearestColorFinder
         // Exact black or white returns its custom name before any distance search.
         foreach (NamedColor item in GetCustomColors())
         {
-            if (NamedColor.F9KN8MKtbqa(color, item))
+            if (NamedColor.IsSameColor(color, item))
             {
-                return item.lk1N8e5U0En();
+                return item.Name;
             }
         }
         ColorMatch match = FindNearest(color);
@@ -84,16 +85,16 @@ public class NearestColorFinder
         // Signed sum of channel differences, nearest minus input. Example: input (100,100,100)
         // against nearest (128,128,128) gives 84, which is over 30, so the result is tagged
         // "lighter".
-        double num = (double)nearest.QFHN83hq1aM().R - (double)color.QFHN83hq1aM().R + ((double)nearest.QFHN83hq1aM().G - (double)color.QFHN83hq1aM().G) + ((double)nearest.QFHN83hq1aM().B - (double)color.QFHN83hq1aM().B);
+        double num = (double)nearest.GetColor().R - (double)color.GetColor().R + ((double)nearest.GetColor().G - (double)color.GetColor().G) + ((double)nearest.GetColor().B - (double)color.GetColor().B);
         if (num < -30.0)
         {
-            return string.Format("-{0}({1})", "darker", nearest.lk1N8e5U0En());
+            return string.Format("-{0}({1})", "darker", nearest.Name);
         }
         if (num > 30.0)
         {
-            return string.Format("-{0}({1})", "lighter", nearest.lk1N8e5U0En());
+            return string.Format("-{0}({1})", "lighter", nearest.Name);
         }
-        return nearest.lk1N8e5U0En();
+        return nearest.Name;
     }
 
     private ColorMatch FindNearest(NamedColor color)
@@ -108,8 +109,8 @@ public class NearestColorFinder
         // placeholder.
         double num = MaxDistance + 1.0;
         NamedColor nearest = new NamedColor();
-        nearest.mCqN8fljV8P("black");
-        nearest.egFN8BhlvOH(Color.Black);
+        nearest.Name = "black";
+        nearest.SetColor(Color.Black);
         foreach (NamedColor item in namedColors)
         {
             double num2 = GetDistance(item, color);
@@ -136,14 +137,14 @@ public class NearestColorFinder
     private static double GetDistance(NamedColor first, NamedColor second)
     {
         // Euclidean distance in RGB space, ranging from 0 to MaxDistance; alpha is ignored.
-        return Math.Sqrt(Square(second.QFHN83hq1aM().R - first.QFHN83hq1aM().R) + Square(second.QFHN83hq1aM().G - first.QFHN83hq1aM().G) + Square(second.QFHN83hq1aM().B - first.QFHN83hq1aM().B));
+        return Math.Sqrt(Square(second.GetColor().R - first.GetColor().R) + Square(second.GetColor().G - first.GetColor().G) + Square(second.GetColor().B - first.GetColor().B));
     }
 
     public bool ContainsColor(NamedColor color)
     {
         foreach (NamedColor item in GetCustomColors())
         {
-            if (NamedColor.F9KN8MKtbqa(item, color))
+            if (NamedColor.IsSameColor(item, color))
             {
                 return true;
             }
