@@ -165,7 +165,7 @@ public class ItemImageConverter
         {
             return image;
         }
-        image = BitmapSourceFactory.Create(ColorBitmapPainter.Paint(bitmap, color));
+        image = BitmapSourceFactory.Create(ImageFilters.BitmapColorizer.Tint(bitmap, color));
         return image;
     }
 

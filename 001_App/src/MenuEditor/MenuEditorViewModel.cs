@@ -163,7 +163,7 @@ namespace MenuEditor
             // This compares before Copy, because Copy overwrites the stored Index with the
             // requested one and the difference would be lost.
             bool updateIndex = index != _currentSelectedMenu.Index;
-            MenuIconMapper.Copy(CurrentMenu, _currentSelectedMenu);
+            MenuIconMapper.CopySystemMenuItem(CurrentMenu, _currentSelectedMenu);
 
             // A preset picked from the icon groups wins over the colour or path copied from the
             // form, and the image is raised again so the tree redraws.
@@ -369,7 +369,7 @@ namespace MenuEditor
             }
             _currentSelectedMenu = menu;
             ChangeRigthMenu(menu);
-            MenuIconMapper.Copy(menu, CurrentMenu);
+            MenuIconMapper.CopySystemMenuItem(menu, CurrentMenu);
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace MenuEditor2
                     GroupStyleType = item.GetGroupStyleType(), 
                     IsExpanded = true ,
                 };
-                subItem.SetParentParameters(root);
+                subItem.SetParent(root);
                 subItem.Index = i;
                 MenuGroup childItem = subItem;
                 root.Children.Add(childItem);
@@ -360,7 +360,7 @@ namespace MenuEditor2
                 newItemIndex = newItemIndex + 1;
             }
             newItem.Index = newItemIndex;
-            newItem.SetParentParameters(parentItem);
+            newItem.SetParent(parentItem);
             newItem.IsSelected = true;
             if (newItem.Children is null)
             {

@@ -151,7 +151,7 @@ namespace MenuIcons
                     baseBitmap = BitmapFactory.CreateDefault();
                 }
 
-                result = ColorBitmapPainter.Paint(baseBitmap, color);
+                result = ImageFilters.BitmapColorizer.Tint(baseBitmap, color);
             }
 
             return result;

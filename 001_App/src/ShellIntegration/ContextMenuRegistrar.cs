@@ -305,6 +305,16 @@ namespace ShellIntegration
             return await ExecuteAsync(PromptService.BuildOverlayArgs(paths, type, styleName));
         }
 
+        internal static Task<bool> ApplyIcon(List<string> paths, IconType2 type, string styleName) => ApplyTypedStyleAsync(paths, type, styleName);
+
+        internal static Task<bool> ApplyIconAsync(IEnumerable<string> paths, string style, string styleName) => ApplyStyleAsync(paths, style, styleName);
+
+        public static Task<bool> SettingsToolOneSett(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
+
+        public static Task<bool> jBRkrDAY9b(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
+
+        public static Task<bool> Register(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
+
         /// <summary>
         /// 功能：将请求发送给 Elevated Module 执行
         /// </summary>

@@ -262,7 +262,7 @@ namespace CyneBex.IconEditor
                 {
                     // The parent link is set before the entry is added, so a later Edit can find
                     // it through GetParent.
-                    info.SetParentMenuInfo(viewModel.SelectGroup);
+                    info.SetParent(viewModel.SelectGroup);
                     viewModel.SelectGroup.Children.Add(info);
                 }
             }

@@ -45,9 +45,9 @@ namespace CyneBex.Common.Models
                     // Non-group data falls back to the source ListBox's DataContext; any other
                     // element or context passes null.
                     if (src == null)
-                        tar.ConfigureChildColors((dropInfo.GetSourceElement() as System.Windows.Controls.ListBox)?.DataContext as MenuGroup);
+                        tar.SetParent((dropInfo.GetSourceElement() as System.Windows.Controls.ListBox)?.DataContext as MenuGroup);
                     else
-                        tar.ConfigureChildColors(src.GetParent());
+                        tar.SetParent(src.GetParent());
                 }
             }
 

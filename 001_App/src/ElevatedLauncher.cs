@@ -1,0 +1,24 @@
+using System.IO;
+using System.Diagnostics;
+
+/// <summary>
+/// Starts a helper program with its arguments, elevated ("runas") when asked.
+/// </summary>
+public static class ElevatedLauncher
+{
+    public static Process Launch(string fileName, string arguments, bool admin)
+    {
+        ProcessStartInfo startInfo = new ProcessStartInfo(fileName, arguments)
+        {
+            UseShellExecute = true,
+            WorkingDirectory = Path.GetDirectoryName(fileName)
+        };
+        if (admin)
+        {
+            startInfo.Verb = "runas";
+        }
+        return Process.Start(startInfo);
+    }
+
+    public static Process Start(string fileName, string arguments, bool admin) => Launch(fileName, arguments, admin);
+}

@@ -1,0 +1,20 @@
+using System.Diagnostics;
+
+namespace ShellIntegration
+{
+    /// <summary>
+    /// What a style request needs before it is sent: Explorer, which shows and refreshes the styled
+    /// folders, must be running.
+    /// </summary>
+    internal static class PrerequisiteChecker
+    {
+        internal static string Validate()
+        {
+            if (Process.GetProcessesByName("explorer").Length == 0)
+            {
+                return "Windows Explorer is not running.";
+            }
+            return null;
+        }
+    }
+}
