@@ -1,0 +1,14 @@
+using System;
+using System.Drawing;
+using System.IO;
+
+/// <summary>
+/// Base bitmaps for coloured icons.
+/// </summary>
+public static class BitmapFactory
+{
+    /// <summary>
+    /// The Windows folder icon, which colour styles are painted onto.
+    /// </summary>
+    public static Bitmap CreateDefault() => IconExtractor.ToBitmap(IconExtractor.ExtractIcon(Path.Combine(Environment.SystemDirectory, "shell32.dll"), 3));
+}

@@ -1,0 +1,50 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+/// <summary>
+/// Turns System.Drawing bitmaps and icons into WPF image sources.
+/// </summary>
+public static class BitmapSourceFactory
+{
+    public static ImageSource ToImageSource(Bitmap bitmap)
+    {
+        if (bitmap == null)
+        {
+            return null;
+        }
+        using (MemoryStream stream = new MemoryStream())
+        {
+            bitmap.Save(stream, ImageFormat.Png);
+            stream.Position = 0;
+            BitmapImage image = new BitmapImage();
+            image.BeginInit();
+            image.CacheOption = BitmapCacheOption.OnLoad;
+            image.StreamSource = stream;
+            image.EndInit();
+            image.Freeze();
+            return image;
+        }
+    }
+
+    /// <summary>
+    /// The icon a program file shows in Explorer.
+    /// </summary>
+    public static Bitmap LoadExecutableIcon(string path, bool large)
+    {
+        if (!File.Exists(path))
+        {
+            return null;
+        }
+        using (Icon icon = Icon.ExtractAssociatedIcon(path))
+        {
+            if (icon == null)
+            {
+                return null;
+            }
+            return large ? icon.ToBitmap() : new Bitmap(icon.ToBitmap(), 16, 16);
+        }
+    }
+}

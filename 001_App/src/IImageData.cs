@@ -1,0 +1,9 @@
+using System.Drawing;
+
+/// <summary>
+/// An icon read from a file.
+/// </summary>
+public interface IImageData
+{
+    Icon getIcon();
+}
