@@ -29,6 +29,35 @@ public static class BitmapSourceFactory
         }
     }
 
+    public static ImageSource Create(Bitmap bitmap) => ToImageSource(bitmap);
+
+    public static ImageSource Create(Stream stream)
+    {
+        if (stream == null)
+        {
+            return null;
+        }
+        using (stream)
+        {
+            return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+        }
+    }
+
+    /// <summary>
+    /// Renders SVG text; null text gives no image.
+    /// </summary>
+    public static ImageSource LoadSVG(string svg)
+    {
+        if (svg == null)
+        {
+            return null;
+        }
+        using (Bitmap bitmap = Svg.SvgDocument.FromSvg<Svg.SvgDocument>(svg).Draw())
+        {
+            return ToImageSource(bitmap);
+        }
+    }
+
     /// <summary>
     /// The icon a program file shows in Explorer.
     /// </summary>

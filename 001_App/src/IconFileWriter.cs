@@ -18,6 +18,19 @@ public static class IconFileWriter
     }
 
     /// <summary>
+    /// Writes the bytes to the file; null writes nothing.
+    /// </summary>
+    public static void Write(byte[] data, string path)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllBytes(path, data);
+    }
+
+    /// <summary>
     /// Writes the icon; a null icon writes nothing.
     /// </summary>
     public static void SaveIcon(Icon icon, string path)
@@ -30,6 +43,36 @@ public static class IconFileWriter
         using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
         {
             icon.Save(stream);
+        }
+    }
+
+    /// <summary>
+    /// Writes the bitmap (at most 256 by 256) as a one-image icon file holding PNG data.
+    /// </summary>
+    public static void SaveBitmapAsIcon(Bitmap bitmap, string path)
+    {
+        byte[] png;
+        using (MemoryStream memory = new MemoryStream())
+        {
+            bitmap.Save(memory, System.Drawing.Imaging.ImageFormat.Png);
+            png = memory.ToArray();
+        }
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (BinaryWriter writer = new BinaryWriter(new FileStream(path, FileMode.Create, FileAccess.Write)))
+        {
+            writer.Write((short)0);
+            writer.Write((short)1);
+            writer.Write((short)1);
+            // Width and height 0 stand for 256.
+            writer.Write((byte)(bitmap.Width >= 256 ? 0 : bitmap.Width));
+            writer.Write((byte)(bitmap.Height >= 256 ? 0 : bitmap.Height));
+            writer.Write((byte)0);
+            writer.Write((byte)0);
+            writer.Write((short)1);
+            writer.Write((short)32);
+            writer.Write(png.Length);
+            writer.Write(6 + 16);
+            writer.Write(png);
         }
     }
 

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 using EIDVvBVeKCXYsd6FIaZ;
-using vbu6tHGzA74SbiZE3KX;
 using DialogViewModels;
 using System.Runtime.CompilerServices;
 
@@ -36,7 +35,7 @@ namespace DialogViewModels
                 _Closed = value;
                 // Change notification is raised on every set, even when the value does not change,
                 // so a listener may see true twice.
-                S5hR8dVEcL(nameof(Closed));
+                RaisePropertyChanged(nameof(Closed));
 
             }
         }

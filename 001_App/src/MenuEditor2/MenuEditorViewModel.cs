@@ -4,6 +4,7 @@ using App.Text;
 using bMyytptVGlwnB2geQy9;
 using CyneBex.Common.Models;
 using CyneBex.ViewModel;
+using OwnerDragHandler = CyneBex.ViewModel.OwnerDragHandler;
 using Dialogs2;
 using EIDVvBVeKCXYsd6FIaZ;
 using F4wSOSFQPTwRE5tmKSx;
