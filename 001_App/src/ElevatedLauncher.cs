@@ -2,7 +2,8 @@ using System.IO;
 using System.Diagnostics;
 
 /// <summary>
-/// Starts a helper program with its arguments, elevated ("runas") when asked.
+/// Starts a helper program with its arguments; elevated ("runas", through the shell) when asked,
+/// otherwise directly.
 /// </summary>
 public static class ElevatedLauncher
 {
@@ -10,7 +11,7 @@ public static class ElevatedLauncher
     {
         ProcessStartInfo startInfo = new ProcessStartInfo(fileName, arguments)
         {
-            UseShellExecute = true,
+            UseShellExecute = admin,
             WorkingDirectory = Path.GetDirectoryName(fileName)
         };
         if (admin)
