@@ -1,0 +1,8 @@
+namespace Channels
+{
+	public enum ChannelMode
+	{
+		None,
+		Default
+	}
+}
