@@ -1,17 +1,10 @@
 using CyneBex.Common.Models;
-using DfYDa2SJaVco9eZYlj2;
-using LlfU9s4C1Y9JNUujU0D;
 using AppInfo;
 using Newtonsoft.Json;
 using Sys = global::System;
 using Runtime = global::System.Runtime;
 using System.Collections.Generic;
 using A1HvAP9jr9DE4kCwGUx;
-using hUPt1K9JFddUS2EHivo;
-using RylA3tKVJNQCbruH834;
-using SOB3cAOSBTnLkkPtT4E;
-using tEyDf2O4eV71PZ9edEC;
-using rClJa8ONv4Vyf9QFAt6;
 
 namespace A1HvAP9jr9DE4kCwGUx;
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using System.Windows;
+using AppSettings = SettingsModels.UserSettings;
 
 namespace DbTJXspSkYRBeJicB2n
 {

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using SystemSettingModels;
+using SystemSettings = A1HvAP9jr9DE4kCwGUx.AppConfig;
 using OtherSettingModels;
 using DebugSettingModels;
 

@@ -1,0 +1,9 @@
+namespace CyneBex.Common.Models
+{
+	public class FileIconItem
+	{
+		public string Id { get; set; }
+
+		public string Name { get; set; }
+	}
+}

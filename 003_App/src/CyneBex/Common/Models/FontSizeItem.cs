@@ -1,0 +1,11 @@
+namespace CyneBex.Common.Models
+{
+	public class FontSizeItem
+	{
+		public string Id { get; set; }
+
+		public string Name { get; set; }
+
+		public string Values { get; set; }
+	}
+}

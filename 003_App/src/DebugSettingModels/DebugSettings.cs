@@ -1,0 +1,6 @@
+namespace DebugSettingModels
+{
+	public class DebugSettings
+	{
+	}
+}

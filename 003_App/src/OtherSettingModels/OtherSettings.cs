@@ -1,0 +1,6 @@
+namespace OtherSettingModels
+{
+	public class OtherSettings
+	{
+	}
+}
