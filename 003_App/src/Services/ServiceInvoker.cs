@@ -175,7 +175,7 @@ namespace Services
 				modelAppEncrypt.SysMAC = SystemInfoProvider.GetSystemInfo().GetMacAddress();
 				// Device id is the whole system info object serialized to JSON.
 				modelAppEncrypt.SysDeviceId = JsonHelper.Serialize(SystemInfoProvider.GetSystemInfo());
-				modelAppEncrypt.Language = Settings.SettingsManager.Load().SystemSetting?.SelectLanguageItem?.Name;
+				modelAppEncrypt.Language = DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings().SystemSetting?.SelectLanguageItem?.Name;
 				// A user id already set by the caller is kept; otherwise the current session user
 				// is used, or null.
 				if (string.IsNullOrEmpty(modelAppEncrypt.AppUserId))
