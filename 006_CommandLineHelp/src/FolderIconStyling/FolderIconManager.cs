@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Bootstrap;
+using CF6VfwpzEpsf6RpTbHi;
 using ColorItems;
 using CyneBex.Icons;
 using CyneBex.Shell;
@@ -16,8 +17,11 @@ using FileBatch;
 using FileGroupingApp;
 using FolderMaintenance;
 using FolderSyncApp;
+using ItemArguments;
 using LoggingApp;
 using ProcessRelaunch;
+using r1SJAy0m7NIttsQCgJD;
+using RBIASwnXBVBV0Qwno7q;
 using ReportingApp;
 using ShortcutItems;
 
@@ -329,7 +333,7 @@ namespace FolderIconStyling
                     }
                     else
                     {
-                        result = ItemBatchService.ChangeColorForFolder(folderPaths, color.Value, styleName);
+                        result = ItemBatchService.CreateItemsWithColor(folderPaths, color.Value, styleName);
                     }
                     // Deleting with 1000 runs after the styling call inside the same task, so it
                     // always follows it.

@@ -12,7 +12,7 @@ using FolderIcons;
 using FolderIconStyling;
 using ItemArguments;
 using ItemDescriptions;
-using ItemKinds;
+using RBIASwnXBVBV0Qwno7q;
 using Scheduling;
 using SettingsStore;
 using ShellLinks;

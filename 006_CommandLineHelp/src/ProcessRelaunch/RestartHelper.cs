@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
 using AppStartup;
-using ArgumentEncoding;
 using Arguments;
 using DriveChecks;
 using Elevation;

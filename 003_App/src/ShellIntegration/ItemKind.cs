@@ -1,0 +1,8 @@
+namespace ShellIntegration
+{
+    public enum ItemKind
+    {
+        Error = 1,
+        Unregistered = 2,
+    }
+}

@@ -1,0 +1,9 @@
+using SettingsStore;
+
+namespace CyneBex.Common.Managers
+{
+    public class ConfigInfo
+    {
+        public static AppSettings GetInstance() => AppSettings.GetInstance();
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyneBex.Icons
+{
+    public enum BasicSize
+    {
+        SIZE_256 = 256,
+    }
+}

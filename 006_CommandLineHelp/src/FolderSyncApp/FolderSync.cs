@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Drawing;
+using ColorItems;
+using FolderIconStyling;
+using Microsoft.Win32;
+using RBIASwnXBVBV0Qwno7q;
+using ShellNotifications;
+using ShortcutItems;
+
+namespace FolderSyncApp
+{
+    /// <summary>
+    /// Drive icons: Explorer shows the icon named under DriveIcons\&lt;letter&gt;\DefaultIcon.
+    /// </summary>
+    public class FolderSync
+    {
+        private const string DriveIcons = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\DriveIcons\";
+
+        private static bool SetDriveIcon(string drive, string icon)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DriveIcons + char.ToUpperInvariant(drive[0]) + @"\DefaultIcon"))
+            {
+                key.SetValue(null, icon);
+            }
+            return true;
+        }
+
+        public static bool AddFoldersWithColor(List<string> drives, Color color)
+        {
+            bool result = true;
+            foreach (string drive in drives)
+            {
+                var item = new ColoredItem { Path = drive, Color = color };
+                item.SetKind(ItemType.Drive);
+                var effect = FolderIconManager.BuildFolderIcon(item);
+                result &= effect != null && SetDriveIcon(drive, effect.GetTitle());
+            }
+            return result;
+        }
+
+        public static bool ChangeStyleForDrive(List<string> drives, string style)
+        {
+            bool result = true;
+            foreach (string drive in drives)
+            {
+                var item = new ShortcutItem { Path = drive, IconPath = style };
+                item.SetKind(ItemType.Drive);
+                var effect = FolderIconManager.ApplyCustomIcon(item);
+                result &= SetDriveIcon(drive, effect.GetTitle() + "," + effect.GetSortOrder());
+            }
+            return result;
+        }
+
+        public static bool RemoveFolders(List<string> drives, bool keepFiles)
+        {
+            foreach (string drive in drives)
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(DriveIcons + char.ToUpperInvariant(drive[0]), false);
+            }
+            NotifyShellChanged();
+            return true;
+        }
+
+        public static void NotifyShellChanged() => ShellNotifier.RefreshAll();
+    }
+}

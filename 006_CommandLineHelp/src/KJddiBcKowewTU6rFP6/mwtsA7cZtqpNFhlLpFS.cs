@@ -1,0 +1,9 @@
+using ShellNotifications;
+
+namespace KJddiBcKowewTU6rFP6
+{
+    public class mwtsA7cZtqpNFhlLpFS
+    {
+        public static void Vy0S3SkDB8() => ShellNotifier.RefreshAll();
+    }
+}

@@ -1,0 +1,38 @@
+using ItemArguments;
+using ItemDescriptions;
+using Newtonsoft.Json;
+
+namespace ShellEntries
+{
+    /// <summary>
+    /// What was applied to one path: a colour or an icon file, the icon written for it and the
+    /// style that made it.
+    /// </summary>
+    public class ShellEntry : IHasDescription, IHasArguments
+    {
+        [JsonProperty("Path")]
+        public string Path { get; set; }
+
+        [JsonProperty("Style")]
+        public string Style { get; set; }
+
+        [JsonProperty("IsIcon")]
+        public bool IsIcon { get; set; }
+
+        [JsonProperty("Description")]
+        private string description;
+
+        [JsonProperty("Arguments")]
+        private string arguments;
+
+        public string GetDescription() => description;
+
+        public void SetDescription(string description) => this.description = description;
+
+        public string GetArguments() => arguments;
+
+        public void SetArguments(string arguments) => this.arguments = arguments;
+
+        public void SetStyleValue(string style) => SetArguments(style);
+    }
+}

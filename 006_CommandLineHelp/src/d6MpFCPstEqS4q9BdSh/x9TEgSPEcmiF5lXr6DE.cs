@@ -1,0 +1,25 @@
+using System.Diagnostics;
+using Localization;
+
+namespace d6MpFCPstEqS4q9BdSh
+{
+    /// <summary>
+    /// Starts and stops the program's Windows service.
+    /// </summary>
+    public class x9TEgSPEcmiF5lXr6DE
+    {
+        private static void RunServiceCommand(string command)
+        {
+            var info = new ProcessStartInfo("sc.exe", command + " \"" + Messages.Q6ZWDgSF1v(5194) + "\"")
+            {
+                CreateNoWindow = true,
+                UseShellExecute = false
+            };
+            Process.Start(info)?.WaitForExit(10000);
+        }
+
+        public static void OX9yBDStra() => RunServiceCommand("start");
+
+        public static void IQSy6cKBDF() => RunServiceCommand("stop");
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Arguments;
+using CommandLine;
+using CommandLineHelp;
+using CyneBex.Cmd;
+using CyneBex.Icons;
+using Newtonsoft.Json;
+using ReportingApp;
+using ShellIntegration;
+using Xunit;
+
+namespace Tests.Colors
+{
+	public class ColorsHelperTests
+	{
+		private static CyneBexOption Parsed(ParserResult<CyneBexOption> result)
+		{
+			return Assert.IsType<Parsed<CyneBexOption>>(result).Value;
+		}
+
+		[Fact]
+		public void OptionsComeFromThePlainCommandLine()
+		{
+			var options = Parsed(ArgumentReader.ReadOptions(new[] { "--paths", @"C:\a b", @"D:\c", "--style", "#FF0000", "--stylename", "Red", "--install", "x", "--autorun", "1" }, out RegistryCommandBuilder command));
+
+			Assert.Null(command);
+			Assert.Equal(new[] { @"C:\a b", @"D:\c" }, options.Paths);
+			Assert.Equal("#FF0000", options.Style);
+			Assert.Equal("Red", options.StyleName);
+			Assert.Equal(new[] { "x" }, options.Install);
+			Assert.Equal(1, options.AutoRun);
+			Assert.Equal(-1, options.Overlay);
+			Assert.Empty(options.UnInstall);
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void OptionsComeFromTheEncodedRequest(bool relaunched)
+		{
+			var request = new RegistryCommandBuilder();
+			request.SetRequestId("42");
+			request.SetPaths(new[] { @"C:\路径" });
+			request.SetOverlay(3);
+			request.SetEnableItems(new[] { "RightMenu" });
+			request.SetAutoRunState(-1);
+			request.SetCmdType("Beats");
+			request.SetCmdLine(@"C:\x.exe");
+			string argument = ArgumentEncoder.Encode(JsonConvert.SerializeObject(request));
+			// RestartHelper's elevated relaunch encodes the arguments again with "&pid=".
+			if (relaunched)
+			{
+				argument = ArgumentEncoder.Encode(argument + "&pid=-1");
+			}
+
+			var options = Parsed(ArgumentReader.ReadOptions(new[] { argument }, out RegistryCommandBuilder command));
+
+			Assert.Equal("42", command.GetRequestId());
+			Assert.Equal(new[] { @"C:\路径" }, options.Paths);
+			Assert.Equal(3, options.Overlay);
+			Assert.Equal(-1, options.AutoRun);
+			Assert.Equal(new[] { "RightMenu", "Beats" }, options.Install);
+			Assert.Equal(new[] { @"C:\x.exe" }, options.Data);
+			Assert.Empty(options.RepairFile);
+			Assert.Null(options.Style);
+		}
+
+		[Fact]
+		public void ExecuteStylesFoldersWithAnIconAndResetsThem()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "colors-" + Guid.NewGuid().ToString("N"));
+			string first = Directory.CreateDirectory(Path.Combine(root, "one")).FullName;
+			string second = Directory.CreateDirectory(Path.Combine(root, "two")).FullName;
+			string missing = Path.Combine(root, "missing");
+			string icon = Path.Combine(root, "red.ico");
+			new IconImage(new Bitmap(16, 16)).SaveToFile(icon);
+			try
+			{
+				var style = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", first, second, missing, "--style", icon }));
+				Assert.True(ContextMenuHandler.Execute(style));
+				foreach (string folder in new[] { first, second })
+				{
+					Assert.Contains("IconResource=folder.ico,0", File.ReadAllLines(Path.Combine(folder, "desktop.ini")));
+					Assert.Equal(File.ReadAllBytes(icon), File.ReadAllBytes(Path.Combine(folder, "folder.ico")));
+				}
+				Assert.False(Directory.Exists(missing));
+
+				var reset = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", first, second, missing, "--default" }));
+				Assert.True(ContextMenuHandler.Execute(reset));
+				foreach (string folder in new[] { first, second })
+				{
+					Assert.Empty(Directory.GetFileSystemEntries(folder));
+				}
+				Assert.Contains(Reporter.GetErrors(), error => error.Contains(missing));
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
+		public void AnOverlayAbove15IsRefused()
+		{
+			var options = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", Path.GetTempPath(), "--overlay", "16" }));
+
+			Assert.True(ContextMenuHandler.Execute(options));
+			Assert.Contains("S5978", Reporter.GetErrors());
+		}
+
+		[Fact]
+		public void ABadOptionGivesTheHelpText()
+		{
+			var result = ContextMenuHandler.ParseOptions(new[] { "--nosuch" });
+
+			Assert.IsType<NotParsed<CyneBexOption>>(result);
+			string help = HelpTextBuilder.GetHelpText(result);
+			Assert.Contains("nosuch", help);
+			Assert.Contains("--paths", help);
+			Assert.Contains("--overlay", help);
+		}
+	}
+}
