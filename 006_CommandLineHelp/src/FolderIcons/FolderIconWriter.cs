@@ -1,13 +1,15 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using LoggingApp;
 
 namespace FolderIcons
 {
     /// <summary>
-    /// A folder shows its own icon through the IconResource line of its desktop.ini; Explorer reads
-    /// that file only when the folder carries the read-only attribute.
+    /// A folder shows its own icon through the IconResource line of its desktop.ini (written as
+    /// UTF-16, which Explorer reads for any path); Explorer reads that file only when the folder
+    /// carries the read-only attribute.
     /// </summary>
     public class FolderIconWriter
     {
@@ -45,7 +47,7 @@ namespace FolderIcons
                     section = 0;
                 }
                 lines.Insert(section + 1, IconResource + icon + "," + index);
-                File.WriteAllLines(ini, lines);
+                File.WriteAllLines(ini, lines, Encoding.Unicode);
                 File.SetAttributes(ini, FileAttributes.Hidden | FileAttributes.System);
                 string iconFile = Path.Combine(path, icon);
                 if (File.Exists(iconFile) && Path.GetDirectoryName(Path.GetFullPath(iconFile)) == Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar))
@@ -95,7 +97,7 @@ namespace FolderIcons
             }
             else
             {
-                File.WriteAllLines(ini, lines);
+                File.WriteAllLines(ini, lines, Encoding.Unicode);
                 File.SetAttributes(ini, FileAttributes.Hidden | FileAttributes.System);
             }
             return true;
