@@ -9,20 +9,20 @@ namespace Tests.Common
 {
 	public class SettingsStoreTests
 	{
-		private static string SettingsFile => Path.Combine(SettingsStore.DataFolder(), LookupStrings.Get(46336));
+		private static string SettingsFile => Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), LookupStrings.Get(46336));
 
 		[Fact]
 		public void SavedSettingsLoadBackEqual()
 		{
-			UserSettings settings = SettingsStore.LoadSettings();
+			UserSettings settings = DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings();
 			settings.SystemSetting.RightMenu = false;
 			settings.SystemSetting.CloseType = CloseType.Exit;
 			settings.SystemSetting.IconLocalType = IconLocalType.Local;
 			settings.SystemSetting.SelectLanguageItem = new LanguageItem { Id = "en", Name = "English" };
 			settings.SystemSetting.HotKeyList = new List<HotKeyItem> { new HotKeyItem { Id = "style", IsSelectCtrl = true, KeyCode = 83 } };
-			SettingsStore.SaveSettings(settings);
+			DbTJXspSkYRBeJicB2n.SettingsStore.SaveSettings(settings);
 
-			UserSettings loaded = SettingsStore.LoadSettings();
+			UserSettings loaded = DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings();
 			Assert.False(loaded.SystemSetting.RightMenu);
 			Assert.Equal(CloseType.Exit, loaded.SystemSetting.CloseType);
 			Assert.Equal(IconLocalType.Local, loaded.SystemSetting.IconLocalType);
@@ -36,16 +36,16 @@ namespace Tests.Common
 		public void MissingOrUnreadableFileGivesTheDefaults()
 		{
 			File.Delete(SettingsFile);
-			UserSettings missing = SettingsStore.LoadSettings();
+			UserSettings missing = DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings();
 			Assert.True(missing.SystemSetting.RightMenu);
 			Assert.True(missing.SystemSetting.CheckUpdate);
 			Assert.Equal(CloseType.Hide, missing.SystemSetting.CloseType);
 			Assert.Equal(IconLocalType.Owner, missing.SystemSetting.IconLocalType);
-			Assert.Equal(SettingsStore.CacheFolder(), missing.SystemSetting.OwnerIconCachePath);
+			Assert.Equal(DbTJXspSkYRBeJicB2n.SettingsStore.CacheFolder(), missing.SystemSetting.OwnerIconCachePath);
 			Assert.Null(missing.SystemSetting.HotKeyList);
 
 			File.WriteAllText(SettingsFile, "{ not json");
-			Assert.True(SettingsStore.LoadSettings().SystemSetting.VipEffect);
+			Assert.True(DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings().SystemSetting.VipEffect);
 			File.Delete(SettingsFile);
 		}
 	}
