@@ -156,7 +156,7 @@ namespace WallpaperCore
 
         internal static void PositionWindow() {
             System.Drawing.Rectangle r = tileWindows(id);
-            NativeMethods.insertReference(GetWindowHandle(), r.X, r.Y, r.Width, r.Height, false);
+            WorkerWindowInterop.NativeMethods.insertReference(GetWindowHandle(), r.X, r.Y, r.Width, r.Height, false);
         }
         private static System.Drawing.Rectangle tileWindows(int id = 1)
         {
