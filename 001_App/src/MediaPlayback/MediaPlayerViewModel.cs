@@ -1,4 +1,3 @@
-using aTateTGeudwkO7fQxdx;
 using EIDVvBVeKCXYsd6FIaZ;
 using MediaPlayerWindow;
 using System;

@@ -12,15 +12,10 @@ namespace VideoPreview
     using System.Windows;
     using System.Windows.Controls;
     using Localization2;
-    using jneL42e4RGRvVf87pla;
-    using N2l63aG0QX6Q3UhmOF5;
     using ImageExport;
-    using QTKYYAaJB2cL0ngqJnx;
-    using UxdPK9C87ojD2tgx82h;
     using WallpaperPicker;
     using Dialogs2;
     using MessageEnums;
-    using w109W9a3Bgbrfl3I9Aw;
     using FileDialogs;
     using App.Text;
     using WallpaperViews;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using j5B1YpaklDnIuMRKTN4;
+using Wkh7IDt7ArHgtRWn44e;
 
 namespace WallpaperApp
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using WallpaperViews;
 using WallpaperModels;
 using j5B1YpaklDnIuMRKTN4;
-using UxdPK9C87ojD2tgx82h;
-using VqbbDvCzYraypplmTbd;
 
 namespace WallpaperSync
 {

@@ -5,10 +5,9 @@ namespace WallpaperCore
     /// </summary>
     public enum CommandKind
     {
-        None = 0,
         PlayOnlyOneVideo = 1,
         StopVideoPlayback = 2,
-        Exit = 3,
-        ColorMute = 4
+        ColorMute = 3,
+        Exit = 4
     }
 }

@@ -1,0 +1,1 @@
+public delegate void DownloadCompletedHandler(object sender, CompletedEventArgs e);

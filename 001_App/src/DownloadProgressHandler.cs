@@ -1,0 +1,1 @@
+public delegate void DownloadProgressHandler(object sender, DownloadProgressEventArgs e);

@@ -1,0 +1,16 @@
+using j5B1YpaklDnIuMRKTN4;
+using Newtonsoft.Json;
+
+namespace WallpaperApp
+{
+    public class PlaybackState : IPlaybackControl
+    {
+        [JsonProperty("play_target")]
+        public WallpaperStatus Status { get; set; }
+
+        public void SetStatus(WallpaperStatus status)
+        {
+            Status = status;
+        }
+    }
+}
