@@ -7,5 +7,7 @@ using System;
 public enum ShellFlags
 {
     Disabled = 0,
+    Listener = 1,
+    System = 2,
     File = 4
 }

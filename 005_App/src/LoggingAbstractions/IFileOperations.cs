@@ -6,7 +6,7 @@ namespace LoggingAbstractions
     /// </summary>
     interface IFileOperations
     {
-        void Copy(string p0);
+        void Error(string p0);
         void Delete(string p0);
         void Move(string p0);
     }

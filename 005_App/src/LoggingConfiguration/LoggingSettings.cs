@@ -1,4 +1,3 @@
-using DVh8ZpHj9sTrGuu7qle;
 
 namespace LoggingConfiguration
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Microsoft.Win32;
-using DVh8ZpHj9sTrGuu7qle;
 using LoggingConfiguration;
 
 namespace LoggingConfigurationAccess

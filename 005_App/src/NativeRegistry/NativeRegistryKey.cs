@@ -122,6 +122,10 @@ namespace NativeRegistry
             key.DeleteValue(name, throwOnMissing);
         }
 
+        public void DeleteValue(string name) => DeleteSubKeyTree(name);
+
+        public void DeleteValue(string name, bool throwOnMissing) => DeleteSubKeyTree(name, throwOnMissing);
+
         public void RemoveSubKey(string name)
         {
             // RemoveSubKey is the plain delete. The real registry throws if the key still has

@@ -195,6 +195,10 @@ namespace VirtualRegistry
             values.Remove(name);
         }
 
+        public void DeleteValue(string name) => DeleteSubKeyTree(name);
+
+        public void DeleteValue(string name, bool throwOnMissing) => DeleteSubKeyTree(name, throwOnMissing);
+
         public void RemoveSubKey(string name)
         {
             RemoveSubKey(name, true);
