@@ -11,16 +11,13 @@ using Microsoft.Win32;
 using App.Shell.Kinds;
 using Interop.RegistryProviders;
 using AssociationSupport;
-using CategoryKinds;
+using ShellHandlers2;
 using App.ComRegistration;
 using App.Registry;
-using ComCategories;
 using ComServices;
 using EnumAttributes;
 using EnumLookup;
 using GuidExtensions;
-using RegistrationCategories;
-using RegistrationKinds;
 using ServiceRegistry;
 
 namespace ComRegistration
@@ -179,7 +176,7 @@ namespace ComRegistration
                       {
                         DisplayName = subKeyName,
                       };
-                      result[foundClsid].SetCategory(scheme);
+                      result[foundClsid].SetServer(scheme);
                       result[foundClsid].SetClassId(foundClsid);
                     }
                     // Every candidate that points at this CLSID is recorded, including the first
@@ -208,7 +205,7 @@ namespace ComRegistration
                 if (!result.ContainsKey(foundClsid))
                 {
                   result[foundClsid] = new ClassRegistration();
-                  result[foundClsid].SetCategory(scheme);
+                  result[foundClsid].SetServer(scheme);
                   result[foundClsid].SetClassId(foundClsid);
                 }
                 result[foundClsid].Entries.Add(new EnumValueResolver(clsidCandidate));
@@ -284,7 +281,7 @@ namespace ComRegistration
                   // The code base stays null when the value is absent, unlike the string fields,
                   // which become empty.
                   info.CodeBase = codebaseValue?.ToString();
-                  info.SetHasAppId(hasAppIdInfo);
+                  info.SetIsEnabled(hasAppIdInfo);
                   return info;
                 }
               }
@@ -295,7 +292,7 @@ namespace ComRegistration
                   ThreadingModel = threadingModel,
                 };
                 info.SetProgId(defaultValue);
-                info.SetHasAppId(hasAppIdInfo);
+                info.SetIsEnabled(hasAppIdInfo);
                 return info;
               }
             }
@@ -353,7 +350,7 @@ namespace ComRegistration
               progidKey.SetValue(null, GuidConverter.ToFormattedString(clsid));
             }
 
-            if (serverType == CategoryKind.VersionIndependent)
+            if (serverType == CategoryKind.IconHandler)
               CreateCurVerSubkey(root, progIdConcreteKeyPath);
           }
         }
@@ -406,7 +403,7 @@ namespace ComRegistration
             // A missing key is tolerated here, so unregistering twice does not throw.
             root.DeleteSubKey(progidKeyPath, false);
 
-            if (serverType == CategoryKind.VersionIndependent)
+            if (serverType == CategoryKind.IconHandler)
               RemoveCurVerSubkey(root, progIdConcreteKeyPath);
           }
         }
@@ -452,30 +449,30 @@ namespace ComRegistration
     {
       switch (serverType)
       {
-        case CategoryKind.Unversioned:
+        case CategoryKind.ContextMenu:
           return string.Format(REGPATH_FORMAT_PROGIDS_UNVERSIONED, prefix, serverBinaryName);
 
-        case CategoryKind.Versioned:
+        case CategoryKind.PropertySheet:
           return string.Format(REGPATH_FORMAT_PROGIDS_VERSIONED, prefix, serverBinaryName);
 
-        case CategoryKind.VersionIndependent:
+        case CategoryKind.IconHandler:
           return string.Format(REGPATH_FORMAT_PROGIDS_VERSIONINDEPENDENT, prefix);
 
-        case CategoryKind.VersionIndependentAndUnversioned:
+        case CategoryKind.InfoTipHandler:
           return string.Format(REGPATH_FORMAT_PROGIDS_VERSIONINDEPENDENT_AND_UNVERSIONED, prefix);
 
-        case CategoryKind.ClassKey:
+        case CategoryKind.DropHandler:
           return string.Format(REGPATH_FORMAT_CLASS_KEY, prefix);
 
-        case CategoryKind.ShellEx:
+        case CategoryKind.PreviewHandler:
           return string.Format(REGPATH_FORMAT_SHELLEX, prefix);
 
-        case CategoryKind.DefaultIcon:
+        case CategoryKind.DataHandler:
           return string.Format(REGPATH_FORMAT_DEFAULT_ICON, prefix);
 
-        case CategoryKind.AppPath:
+        case CategoryKind.ThumbnailHandler:
         // Both app-path kinds share one path format.
-        case CategoryKind.AppPathAlias:
+        case CategoryKind.ItemThumbnailHandler:
           return string.Format(REGPATH_FORMAT_APP_PATH, prefix);
 
         case CategoryKind.None:

@@ -10,6 +10,7 @@ using ComRegistration;
 using GuidExtensions;
 using Microsoft.Win32;
 using ResourceStrings;
+using ShellHandlers2;
 
 namespace RegistryHelpers
 {

@@ -168,11 +168,17 @@ namespace VirtualRegistry
         }
 
         /// <summary>
-        /// Removes only a direct child, never a nested path, and never throws when the key is
-        /// missing, whatever throwOnMissing says.
+        /// A backslash path removes its last segment under the parent it names, and never throws
+        /// when the key is missing, whatever throwOnMissing says.
         /// </summary>
         public void DeleteSubKey(string name, bool throwOnMissing)
         {
+            int cut = name?.LastIndexOf('\\') ?? -1;
+            if (cut >= 0)
+            {
+                (OpenSubKey(name.Substring(0, cut)) as VirtualRegistryKey)?.DeleteSubKey(name.Substring(cut + 1), throwOnMissing);
+                return;
+            }
             subKeys.Remove(name?.ToLower());
         }
 

@@ -8,7 +8,7 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 	using FNF91WEZU5BVm0WTRHr;
 	using Interop.Win32Macros;
 	using iZxOn4E2Iu1L3O6tcwC;
-	using KfgvkYO1myaXSWlNB9N;
+	using ShellHandlers2;
 	using S5TOx2wVCrrhsVkLbWO;
 	using Shell.Regions;
 	using Shell.WindowClasses;
@@ -26,7 +26,7 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 	/// Base for a right-click menu add-in; subclasses supply the menu and decide whether entries
 	/// are offered.
 	/// </summary>
-	[Group(CategoryKind.Shared)]
+	[Group(CategoryKind.ContextMenu)]
 	public abstract class ShellExtension : ReadOnlyContextMenuExtension,
 		IRegionEnumerator, IDataStreamWriter, IDataStream {
 

@@ -1,4 +1,5 @@
 using System;
+using ShellHandlers2;
 
 namespace Model.Named
 {

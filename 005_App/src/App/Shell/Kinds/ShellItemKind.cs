@@ -18,6 +18,14 @@ namespace App.Shell.Kinds
 				[Obsolete("FileExtension is deprecated. Use 'ClassOfExtension' instead.")]
 				FileExtension = 1, 
 
+				ClassName = 2, 
+
+				SupportedFileExtension = ClassName, 
+
+				SpecificFiles = ClassName, 
+
+				LibAndClassName = 3, 
+
 				[App.EnumLabels.EnumLabelAttribute("*")]
 				AnyItem = 4, 
 
