@@ -6,6 +6,7 @@ using FeatureStateData;
 using Interop.Regions;
 using Native.Gdi;
 using Native.Kernel;
+using OuVc6jckLg9B5G5w5io;
 using Rendering;
 
 namespace LayeredImage
@@ -199,7 +200,7 @@ namespace LayeredImage
 
             var heap = KernelNative.GetProcessHeap();
             // Four bytes per pixel: a 16×16 icon needs 1024 bytes.
-            var pbmi = KernelNative.HeapAlloc(heap, 0, new UIntPtr((uint)(dib.Header.Left * 4 * dib.Header.Top))).ToPointer();
+            var pbmi = (void*)KernelNative.HeapAlloc(heap, 0, new UIntPtr((uint)(dib.Header.Left * 4 * dib.Header.Top)));
 
             if (pbmi == (void*)0)
             {

@@ -6,8 +6,7 @@ using AssociationSupport;
 using Bootstrap;
 using ShellMenus;
 using cj8Ak4iL4FGfa2R8U9d;
-using CO635R5b9lFSKOotlSi;
-using VuCS9OKDlQPBTX2KFWH;
+using CyneBex.Common;
 
 namespace ShellMenuBase
 {
@@ -15,7 +14,7 @@ namespace ShellMenuBase
 	/// Base for the Explorer context menu extensions; each subclass only picks the kind of item its
 	/// menu is built for.
 	/// </summary>
-	public abstract class ShellMenuExtension : BaseShellExt
+	public abstract class ShellMenuExtension : ShellExtension
 	{
 		private ShellContextMenu2 manager;
 
@@ -27,7 +26,7 @@ namespace ShellMenuBase
 		/// </summary>
 		static ShellMenuExtension()
 		{
-			MessageBus.Subscribe(ResourceStrings.StringLookup.GetString(42264), new Action<string>(item => string.IsNullOrEmpty(item)), false);
+			MessageBus.Broker.Subscribe(ResourceStrings.StringLookup.GetString(42264), new Action<string>(item => string.IsNullOrEmpty(item)), false);
 			Bootstrapper.Initialize();
 		}
 
@@ -42,7 +41,7 @@ namespace ShellMenuBase
 			{
 				manager = new ShellContextMenu2();
 			}
-			return manager.InitMenuHandlerA(this, GetItemKind());
+			return manager.BuildContextMenu(this, GetItemKind());
 		}
 	}
 }

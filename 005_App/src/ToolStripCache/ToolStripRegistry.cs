@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using FileSystemStructs;
+using Interop.Regions;
 using LayeredImage;
 
 namespace ToolStripCache

@@ -2,20 +2,10 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 	using App.Groups;
 	using App.Interop.DataStreams;
 	using App.Interop.Sequential;
-	using Aob4AXFTg6ntwSh6j9j;
-	using COeTHDiTUycHa2RbZyw;
-	using FHyj4POyo7rpFVJN60Y;
-	using FNF91WEZU5BVm0WTRHr;
 	using Interop.Win32Macros;
-	using iZxOn4E2Iu1L3O6tcwC;
+	using ToolStripCache;
 	using ShellHandlers2;
-	using S5TOx2wVCrrhsVkLbWO;
-	using Shell.Regions;
-	using Shell.WindowClasses;
-	using TLUGjfEtrd1lZXYweIB;
 	using Util.Packing;
-	using V3O2FKiMQPYpZ9u5I6i;
-	using w4YUsEwtj18BVtjynfJ;
 
 	using System;
 	using System.Collections.Generic;
@@ -39,7 +29,7 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 		private Dictionary<uint, MenuItemTag[]> _ColorChangeTagIndices;
 		private readonly Lazy<ContextMenuStrip> Menu;
 
-		private readonly MenuHelper HelperInstance;
+		private readonly ToolStripRegistry HelperInstance;
 
 		private ContextMenuExtensionMenu _ActiveAccessor;
 
@@ -52,7 +42,7 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 		/// </summary>
 		protected ShellExtension() {
 			_ColorChangeTagIndices = new Dictionary<uint, MenuItemTag[]>();
-			HelperInstance = new MenuHelper();
+			HelperInstance = new ToolStripRegistry();
 
 			// The menu is built only on first access, so CreateContextMenu runs at most once per
 			// instance.
@@ -86,8 +76,8 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 			var x1 = (uint)i;
 			var x2 = 0U;
 			try {
-				HelperInstance.Initialize();
-				x2 = HelperInstance.AddContextMenu(a, c, x1, Menu.Value.Items);
+				HelperInstance.Clear();
+				x2 = HelperInstance.RegisterItems(a, c, x1, Menu.Value.Items);
 			} catch (Exception ex) {
 				LogUncaughtException("pvt_QueryContextMenu",
 					ex);
@@ -130,14 +120,14 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 				this.WriteLine(String.Format(
 					"Determined target info from std OBJECT_INFO structure, helpFile={0}",
 					b0));
-				if (!HelperInstance.SetHelpFile(b0)) {
+				if (!HelperInstance.ClickByName(b0)) {
 					Marshal.ThrowExceptionForHR(E_FAIL);
 				}
-			} else if (b && Macros.HighWord(d.Context.ToInt32()) != 0) {
+			} else if (b && Macros.HighWord(((IntPtr)d.Context).ToInt32()) != 0) {
 				string b0 = Marshal.PtrToStringAnsi(c.Menu);
 				this.WriteLine(String.Format(
 					"Determined target info from std OBJECT_INFO structure, helpFile={0}", b0));
-				if (!HelperInstance.SetHelpFile(b0)) {
+				if (!HelperInstance.ClickByName(b0)) {
 					Marshal.ThrowExceptionForHR(E_FAIL);
 				}
 			}
@@ -147,7 +137,7 @@ namespace cj8Ak4iL4FGfa2R8U9d {
 				this.WriteLine(String.Format(
 					"Determined target info from std OBJECT_INFO structure, helpFileAttrs={0}",
 					x2));
-				if (!HelperInstance.SetHelpFileAttributes(x2)) {
+				if (!HelperInstance.ClickByIndex(x2)) {
 					Marshal.ThrowExceptionForHR(E_FAIL);
 				}
 			}
