@@ -15,7 +15,7 @@ namespace ValidationBehaviors
 
         protected override void OnAttached()
         {
-            GetAssociatedObject().AddHandler(Validation.ErrorEvent, new EventHandler<ValidationErrorEventArgs>(OnValidationError));
+            GetAssociatedObject().AddHandler(System.Windows.Controls.Validation.ErrorEvent, new EventHandler<ValidationErrorEventArgs>(OnValidationError));
         }
 
         private void OnValidationError(object sender, ValidationErrorEventArgs e)

@@ -12,6 +12,14 @@ namespace Validation.Length
 		private int maximumLength;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public StringLengthRangeAttribute(int minimumLength, int maximumLength)
+			: base(DataType.Text)
+		{
+			SetMinimumLength(minimumLength);
+			SetMaximumLength(maximumLength);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetMinimumLength()
 		{
 			return minimumLength;
@@ -64,8 +72,7 @@ namespace Validation.Length
 			{
 				num &= ((text.Length <= GetMaximumLength()) ? 1 : 0);
 			}
-			// The result always comes back true, whatever the computed flag holds.
-			return true;
+			return num == 1;
 		}
 	}
 }

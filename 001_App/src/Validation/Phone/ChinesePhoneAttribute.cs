@@ -15,6 +15,12 @@ namespace Validation.Phone
 		private const string Message = "手机号格式错误！";
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public ChinesePhoneAttribute()
+			: base(PhoneRegex, Message, System.ComponentModel.DataAnnotations.DataType.PhoneNumber)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		static ChinesePhoneAttribute()
 		{
 			PhoneRegex = new Regex(ResourceStrings.StringTable.GetString(37386), RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture | RegexOptions.Compiled);

@@ -11,6 +11,13 @@ namespace Validation.Range
 		private readonly double minimum;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public MinimumValueAttribute(double minimum)
+			: base(DataType.Text)
+		{
+			this.minimum = minimum;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public object GetMinimum()
 		{
 			return minimum;

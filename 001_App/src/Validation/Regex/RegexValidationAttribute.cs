@@ -10,6 +10,12 @@ namespace Validation.Regex
 	public partial class RegexValidationAttribute : DataTypeAttribute
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public RegexValidationAttribute()
+			: base(DataType.Text)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string FormatErrorMessage(string name)
 		{
 			if (base.ErrorMessage == null && base.ErrorMessageResourceName == null)

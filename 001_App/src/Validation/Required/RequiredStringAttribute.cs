@@ -8,6 +8,12 @@ namespace Validation.Required
 	public partial class RequiredStringAttribute : DataTypeAttribute
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		public RequiredStringAttribute()
+			: base(DataType.Text)
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string FormatErrorMessage(string name)
 		{
 			if (base.ErrorMessage == null && base.ErrorMessageResourceName == null)
