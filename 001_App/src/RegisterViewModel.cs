@@ -1,4 +1,9 @@
 using ResourceStrings;
+using AccountLogin;
+using Arxsl7VktFMOJJxrHwN;
+using gnTgmHaBjhUNPOT04gQ;
+using PYErTeVnvDZHCftaUs7;
+using UUkSCeV3yp0IsxXtbNE;
 using App.Text;
 using Localization2;
 using System;

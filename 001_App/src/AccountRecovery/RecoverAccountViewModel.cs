@@ -6,7 +6,7 @@ using System.Windows;
 using System;
 namespace AccountRecovery
 {
-    public class RecoverAccountViewModel : hCVgUp1yiVPWQGXIISD.RegisterViewModel
+    public class RecoverAccountViewModel : global::RegisterViewModel
     {
         private Captcha.CaptchaImage captcha;
         private string nextText;

@@ -9,7 +9,7 @@ namespace Auth.Verification
     /// </summary>
     public partial class VerificationWindow
     {
-        private hCVgUp1yiVPWQGXIISD.RegisterViewModel viewModel;
+        private global::RegisterViewModel viewModel;
         public VerificationWindow()
         {
             InitializeComponent();

@@ -1,0 +1,33 @@
+using PYErTeVnvDZHCftaUs7;
+
+namespace Arxsl7VktFMOJJxrHwN
+{
+    /// <summary>
+    /// The account service's answer as the main program reads it: success, message and data.
+    /// </summary>
+    public class ApiResult : ActivityRecord
+    {
+        private readonly bool success;
+
+        private readonly string message;
+
+        public ApiResult(bool success, string message, string data)
+        {
+            this.success = success;
+            this.message = message;
+            SetData(data);
+        }
+
+        public bool IsSuccess() => success;
+
+        public bool Success() => IsSuccess();
+
+        public string GetMessage() => message;
+
+        public string GetMsg() => GetMessage();
+
+        public string GetError() => GetMessage();
+
+        public string xHXW0Ae29x() => GetMessage();
+    }
+}

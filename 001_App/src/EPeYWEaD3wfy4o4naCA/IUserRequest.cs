@@ -1,0 +1,12 @@
+namespace EPeYWEaD3wfy4o4naCA
+{
+    /// <summary>
+    /// A request that names the user it acts for.
+    /// </summary>
+    public interface IUserRequest
+    {
+        void OnInit(CurrentUserInfo info);
+
+        void BkyIgNxTLt(string userId);
+    }
+}
