@@ -5,7 +5,7 @@ using System.Windows;
 
 public static class PasswordBoxHelper
 {
-	public static readonly DependencyProperty PasswordProperty = DependencyProperty.RegisterAttached(nameof(PasswordProperty), typeof(string), typeof(PasswordBoxHelper), new FrameworkPropertyMetadata(string.Empty, OnPasswordPropertyChanged));
+	public static readonly DependencyProperty PasswordProperty = DependencyProperty.RegisterAttached("Password", typeof(string), typeof(PasswordBoxHelper), new FrameworkPropertyMetadata(string.Empty, OnPasswordPropertyChanged));
 	static readonly DependencyProperty IsUpdatingProperty = DependencyProperty.RegisterAttached(nameof(IsUpdatingProperty), typeof(bool), typeof(PasswordBoxHelper));
 
 	public static string GetPassword(DependencyObject dp)
