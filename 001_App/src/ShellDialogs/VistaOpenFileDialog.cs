@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using App.Shell.Properties;
 using PathEditors;
 using ShellInterop;
+using IItemProperties = App.Shell.Properties.IItemProperties;
 
 namespace ShellDialogs
 {
