@@ -22,6 +22,8 @@ public class RelayCommand : ICommand
     public bool CanExecute(object parameter) => true;
 
     public void Execute(object parameter) => execute();
+
+    public void Execute() => execute();
 }
 
 /// <summary>

@@ -1,4 +1,3 @@
-global using ViewModelBase = EIDVvBVeKCXYsd6FIaZ.ViewModelBase;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

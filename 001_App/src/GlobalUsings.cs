@@ -1,0 +1,6 @@
+// Types that callers use without a using of their namespace.
+global using ViewModelBase = EIDVvBVeKCXYsd6FIaZ.ViewModelBase;
+global using EffectSettings = EffectModel.EffectSettings;
+global using LaunchLevel = LaunchModes.LaunchLevel;
+global using LaunchMode = LaunchModes.LaunchMode;
+global using AppShutdown = Lifetime.AppShutdown;
