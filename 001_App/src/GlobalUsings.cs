@@ -4,3 +4,4 @@ global using EffectSettings = EffectModel.EffectSettings;
 global using LaunchLevel = LaunchModes.LaunchLevel;
 global using LaunchMode = LaunchModes.LaunchMode;
 global using AppShutdown = Lifetime.AppShutdown;
+global using ThemeItem = ThemeManagement.ThemeItem;

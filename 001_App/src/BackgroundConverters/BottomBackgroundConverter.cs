@@ -2,7 +2,6 @@ using System;
 using System.Windows.Data;
 using System.Windows;
 using System.Runtime.CompilerServices;
-using XjY96isI9VQlS95q5Cy;
 using ThemeManagement;
 using System.Windows.Controls;
 using ResourceStrings;

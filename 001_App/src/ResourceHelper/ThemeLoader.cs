@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows;
-using EtUL5eDloIK6mGwPlMJ;
 using ResourceStrings;
 using ThemeManagement;
 using wpTjfOayaLnWXqdsoqM;

@@ -1,5 +1,6 @@
 using App.Enums.Sources;
 using FileDialogs;
+using ResourceHelper;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -42,7 +42,7 @@ namespace WpfHost
 		    if(isInitialized)
 			    return;
 
-            ResourceHelper.ThemeLoader.LoadThemes();
+            ResourceHelper.ThemeLoader.InitResourceDictionary();
 
 		    isInitialized = true;
 	    }

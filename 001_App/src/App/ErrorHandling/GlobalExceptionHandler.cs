@@ -1,3 +1,4 @@
+using System.Windows.Threading;
 using Diagnostics2;
 
 namespace App.ErrorHandling
@@ -26,6 +27,11 @@ namespace App.ErrorHandling
         {
             // Marking the exception observed keeps it from ending the process.
             e.SetObserved();
+            ErrorReporter.Report(e.Exception, null);
+        }
+
+        public static void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        {
             ErrorReporter.Report(e.Exception, null);
         }
     }
