@@ -342,7 +342,7 @@ namespace Dialogs2
             Kv9l6FsSEO2nGfevSsr.WindowManager.n3wVDN5CaM(window);
             // Reads the outcome from the view model attached above, so DataContext must be set
             // before this line.
-            return window.ViewModel().bH9GgCMwitl();
+            return window.ViewModel.bH9GgCMwitl();
         }
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowToast(string text)
@@ -453,7 +453,7 @@ namespace Dialogs2
             donateWazWin.DataContext = new tLv0KuW3in7k0FYx4hQ.g19wkIWii360rkeuept(donateWazWin, caption, messageBoxText,
               button, icon, defaultResult, options);
             Kv9l6FsSEO2nGfevSsr.WindowManager.n3wVDN5CaM(donateWazWin);
-            return donateWazWin.ViewModel().bH9GgCMwitl();
+            return donateWazWin.ViewModel.bH9GgCMwitl();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
