@@ -1,8 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Drawing;
 using System.Drawing.Imaging;
-using CyneBex.QRCoder;
-using hgAlNqJu6tCdm0CM03R;
+using QRCoder;
 using QrCodes2;
 
 namespace QrCodes;
@@ -28,15 +27,15 @@ internal class QrCodeHelper
 		QRCodeGenerator.ECCLevel eccLevel = image.EccLevel;
 		using QRCodeGenerator qRCodeGenerator = new QRCodeGenerator();
 		using QRCodeData data = qRCodeGenerator.CreateQrCode(content, eccLevel, false, false, QRCodeGenerator.EciMode.Default, -1);
-		using AROPAcJ5BXYxNAJjdR2 renderer = new AROPAcJ5BXYxNAJjdR2(data);
+		using QRCode renderer = new QRCode(data);
 		// The caller owns the returned bitmap and must dispose it; the generator, data and
 		// renderer are disposed here.
-		Bitmap bitmap = renderer.cx74w1cJGP(5, image.Foreground, image.Background, image.Image, image.Size.Width, 5, true);
+		Bitmap bitmap = renderer.GetGraphic(5, image.Foreground, image.Background, image.Image, image.Size.Width, 5, true);
 		// The bitmap is also saved as JPEG when the image gives a non-empty path; it is returned
 		// either way.
-		if (!string.IsNullOrEmpty(image.d9yRnug6xv()))
+		if (!string.IsNullOrEmpty(image.Text))
 		{
-			bitmap.Save(image.d9yRnug6xv(), ImageFormat.Jpeg);
+			bitmap.Save(image.Text, ImageFormat.Jpeg);
 		}
 		return bitmap;
 	}

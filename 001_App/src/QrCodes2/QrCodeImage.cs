@@ -1,4 +1,4 @@
-using CyneBex.QRCoder;
+using QRCoder;
 using System.Drawing;
 using System.IO.Compression;
 

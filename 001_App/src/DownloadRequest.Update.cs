@@ -1,0 +1,57 @@
+using UpdateService;
+
+/// <summary>
+/// The update package fields of a download: its version, notes, how it is offered, and the
+/// file and folder names it installs under.
+/// </summary>
+public partial class DownloadRequest
+{
+    public string Url { get; set; }
+
+    public string SavePath { get; set; }
+
+    public string Version { get; set; }
+
+    public string Notes { get; set; }
+
+    public string FileName { get; set; }
+
+    public string AppName { get; set; }
+
+    public UpdateOutcome Outcome { get; set; }
+
+    public UpdateAction Action { get; set; }
+
+    private bool prompt;
+
+    public string GetUrl() => Url;
+
+    public void SetUrl(string url) => Url = url;
+
+    public string GetSavePath() => SavePath;
+
+    public void SetSavePath(string path) => SavePath = path;
+
+    public void SetDownPath(string path) => SetSavePath(path);
+
+    public string GetFileName() => FileName;
+
+    public string GetAppName() => AppName;
+
+    public string boVNXfReZ0r() => GetUrl();
+
+    public string MlPNXj4q81Y() => Version;
+
+    public string eGiNXTgj24G() => Notes;
+
+    public UpdateOutcome WsUNXwYV1VD() => Outcome;
+
+    public UpdateAction SQfNXiiqps7() => Action;
+
+    /// <summary>
+    /// Whether the user asked to be told of updates (from the program's settings).
+    /// </summary>
+    public void ySkNXY82D1V(bool value) => prompt = value;
+
+    public bool bTONXP0bsHI() => prompt;
+}

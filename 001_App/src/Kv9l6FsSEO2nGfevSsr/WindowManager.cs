@@ -1,0 +1,24 @@
+using System.Windows;
+
+namespace Kv9l6FsSEO2nGfevSsr
+{
+    /// <summary>
+    /// Shows the program's dialogs over its main window.
+    /// </summary>
+    public class WindowManager
+    {
+        public static bool? ShowDialog(Window window)
+        {
+            Window owner = Application.Current?.MainWindow;
+            if (owner != null && owner != window && owner.IsVisible)
+            {
+                window.Owner = owner;
+            }
+            return window.ShowDialog();
+        }
+
+        public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
+
+        public static void ShowWindow(Window window) => ShowDialog(window);
+    }
+}
