@@ -8,7 +8,7 @@ using MessageEnums;
 
 namespace Dialogs2
 {
-    public class MessageBoxHelper
+    public partial class MessageBoxHelper
     {
         #region ShowOK
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace LicenseHelper
 {
@@ -28,5 +29,10 @@ namespace LicenseHelper
         /// Signing in or out refreshes the user's controls.
         /// </summary>
         public bool Limit { get; set; }
+
+        /// <summary>
+        /// The features switched on for this program (FeatureKeys).
+        /// </summary>
+        public List<string> Features { get; set; }
     }
 }

@@ -41,6 +41,8 @@ namespace LicenseHelper
 
         public bool IsLimit() => rules.Limit;
 
+        public bool HasFeature(string key) => rules.Features != null && rules.Features.Contains(key);
+
         public static bool IsTrialDay() => instance.rules.TrialDay;
 
         /// <summary>

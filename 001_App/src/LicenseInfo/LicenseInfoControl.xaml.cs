@@ -4,7 +4,7 @@ using App.Io;
 using Authorization;
 using Display;
 using LicenseHelper;
-using Navigation;
+using Kv9l6FsSEO2nGfevSsr;
 using Registration;
 using SessionHub;
 

@@ -2,6 +2,8 @@ namespace PriceModels {
     public class PriceItem {
         decimal price;
         public decimal Price { get => price; set => price = value; }
+        public void SetPrice(decimal value) => Price = value;
+        public decimal GetMoney() => Price;
         public string TypeName { get; set; }
         /// <summary>
         /// Not derived from Price; set it separately.

@@ -1,10 +1,13 @@
 using App.Io;
 using App.Launching;
 using Authorization;
+using Kv9l6FsSEO2nGfevSsr;
+using Registration;
 using System;
 using System.ComponentModel;
 using System.Windows;
 using UpdateService;
+using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
 
 namespace UpdateChecks
 {
@@ -15,6 +18,8 @@ namespace UpdateChecks
         /// CancelBackgroundCheck can reach.
         /// </summary>
         static BackgroundWorker bgWork;
+
+        public static void CheckForUpdates(bool interactive = false) => LoadedMainWindow(interactive);
 
         public static void CheckForUpdatesOnStartup()
         {

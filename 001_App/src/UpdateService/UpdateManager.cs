@@ -1,5 +1,6 @@
 using App.Text;
 using AppUpdater;
+using Kv9l6FsSEO2nGfevSsr;
 using Localization2;
 using System;
 using System.Diagnostics;

@@ -9,7 +9,6 @@ using Dialogs2;
 using Display;
 using LicenseContracts;
 using LicenseHelper;
-using Licensing2;
 using ResourceHelper;
 using SessionHub;
 using Telemetry;

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows.Media.Imaging;
-using CyneBex.Converter;
-using CyneBex.Model;
+using DisplayExtensions;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -100,6 +99,8 @@ namespace CyneBex.ViewModel
         {
             _payType = value;
         }
+
+        public ScaleMode GetPayPlatform() => GetPayType();
 
 
         private ICommand _buyTypeCommand;
@@ -250,11 +251,13 @@ namespace CyneBex.ViewModel
             var pathd = TextPath[path];
             if (pathd != null)
             {
-                bit = BitmapSourceFactory.ToBitmapSource(QrCodeHelper.CreateTextQrCode(pathd, c));
+                bit = DisplayExtensionMethods.ToBitmapSource(QrCodeHelper.CreateTextQrCode(pathd, c));
             }
 
             return bit;
         }
+
+        public BitmapSource mRsbbQsjHt() => GetPayIcon();
 
         private ObservableCollection<PriceItem> _priceList { get; set; }
 

@@ -1,0 +1,23 @@
+using System.Windows;
+using MessageEnums;
+
+namespace Dialogs2
+{
+    /// <summary>
+    /// Other spellings the callers use for the message boxes.
+    /// </summary>
+    public partial class MessageBoxHelper
+    {
+        public static MessageBoxResult ShowMessage(string messageBoxText, MessageIcon icon = MessageIcon.Information) => Show(messageBoxText, string.Empty, icon);
+
+        public static MessageBoxResult Tip(string messageBoxText) => ShowInfo(messageBoxText);
+
+        public static MessageBoxResult G7xGaAdQZpL(string messageBoxText) => ShowWarning(messageBoxText);
+
+        public static MessageBoxResult GbWGa5UQklS(string messageBoxText) => ShowPleaseSelect(messageBoxText);
+
+        public static MessageBoxResult KgWGac5iTZl(string messageBoxText, string caption, MessageBoxButton button) => Show(messageBoxText, caption, button);
+
+        public static MessageBoxResult KMkGaFMAQVJ(string messageBoxText, MessageBoxButton button) => ShowUpdateMessage(messageBoxText, button);
+    }
+}
