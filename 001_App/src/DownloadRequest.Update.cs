@@ -34,6 +34,8 @@ public partial class DownloadRequest
 
     public void SetDownPath(string path) => SetSavePath(path);
 
+    public string GetPackage() => GetSavePath();
+
     public string GetFileName() => FileName;
 
     public string GetAppName() => AppName;

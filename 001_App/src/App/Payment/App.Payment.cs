@@ -1,6 +1,8 @@
 using CyneBex.ViewModel;
 using App.Text;
 using PayWindows;
+using Kv9l6FsSEO2nGfevSsr;
+using Registration;
 using System.Windows;
 using System.Windows.Input;
 

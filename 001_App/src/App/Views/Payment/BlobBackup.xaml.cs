@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using App.Payment;
 
 namespace App.Views.Payment {
     public partial class PaymentView : UserControl
