@@ -1,6 +1,8 @@
 using CyneBex.Common.Helpers;
 using Dialogs2;
+using EffectModel;
 using JsonConfigs;
+using LaunchModes;
 using ProgressViewModels;
 using ResourceStrings;
 using ShellIntegration;
