@@ -1,4 +1,3 @@
-using CyneBex.Common.Helpers;
 using Dialogs2;
 using EffectModel;
 using JsonConfigs;
