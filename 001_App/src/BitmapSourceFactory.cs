@@ -1,0 +1,79 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+/// <summary>
+/// Turns System.Drawing bitmaps and icons into WPF image sources.
+/// </summary>
+public static class BitmapSourceFactory
+{
+    public static ImageSource ToImageSource(Bitmap bitmap)
+    {
+        if (bitmap == null)
+        {
+            return null;
+        }
+        using (MemoryStream stream = new MemoryStream())
+        {
+            bitmap.Save(stream, ImageFormat.Png);
+            stream.Position = 0;
+            BitmapImage image = new BitmapImage();
+            image.BeginInit();
+            image.CacheOption = BitmapCacheOption.OnLoad;
+            image.StreamSource = stream;
+            image.EndInit();
+            image.Freeze();
+            return image;
+        }
+    }
+
+    public static ImageSource Create(Bitmap bitmap) => ToImageSource(bitmap);
+
+    public static ImageSource Create(Stream stream)
+    {
+        if (stream == null)
+        {
+            return null;
+        }
+        using (stream)
+        {
+            return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+        }
+    }
+
+    /// <summary>
+    /// Renders SVG text; null text gives no image.
+    /// </summary>
+    public static ImageSource LoadSVG(string svg)
+    {
+        if (svg == null)
+        {
+            return null;
+        }
+        using (Bitmap bitmap = Svg.SvgDocument.FromSvg<Svg.SvgDocument>(svg).Draw())
+        {
+            return ToImageSource(bitmap);
+        }
+    }
+
+    /// <summary>
+    /// The icon a program file shows in Explorer.
+    /// </summary>
+    public static Bitmap LoadExecutableIcon(string path, bool large)
+    {
+        if (!File.Exists(path))
+        {
+            return null;
+        }
+        using (Icon icon = Icon.ExtractAssociatedIcon(path))
+        {
+            if (icon == null)
+            {
+                return null;
+            }
+            return large ? icon.ToBitmap() : new Bitmap(icon.ToBitmap(), 16, 16);
+        }
+    }
+}
