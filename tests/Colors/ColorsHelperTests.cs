@@ -1,14 +1,18 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Arguments;
+using MessageBus;
 using CommandLine;
 using CommandLineHelp;
 using CyneBex.Cmd;
 using CyneBex.Icons;
 using Newtonsoft.Json;
 using ReportingApp;
+using ResourceStrings;
 using ShellIntegration;
 using Xunit;
 
@@ -83,8 +87,10 @@ namespace Tests.Colors
 				Assert.True(ContextMenuHandler.Execute(style));
 				foreach (string folder in new[] { first, second })
 				{
-					Assert.Contains("IconResource=folder.ico,0", File.ReadAllLines(Path.Combine(folder, "desktop.ini")));
-					Assert.Equal(File.ReadAllBytes(icon), File.ReadAllBytes(Path.Combine(folder, "folder.ico")));
+					// The icon is copied beside the folder or named where it is, as the save mode says.
+					string line = Assert.Single(File.ReadAllLines(Path.Combine(folder, "desktop.ini")), text => text.StartsWith("IconResource="));
+					Assert.EndsWith(",0", line);
+					Assert.Equal(File.ReadAllBytes(icon), File.ReadAllBytes(Path.Combine(folder, line.Substring(13, line.Length - 15))));
 				}
 				Assert.False(Directory.Exists(missing));
 
@@ -121,6 +127,36 @@ namespace Tests.Colors
 			Assert.Contains("nosuch", help);
 			Assert.Contains("--paths", help);
 			Assert.Contains("--overlay", help);
+		}
+
+		[Fact]
+		public void TheReplyReachesTheWaitingSubscriberWithItsRequestId()
+		{
+			ServerResponse reply = null;
+			var received = new ManualResetEvent(false);
+			Broker.Subscribe(StringTable.GetString(24810), message =>
+			{
+				reply = JsonConvert.DeserializeObject<ServerResponse>(message);
+				received.Set();
+			}, false);
+			var request = new RegistryCommandBuilder();
+			request.SetRequestId(Guid.NewGuid().ToString());
+			request.SetPaths(new[] { Path.GetTempPath() });
+			request.SetOverlay(16);
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Colors.exe");
+			string argument = ArgumentEncoder.Encode(JsonConvert.SerializeObject(request));
+			// As ContextMenuRegistrar does: Colors.exe runs in its own process (under Mono, through mono).
+			bool mono = Type.GetType("Mono.Runtime") != null;
+			using (Process helper = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + argument : argument) { UseShellExecute = false }))
+			{
+				Assert.True(helper.WaitForExit(30000));
+			}
+
+			Assert.True(received.WaitOne(5000));
+			Assert.Equal(request.GetRequestId(), reply.GetRequestId());
+			Assert.False(reply.IsSuccess());
+			Assert.Equal(ShellIntegration.ItemKind.Error, reply.GetCheckResults().Single().GetKind());
+			Assert.Equal("S5978", reply.GetCheckResults().Single().GetMessage());
 		}
 	}
 }

@@ -1,26 +1,29 @@
+using A1HvAP9jr9DE4kCwGUx;
 using CyneBex.Common.Models;
 
 namespace SettingsStore
 {
     /// <summary>
-    /// The settings the icon engine reads, at the main program's defaults: icons are kept beside
-    /// the item, no VIP effect, no extension check.
+    /// The main program's settings (its AppConfig, read fresh from the settings file) as the icon
+    /// engine asks for them.
     /// </summary>
     public class AppSettings
     {
-        private static readonly AppSettings instance = new AppSettings();
+        private readonly AppConfig config;
 
-        private IconLocalType saveMode = IconLocalType.OriginalPath;
-        private string hideLocalDir = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Icons");
-        private bool vipEffectEnabled;
-        private bool checkExtensions;
+        private AppSettings(AppConfig config)
+        {
+            this.config = config;
+        }
 
-        public static AppSettings GetInstance() => instance;
+        public static AppSettings GetInstance() => new AppSettings(DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings().SystemSetting);
         public AppSettings GetOptions() => this;
         public AppSettings GetLocalSetting() => this;
-        public IconLocalType GetSaveMode() => saveMode;
-        public string GetHideLocalDir() => hideLocalDir;
-        public bool GetVipEffectEnabled() => vipEffectEnabled;
-        public bool GetCheckExtensions() => checkExtensions;
+        public IconLocalType GetSaveMode() => config.IconLocalType;
+        public string GetHideLocalDir() => config.OwnerIconCachePath;
+        public bool GetVipEffectEnabled() => config.VipEffect;
+
+        // No setting of the main program holds this check, so it stays off.
+        public bool GetCheckExtensions() => false;
     }
 }
