@@ -4,11 +4,11 @@ using System.IO;
 namespace LoggingApp
 {
     /// <summary>
-    /// Appends the helper's lines to its log file beside the executable.
+    /// Appends the helper's lines to its log file in the main program's data folder.
     /// </summary>
     public class Logger
     {
-        private static readonly string logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Colors.log");
+        private static readonly string logFile = Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), "Colors.log");
         private static readonly object sync = new object();
 
         public static void AppendToLogFile(string message)

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 namespace ShellEntries
 {
     /// <summary>
-    /// A JSON file beside the executable holding one entry per styled path; a new entry for a
+    /// A JSON file in the main program's data folder holding one entry per styled path; a new entry for a
     /// path replaces the old one.
     /// </summary>
     public class EntryStore<T> where T : ShellEntry
@@ -16,7 +16,7 @@ namespace ShellEntries
 
         public EntryStore(string fileName)
         {
-            file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName);
+            file = Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), fileName);
         }
 
         public List<T> Load()
