@@ -1,0 +1,7 @@
+namespace EvP5w7PkZPjOhwBHDvm
+{
+	/// <summary>Base of the records the web service keeps.</summary>
+	public class EntityBase
+	{
+	}
+}

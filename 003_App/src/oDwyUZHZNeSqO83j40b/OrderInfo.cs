@@ -1,0 +1,7 @@
+namespace oDwyUZHZNeSqO83j40b
+{
+	/// <summary>An order of the account.</summary>
+	public class OrderInfo
+	{
+	}
+}

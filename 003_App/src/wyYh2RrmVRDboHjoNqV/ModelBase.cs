@@ -1,0 +1,7 @@
+namespace wyYh2RrmVRDboHjoNqV
+{
+	/// <summary>Base of the account request models.</summary>
+	public class ModelBase
+	{
+	}
+}
