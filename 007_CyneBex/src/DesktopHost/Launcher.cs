@@ -4,6 +4,8 @@ using WorkerWindowInterop;
 
 namespace DesktopHost
 {
+    using NativeMethods = WorkerWindowInterop.NativeMethods;
+
     public static class Launcher
     {
         /// <summary>
