@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Licence
 {
+	[Collection("Web service")]
 	public class RegistrationTests
 	{
 		[Fact]
