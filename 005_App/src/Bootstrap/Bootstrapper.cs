@@ -1,3 +1,4 @@
+using CyneBex.Common;
 using Menus.Cache;
 using System;
 using System.Runtime.CompilerServices;
@@ -48,7 +49,7 @@ namespace Bootstrap
             }
             // On a language change, settings are reread before renaming so the new culture is
             // seen, then cached menu items are cleared so they are rebuilt with the new names.
-            MessageBus.AddListener("RenameForLanguageChanged", (item) =>
+            MessageBus.Broker.Subscribe("RenameForLanguageChanged", (item) =>
             {
                 Host.ReadSettings();
                 SynchronizeRename();

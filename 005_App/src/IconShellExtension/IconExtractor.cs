@@ -2,11 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using DUo4rvF3FxesXBwK4sK;
-using i9Jv7ZFL1meULOxsP9h;
+using Interop.Win32Macros;
 using Logging;
-using nVJjenFAQqmfE15DEpN;
-using Shell.Names;
 
 namespace IconShellExtension
 
@@ -92,9 +89,9 @@ namespace IconShellExtension
 		{
 
 			// The requested size is decoded into separate small and large pixel sizes.
-			uint smallSize = (uint)S5TOx2wVCrrhsVkLbWO.I8C1KdwWc8gLwGLGtHO.EpL2Rbgbnks((int)iconSize);
+			uint smallSize = (uint)Macros.HighWord((int)iconSize);
 
-			uint largeSize = (uint)S5TOx2wVCrrhsVkLbWO.I8C1KdwWc8gLwGLGtHO.Qe22RWAYBki((int)iconSize);
+			uint largeSize = (uint)Macros.LowWord((int)iconSize);
 
 			largeIcon = IntPtr.Zero;
 

@@ -5,12 +5,9 @@ using System.Runtime.InteropServices;
 using System.Reflection;
 using Microsoft.Win32;
 using CyneBex.Common;
-using CyneBex.Icons;
 using Bootstrap;
 using GuidExtensions;
 using RegistryOptions;
-using Tgv9YOFWcIIkSLvmLL8;
-using TtcgI7i2jb3ZaaCRXaU;
 
 namespace InstalledApps
 {

@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using cj8Ak4iL4FGfa2R8U9d;
+using CyneBex.Common;
+using SelectionContext = cj8Ak4iL4FGfa2R8U9d.ReadOnlyContextMenuExtension;
 using AppUpdate;
 using Menus.Cache;
 using Thumbnails;

@@ -1,0 +1,33 @@
+using System.Diagnostics;
+using System.IO;
+using CyneBex.Common;
+
+namespace AppUpdate
+{
+    /// <summary>
+    /// Hands a menu command or request to the main program, which is started beside this
+    /// library with the JSON text as its argument.
+    /// </summary>
+    public static class UpdateLauncher
+    {
+        private const string MainProgram = "CyneBex.exe";
+
+        public static void RunUpdate(ShellCommand command)
+        {
+            Start(JsonHandler.ToJsonString(command, false));
+        }
+
+        public static void DispatchMessage(CommandRequest request)
+        {
+            Start(JsonHandler.ToJsonString(request, false));
+        }
+
+        private static void Start(string arguments)
+        {
+            var folder = Path.GetDirectoryName(typeof(UpdateLauncher).Assembly.Location);
+            var startInfo = new ProcessStartInfo(Path.Combine(folder, MainProgram), "\"" + arguments.Replace("\"", "\\\"") + "\"");
+            startInfo.WorkingDirectory = folder;
+            Process.Start(startInfo);
+        }
+    }
+}

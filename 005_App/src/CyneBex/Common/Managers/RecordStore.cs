@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace CyneBex.Common.Managers
+{
+    /// <summary>
+    /// A list of records that the main program keeps in a JSON file of its data folder; the list
+    /// is read again and handed on whenever the file changes.
+    /// </summary>
+    public abstract class RecordStore<T>
+    {
+        private FileSystemWatcher watcher;
+
+        protected abstract string FileName { get; }
+
+        protected string FilePath => Path.Combine(AppPaths.DataDirectory, FileName);
+
+        public List<T> Load()
+        {
+            return File.Exists(FilePath) ? ObjectStore.Load<List<T>>(FilePath, true) ?? new List<T>() : new List<T>();
+        }
+
+        protected void Watch(Action<List<T>> changed)
+        {
+            if (watcher != null || !Directory.Exists(AppPaths.DataDirectory))
+            {
+                return;
+            }
+            watcher = new FileSystemWatcher(AppPaths.DataDirectory, FileName);
+            watcher.Changed += (s, e) => changed(Load());
+            watcher.Created += (s, e) => changed(Load());
+            watcher.EnableRaisingEvents = true;
+        }
+    }
+}
