@@ -2,6 +2,7 @@ using App.Io;
 using App.Launching;
 using Authorization;
 using Kv9l6FsSEO2nGfevSsr;
+using Lifetime;
 using Registration;
 using System;
 using System.ComponentModel;
