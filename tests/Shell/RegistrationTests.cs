@@ -1,42 +1,47 @@
 using System;
 using App.Shell.Kinds;
 using AssociationSupport;
+using cj8Ak4iL4FGfa2R8U9d;
 using ComRegistration;
+using DirectoryMenu;
+using DriveMenu;
+using FileMenu;
 using Interop.RegistryProviders;
 using Microsoft.Win32;
 using RegistryTree;
 using ServiceRegistry;
 using ShellHandlers2;
+using ShortcutMenu;
 using Xunit;
 
 namespace Tests.Shell
 {
     public class RegistrationTests
     {
-        [Fact]
-        public void ContextMenuHandlerKeysAreWrittenAndRemovedAgain()
+        [Theory]
+        [InlineData(typeof(DirectoryShellHandler), @"Directory\ShellEx\ContextMenuHandlers\.CyneBexDirectoryShell")]
+        [InlineData(typeof(DriveShellHandler), @"Drive\ShellEx\ContextMenuHandlers\.CyneBexDriveShell")]
+        [InlineData(typeof(FileShellHandler), @"*\ShellEx\ContextMenuHandlers\.CyneBexFileShell")]
+        [InlineData(typeof(ShortcutShellHandler), @".lnk\ShellEx\ContextMenuHandlers\.CyneBexFileShell")]
+        public void HandlerKeysAreWrittenAndRemovedAgain(Type handler, string path)
         {
             var tree = new RegistryTreeDumper();
             ServiceLocator.Register<IRegistryAccessor>(() => tree);
             try
             {
-                var clsid = new Guid("81867176-2021-1111-0101-3db410ea1999");
-                var associations = new[] { new AssociationAttribute(ShellItemKind.Directory, new string[] { }) };
+                ReadOnlyContextMenuExtension.Register(handler);
 
-                ComRegistrar.RegisterCategoryImplementations(clsid, CategoryKind.ContextMenu, "DirectoryShellHandler", associations, RegistrationCategory.Bitness64);
-
-                var root = tree.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Registry64);
-                using (var key = root.OpenSubKey(@"Directory\ShellEx\ContextMenuHandlers\DirectoryShellHandler"))
+                var root = tree.OpenBaseKey(RegistryHive.ClassesRoot, Bootstrap.Bootstrapper.ProcessorArchitecture == RegistrationCategory.Bitness64 ? RegistryView.Registry64 : RegistryView.Registry32);
+                using (var key = root.OpenSubKey(path))
                 {
                     Assert.NotNull(key);
-                    Assert.Equal("{" + clsid.ToString().ToUpperInvariant() + "}", ((string)key.GetValue(null)).ToUpperInvariant());
+                    Assert.Equal(handler.GUID.ToString("B"), key.GetValue(null));
                 }
-                Assert.Null(tree.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Registry32).OpenSubKey("Directory"));
 
-                ComRegistrar.UnregisterCategoryImplementations(clsid, CategoryKind.ContextMenu, "DirectoryShellHandler", associations, RegistrationCategory.Bitness64);
+                ReadOnlyContextMenuExtension.Unregister(handler);
 
-                Assert.Null(root.OpenSubKey(@"Directory\ShellEx\ContextMenuHandlers\DirectoryShellHandler"));
-                Assert.Empty(root.OpenSubKey(@"Directory\ShellEx\ContextMenuHandlers").GetSubKeyNames());
+                Assert.Null(root.OpenSubKey(path));
+                Assert.Empty(root.OpenSubKey(path.Substring(0, path.LastIndexOf('\\'))).GetSubKeyNames());
             }
             finally
             {

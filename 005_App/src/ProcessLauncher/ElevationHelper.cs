@@ -1,11 +1,6 @@
 using System;
 using System.Diagnostics;
 using CyneBex.Common;
-using bbhJkeD8b3wNjkEBljK;
-using BixKbpF1DxZtXI0Gq4m;
-using KEk2Y5e79fyqnl8o7iO;
-using lk9vJkVJpXMbUtlZ9dO;
-using VuCS9OKDlQPBTX2KFWH;
 
 namespace ProcessLauncher
 {
@@ -21,7 +16,7 @@ namespace ProcessLauncher
         public static bool Relaunch()
         {
             // Subscribes before the launch so a result sent while the child runs is not missed.
-            MessageBus.Subscribe(MagicString.RefreshResult, OnResult, true);
+            MessageBus.Broker.Subscribe(MagicString.RefreshResult, OnResult, true);
             applied = false;
 
             var process = new Process();

@@ -1,18 +1,51 @@
 namespace cj8Ak4iL4FGfa2R8U9d {
+	using App.Groups;
+	using App.TypeAliases;
+	using AssociationSupport;
+	using Bootstrap;
 	using ClipboardFiles;
+	using ComRegistration;
 	using Logging;
+	using Model.Named;
+	using ShellHandlers2;
 
 	using System;
 	using System.Collections.Generic;
+	using System.ComponentModel.Composition;
+	using System.Linq;
 	using System.Runtime.InteropServices;
 	using System.Text;
 
 	/// <summary>
 	/// Keeps what Explorer hands over in IShellExtInit.Initialize: the selected paths, or the
-	/// folder itself when the menu is opened on its background.
+	/// folder itself when the menu is opened on its background. regasm runs the register
+	/// functions, which write the ShellEx keys of each handler's associations.
 	/// </summary>
-	public abstract class ReadOnlyContextMenuExtension : IShellExtInit {
+	[InheritedExport(typeof(INamedItem))]
+	public abstract class ReadOnlyContextMenuExtension : IShellExtInit, INamedItem {
 		private List<string> _SelectedPaths = new List<string>();
+
+		public CategoryKind GetOwner() {
+			return GroupAttribute.GetCategoryOrNone(GetType());
+		}
+
+		public Guid GetIdentifier() {
+			return GetType().GUID;
+		}
+
+		public string DisplayName => TypeAliasAttribute.GetTypeName(GetType());
+
+		[ComRegisterFunction]
+		internal static void Register(Type a) {
+			ComRegistrar.RegisterCategoryImplementations(a.GUID, GroupAttribute.GetCategoryOrNone(a), TypeAliasAttribute.GetTypeName(a),
+				a.GetCustomAttributes(typeof(AssociationAttribute), true).OfType<AssociationAttribute>(), Bootstrapper.ProcessorArchitecture);
+		}
+
+		[ComUnregisterFunction]
+		internal static void Unregister(Type a) {
+			ComRegistrar.UnregisterCategoryImplementations(a.GUID, GroupAttribute.GetCategoryOrNone(a), TypeAliasAttribute.GetTypeName(a),
+				a.GetCustomAttributes(typeof(AssociationAttribute), true).OfType<AssociationAttribute>(), Bootstrapper.ProcessorArchitecture);
+		}
 
 		int IShellExtInit.Initialize(IntPtr a, IntPtr c, IntPtr i) {
 			try {

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Composition;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using App.Groups;
@@ -16,6 +17,7 @@ namespace Overlays.TextFile
     [ComVisible(true)]
     [Guid("81867176-2021-1111-0105-3db410ea1999")]
     [Group(CategoryKind.IconHandler)]
+    [Export(typeof(INamedItem))]
     [DisplayLabel("TextFileIconHandler")]
     public class TextFileIconHandler : IconExtractor, INamedItem, IPersistFile
     {

@@ -22,7 +22,7 @@ namespace App.Shell.Kinds
 
 				SupportedFileExtension = ClassName, 
 
-				SpecificFiles = ClassName, 
+				SpecificFiles = FileExtension, 
 
 				LibAndClassName = 3, 
 
