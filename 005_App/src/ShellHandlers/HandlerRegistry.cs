@@ -10,13 +10,8 @@ using Model.Named;
 using Overlays.Core;
 using RegistryHelpers;
 using BbVG1wtDeJYHaq0lQQe;
-using HtNCyc5tCJlpZfXKUxr;
-using PYC9UDDEtZuTo0hIEFs;
-using QrsfUOazmlqIja7pQ1S;
-using rYb3ewifkWkt27VtunX;
-using TtcgI7i2jb3ZaaCRXaU;
-using VjnSHwFD4LA4hWEFUrT;
-using VqbbDvCzYraypplmTbd;
+using CyneBex.Common;
+using ShellHandlerBase = ShellMenuBase.ShellMenuExtension;
 
 namespace ShellHandlers
 {

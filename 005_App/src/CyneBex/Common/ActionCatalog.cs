@@ -5,10 +5,23 @@ using System.Linq;
 namespace CyneBex.Common
 {
     /// <summary>
-    /// The document templates: the files directly in the template folder.
+    /// The document templates (the files directly in the template folder) and the saved overlay
+    /// types.
     /// </summary>
     public static class ActionCatalog
     {
+        private static string OverlayFile => Path.Combine(AppPaths.DataDirectory, "IconOverlays.json");
+
+        public static List<IconOverlayEntry> GetIconOverlayIcons()
+        {
+            return (File.Exists(OverlayFile) ? ObjectStore.Load<List<IconOverlayEntry>>(OverlayFile, true) : null) ?? new List<IconOverlayEntry>();
+        }
+
+        public static void SaveIconOverlayIcons(List<IconOverlayEntry> entries)
+        {
+            ObjectStore.Save(entries, OverlayFile, true);
+        }
+
         public static List<ActionEntry> GetActions()
         {
             var folder = ItemFactory.GetFolderPath();
