@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
+using App.Interop.Sequential;
 using System.Windows.Forms;
 using CyneBex.Common;
 using DirectoryMenu;
@@ -76,6 +78,28 @@ namespace Tests.Shell
             var fresh = (ToolStripMenuItem)builder.BuildContextMenu(handler, TargetKind.Mixed).Items[1];
             Assert.Equal("New Blank File Here", fresh.Text);
             Assert.Equal(new[] { "Budget", "Table" }, Sub(Sub(fresh)[0]).Select(i => i.Text));
+        }
+
+        [Theory]
+        [InlineData(ReadResult.VerbsOnly)]
+        [InlineData(ReadResult.DefaultOnly)]
+        public void VerbAndDefaultQueriesAddNoEntries(ReadResult flags)
+        {
+            var handler = new DirectoryShellHandler();
+            handler.SetSelectedPaths(new[] { folder });
+
+            Assert.Equal(0, ((IDataStream)handler).GetCommandString(IntPtr.Zero, 0, 100, 200, flags));
+        }
+
+        [Fact]
+        public void CommandTextBeyondTheMenuFails()
+        {
+            var handler = new DirectoryShellHandler();
+            handler.SetSelectedPaths(new[] { folder });
+            var text = new StringBuilder(64);
+
+            Assert.Equal(0, ((IDataStream)handler).GetCommandString(1, NameFormat.Info, 0, text, text.Capacity));
+            Assert.Equal(-2147467259, ((IDataStream)handler).GetCommandString(3, NameFormat.Name, 0, text, text.Capacity));
         }
     }
 }
