@@ -14,7 +14,7 @@ namespace ShellMenuBase
 	/// Base for the Explorer context menu extensions; each subclass only picks the kind of item its
 	/// menu is built for.
 	/// </summary>
-	public abstract class ShellMenuExtension : ShellExtension
+	public abstract class ShellMenuExtension : cj8Ak4iL4FGfa2R8U9d.ShellExtension
 	{
 		private ShellContextMenu2 manager;
 
