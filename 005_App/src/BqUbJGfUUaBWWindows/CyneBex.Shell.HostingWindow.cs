@@ -10,7 +10,7 @@ using Cf4ew1mt2KmGqHeddXM;
 using CyneBex.Resources;
 using EpvH8CcDmP6YWPYA82W;
 using G310UVHmneBjHNcf60g;
-using ShellHandlers2;
+using KfgvkYO1myaXSWlNB9N;
 using my85f0FnscLWIKxDrwO;
 using nbGTBDcJSCyfEUEvxFT;
 using OuVc6jckLg9B5G5w5io;
@@ -159,7 +159,7 @@ namespace SsJqlDescriptors
     /// <summary>
     /// Maps a requested name kind to display text supplied by derived classes.
     /// </summary>
-    [Group(CategoryKind.PreviewHandler)]
+    [Group(CategoryKind.Display)]
     public abstract class DisplayNameProvider : IDisplayBase, IPropertyReader
     {
         protected abstract string GetDisplayText(TextKind kind, bool ignoreLayout);
