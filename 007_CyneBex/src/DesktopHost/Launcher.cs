@@ -1,7 +1,5 @@
 using System;
 
-using WorkerWindowInterop;
-
 namespace DesktopHost
 {
     public static class Launcher
@@ -12,8 +10,8 @@ namespace DesktopHost
         /// </summary>
         public static void Start()
         {
-            IntPtr progman = NativeMethods.FindWindow("Progman", null);
-            NativeMethods.SendMessageTimeout(progman, 0x052C, IntPtr.Zero, IntPtr.Zero, NativeMethods.SMTO_NORMAL, 1000, out IntPtr result);
+            IntPtr progman = WorkerWindowInterop.NativeMethods.FindWindow("Progman", null);
+            WorkerWindowInterop.NativeMethods.SendMessageTimeout(progman, 0x052C, IntPtr.Zero, IntPtr.Zero, WorkerWindowInterop.NativeMethods.SMTO_NORMAL, 1000, out IntPtr result);
         }
     }
 }
