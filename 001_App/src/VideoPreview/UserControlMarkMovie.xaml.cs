@@ -43,7 +43,7 @@ namespace VideoPreview
             viewModel.ItemClick = new RelayCommand<DownloadableWallpaper>(OnItemClick);
             viewModel.ItemAddClick = new RelayCommand<DownloadableWallpaper>(OnItemAddClick);
             DataContext = viewModel;
-            selectedItem = viewModel.GetSelectedItem();
+            selectedItem = viewModel.SelectedItem;
         }
 
         private void OnItemClick(DownloadableWallpaper item)
