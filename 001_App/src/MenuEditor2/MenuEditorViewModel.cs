@@ -4,6 +4,7 @@ using App.Text;
 using bMyytptVGlwnB2geQy9;
 using CyneBex.Common.Models;
 using CyneBex.ViewModel;
+using OwnerDragHandler = CyneBex.ViewModel.OwnerDragHandler;
 using Dialogs2;
 using EIDVvBVeKCXYsd6FIaZ;
 using F4wSOSFQPTwRE5tmKSx;
@@ -79,7 +80,7 @@ namespace MenuEditor2
                     GroupStyleType = item.GetGroupStyleType(), 
                     IsExpanded = true ,
                 };
-                subItem.SetParentParameters(root);
+                subItem.SetParent(root);
                 subItem.Index = i;
                 MenuGroup childItem = subItem;
                 root.Children.Add(childItem);
@@ -360,7 +361,7 @@ namespace MenuEditor2
                 newItemIndex = newItemIndex + 1;
             }
             newItem.Index = newItemIndex;
-            newItem.SetParentParameters(parentItem);
+            newItem.SetParent(parentItem);
             newItem.IsSelected = true;
             if (newItem.Children is null)
             {
