@@ -11,10 +11,13 @@ namespace Arxsl7VktFMOJJxrHwN
 
         private readonly string message;
 
-        public ApiResult(bool success, string message, string data)
+        private readonly string token;
+
+        public ApiResult(bool success, string message, string data, string token)
         {
             this.success = success;
             this.message = message;
+            this.token = token;
             SetData(data);
         }
 
@@ -29,5 +32,7 @@ namespace Arxsl7VktFMOJJxrHwN
         public string GetError() => GetMessage();
 
         public string xHXW0Ae29x() => GetMessage();
+
+        public string GetToken() => token;
     }
 }
