@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Base of the settings objects that views bind to: raises PropertyChanged for a named setting.
@@ -10,5 +14,24 @@ public class SettingsBase : INotifyPropertyChanged
 	protected void OnPropertyChanged(string propertyName)
 	{
 		PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+	}
+
+	protected void S5hR8dVEcL(string propertyName) => OnPropertyChanged(propertyName);
+
+	protected void RaisePropertyChanged<T>(Expression<Func<T>> property) => OnPropertyChanged(((MemberExpression)property.Body).Member.Name);
+
+	protected void wcoR1euWjV<T>(Expression<Func<T>> property) => RaisePropertyChanged(property);
+
+	/// <summary>
+	/// Stores a changed value and tells the views; an unchanged value raises nothing.
+	/// </summary>
+	protected void Set<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+	{
+		if (EqualityComparer<T>.Default.Equals(field, value))
+		{
+			return;
+		}
+		field = value;
+		OnPropertyChanged(propertyName);
 	}
 }
