@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Common
 {
+	[Collection("Account service")]
 	public class ServiceInvokerTests
 	{
 		[Fact]

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Licence
 {
+	[Collection("Account service")]
 	public class RegistrationTests
 	{
 		[Fact]

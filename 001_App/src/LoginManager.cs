@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Windows.Media;
+using Newtonsoft.Json;
+using Session;
+
+/// <summary>
+/// Who is signed in: the user and token the account service gave at sign-in. The state is kept
+/// in a file, so the next start and other running instances see the same sign-in, and handed to
+/// Common's UserSession, which every web call carries.
+/// </summary>
+[JsonObject(MemberSerialization.OptIn)]
+public partial class LoginManager
+{
+    private static readonly LoginManager instance = new LoginManager();
+
+    [JsonProperty(PropertyName = "User")]
+    private CurrentUserInfo user;
+
+    [JsonProperty(PropertyName = "Token")]
+    private string token;
+
+    private object userImage;
+
+    private static string StatePath => Path.Combine(AppPaths.DataDirectory, "session.json");
+
+    public static LoginManager GetInstance() => instance;
+
+    public static LoginManager Instance() => instance;
+
+    public static LoginManager GetCurrent() => instance;
+
+    public static LoginManager dmGW9gIMJn() => instance;
+
+    /// <summary>
+    /// Reads the saved sign-in; a missing or unreadable file leaves no one signed in.
+    /// </summary>
+    public static void Load()
+    {
+        LoginManager saved = null;
+        try
+        {
+            saved = FileStorage.Load<LoginManager>(StatePath, true);
+        }
+        catch (Exception ex)
+        {
+            Diagnostics2.ErrorReporter.LogError(ex, null);
+        }
+        UserSession.Singleton = new UserSession();
+        instance.SetUser(saved?.user);
+        instance.SetToken(saved?.token);
+        instance.userImage = null;
+    }
+
+    public static void SaveLoginState()
+    {
+        FileStorage.Save(instance, StatePath, true);
+    }
+
+    /// <summary>
+    /// Reads the sign-in another instance may have saved; true when someone is signed in now.
+    /// </summary>
+    public static bool RefreshLogin()
+    {
+        Load();
+        return instance.GetCurrentUser() != null;
+    }
+
+    public void SetUser(CurrentUserInfo value)
+    {
+        user = value;
+        UserSession.Singleton.CurrentUser = value == null ? null : new SessionUser { UserId = value.UserId };
+    }
+
+    public void SetToken(string value)
+    {
+        token = value;
+        UserSession.Singleton.Token = value;
+    }
+
+    public CurrentUserInfo GetCurrentUser() => user;
+
+    public CurrentUserInfo GetUserInfo() => GetCurrentUser();
+
+    public CurrentUserInfo GetStateInfo() => GetCurrentUser();
+
+    public CurrentUserInfo ONiWGav0aW() => GetCurrentUser();
+
+    public LoginManager GetLoginInfo() => this;
+
+    public ImageSource GetUserImage() => (ImageSource)userImage;
+
+    public void SetUserImage(ImageSource value) => userImage = value;
+
+    /// <summary>
+    /// The uploaded avatar becomes the user's picture.
+    /// </summary>
+    public void UpdateIcon(string path) => user.AvatarUrl = path;
+
+    public void Logout()
+    {
+        SetUser(null);
+        SetToken(null);
+        userImage = null;
+        SaveLoginState();
+    }
+}
