@@ -1,5 +1,6 @@
 using ResourceStrings;
 using AccountLogin;
+using Dialogs2;
 using Arxsl7VktFMOJJxrHwN;
 using gnTgmHaBjhUNPOT04gQ;
 using PYErTeVnvDZHCftaUs7;

@@ -1,29 +1,40 @@
 using System.Windows.Input;
 
 /// <summary>
-/// A command that runs the given action; it can always execute.
+/// A command that runs the given action, with or without the command parameter; it can always
+/// execute.
 /// </summary>
 public class RelayCommand : ICommand
 {
-    private readonly Action execute;
+    private readonly Action<object> execute;
 
     public event EventHandler CanExecuteChanged;
 
     public RelayCommand(Action execute)
     {
-        this.execute = execute;
+        this.execute = parameter => execute();
     }
 
     public RelayCommand(Func<Task> execute)
     {
-        this.execute = () => execute();
+        this.execute = parameter => execute();
+    }
+
+    public RelayCommand(Action<object> execute)
+    {
+        this.execute = execute;
+    }
+
+    public RelayCommand(Func<object, Task> execute)
+    {
+        this.execute = parameter => execute(parameter);
     }
 
     public bool CanExecute(object parameter) => true;
 
-    public void Execute(object parameter) => execute();
+    public void Execute(object parameter) => execute(parameter);
 
-    public void Execute() => execute();
+    public void Execute() => execute(null);
 }
 
 /// <summary>

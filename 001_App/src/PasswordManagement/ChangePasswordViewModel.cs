@@ -2,6 +2,8 @@ using App.Text;
 using Strings = Localization2;
 using System.Windows.Input;
 using DialogViewModels;
+using Dialogs2;
+using MessageEnums;
 using EPeYWEaD3wfy4o4naCA;
 using TUBZr4V4Gegjdu6JLxR;
 

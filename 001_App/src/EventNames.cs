@@ -1,0 +1,7 @@
+/// <summary>
+/// Messenger token of a change of the sign-in state: true after a sign-in, false for a sign-out.
+/// </summary>
+public static class EventNames
+{
+    public const string LoginStatusChange = "LoginSuccess";
+}

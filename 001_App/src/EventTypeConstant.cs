@@ -1,0 +1,4 @@
+public static class EventTypeConstant
+{
+    public const string PM_LOGOUT = EventNames.LoginStatusChange;
+}
