@@ -7,8 +7,12 @@ using Xunit;
 
 namespace Tests.Common
 {
+<<<<<<< HEAD
 	// Web service tests share the service address and session, so they do not run side by side.
 	[Collection("Web service")]
+=======
+	[Collection("Account service")]
+>>>>>>> account
 	public class ServiceInvokerTests
 	{
 		[Fact]

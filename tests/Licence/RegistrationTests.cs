@@ -7,7 +7,11 @@ using Xunit;
 
 namespace Tests.Licence
 {
+<<<<<<< HEAD
 	[Collection("Web service")]
+=======
+	[Collection("Account service")]
+>>>>>>> account
 	public class RegistrationTests
 	{
 		[Fact]
