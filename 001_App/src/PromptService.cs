@@ -28,6 +28,8 @@ public static class PromptService
         }
     }
 
+    public static bool HasExecutePermission() => IsPackaged();
+
     /// <summary>
     /// Paths plus a colour or icon style, with the name it is shown under.
     /// </summary>

@@ -38,6 +38,8 @@ public static class AppPaths
 
 	public static string HelpFile => Path.Combine(ExecutablePath, "Help.chm");
 
+	public static string gbONFCtdVMj() => DataDirectory;
+
 	public static string GetDataPath()
 	{
 		return DataDirectory + Path.DirectorySeparatorChar;

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Common
 {
+	[Collection("Web service")]
 	public class ServiceInvokerTests
 	{
 		[Fact]

@@ -7,6 +7,8 @@ using Xunit;
 
 namespace Tests.Licence
 {
+	// The service address and the session are held once for the program, as in ServiceInvokerTests.
+	[Collection("Web service")]
 	public class RegistrationTests
 	{
 		[Fact]

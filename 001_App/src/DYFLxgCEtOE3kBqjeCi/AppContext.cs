@@ -5,7 +5,7 @@ namespace DYFLxgCEtOE3kBqjeCi
     /// <summary>
     /// The program-wide settings.
     /// </summary>
-    public class AppContext
+    public partial class AppContext
     {
         private static AppContext instance;
 

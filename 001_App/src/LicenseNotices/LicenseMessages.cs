@@ -4,7 +4,6 @@ using App.Io;
 using App.Text;
 using Authorization;
 using eAWb3Ztr1J7NrvyA1VA;
-using EtUL5eDloIK6mGwPlMJ;
 using LicenseHelper;
 using Localization2;
 using MKcNGptJm7rgM6GQmmq;

@@ -13,7 +13,7 @@ namespace A1HvAP9jr9DE4kCwGUx;
 /// new setting without the attribute is silently not persisted.
 /// </summary>
 [JsonObject(MemberSerialization.OptIn)]
-public class AppConfig : SettingsBase
+public partial class AppConfig : SettingsBase
 {
 	private FontSizeItem selectFontSizeItem;
 
