@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Common
 {
+	// Web service tests share the service address and session, so they do not run side by side.
 	[Collection("Web service")]
 	public class ServiceInvokerTests
 	{
