@@ -1,5 +1,6 @@
 using System.IO;
 using CyneBex.Common.Models;
+using LaunchModes;
 using Newtonsoft.Json;
 using ResourceStrings;
 
