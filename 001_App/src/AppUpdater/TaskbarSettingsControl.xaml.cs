@@ -1,6 +1,7 @@
-using CyneBex.Common.Helpers;
 using Dialogs2;
+using EffectModel;
 using JsonConfigs;
+using LaunchModes;
 using ProgressViewModels;
 using ResourceStrings;
 using ShellIntegration;
