@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using ShellIntegration;
 
 /// <summary>
 /// Builds the requests that ContextMenuRegistrar sends to Colors.exe for paths, and tells whether

@@ -1,0 +1,23 @@
+using System.Windows;
+using MessageEnums;
+
+namespace Dialogs2
+{
+    /// <summary>
+    /// More spellings the callers use: a Yes/No question, a hint, a message with an icon.
+    /// </summary>
+    public partial class MessageBoxHelper
+    {
+        public static MessageBoxResult Show(string messageBoxText, MessageIcon icon) => Show(messageBoxText, string.Empty, icon);
+
+        public static MessageBoxResult Confirm(string messageBoxText) => ShowPleaseSelect(messageBoxText);
+
+        public static MessageBoxResult ShowConfirm(string messageBoxText) => ShowPleaseSelect(messageBoxText);
+
+        public static MessageBoxResult ShowQuestion(string messageBoxText) => ShowPleaseSelect(messageBoxText);
+
+        public static MessageBoxResult ShowHint(string messageBoxText) => ShowInfo(messageBoxText);
+
+        public static MessageBoxResult ShowTip(string messageBoxText) => ShowInfo(messageBoxText);
+    }
+}
