@@ -31,6 +31,8 @@ public static class BitmapSourceFactory
 
     public static ImageSource Create(Bitmap bitmap) => ToImageSource(bitmap);
 
+    public static ImageSource FromIcon(Icon icon) => ToImageSource(icon.ToBitmap());
+
     public static ImageSource Create(Stream stream)
     {
         if (stream == null)

@@ -1,4 +1,5 @@
 using System.Windows;
+using System.Windows.Interop;
 
 namespace Kv9l6FsSEO2nGfevSsr
 {
@@ -20,5 +21,9 @@ namespace Kv9l6FsSEO2nGfevSsr
         public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
 
         public static void ShowWindow(Window window) => ShowDialog(window);
+
+        public static IntPtr GetHandle(Window window) => new WindowInteropHelper(window).Handle;
+
+        public static IntPtr DelVvLRwb0(Window window) => GetHandle(window);
     }
 }
