@@ -5,3 +5,5 @@ global using LaunchLevel = LaunchModes.LaunchLevel;
 global using LaunchMode = LaunchModes.LaunchMode;
 global using AppShutdown = Lifetime.AppShutdown;
 global using ThemeItem = ThemeManagement.ThemeItem;
+global using ConfigStore = VuCS9OKDlQPBTX2KFWH.ConfigStore;
+global using FileCheck = FileSystemChecks.FileCheck;

@@ -9,7 +9,7 @@ namespace Tests.Common
 {
 	public class BrokerTests
 	{
-		private static void SendFromOtherProcess(string channel, string message)
+		internal static void SendFromOtherProcess(string channel, string message)
 		{
 			string exe = new Uri(typeof(ChannelProcess).Assembly.CodeBase).LocalPath;
 			var info = new ProcessStartInfo(Type.GetType("Mono.Runtime") != null ? "mono" : exe)
