@@ -6,7 +6,6 @@ using Xunit;
 
 namespace Tests.Account
 {
-	[Collection("Account service")]
 	public class SignInTests
 	{
 		[Fact]
