@@ -1,7 +1,5 @@
 using System;
 
-using WorkerWindowInterop;
-
 namespace DesktopHost
 {
     public static class Launcher
