@@ -145,7 +145,7 @@ namespace MenuEditor2
             {
                 IconSaveWindow imageViewModel = new IconSaveWindow(path);
 
-               var windowShowResult = WindowManager.ShowModal(imageViewModel);
+               var windowShowResult = WindowManager.ShowDialog(imageViewModel);
                if(windowShowResult != true)
                {
                     return;

@@ -34,7 +34,7 @@ public partial class TreeSelectionControl : UserControl
                 // Null when the selection is cleared or is not a SystemMenuItem; that null is
                 // passed through to SelectSub.
                 SystemMenuItem sel = (sender as TreeView).SelectedItem as SystemMenuItem;
-                _vm.SelectSub(sel);
+                _vm.SetCurrentMenu(sel);
             }));
     }
 }
