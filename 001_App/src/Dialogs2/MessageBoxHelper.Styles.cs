@@ -4,12 +4,10 @@ using MessageEnums;
 namespace Dialogs2
 {
     /// <summary>
-    /// More spellings the callers use: a Yes/No question, a hint, a message with an icon.
+    /// More spellings the callers use: a Yes/No question and a hint.
     /// </summary>
     public partial class MessageBoxHelper
     {
-        public static MessageBoxResult Show(string messageBoxText, MessageIcon icon) => Show(messageBoxText, string.Empty, icon);
-
         public static MessageBoxResult Confirm(string messageBoxText) => ShowPleaseSelect(messageBoxText);
 
         public static MessageBoxResult ShowConfirm(string messageBoxText) => ShowPleaseSelect(messageBoxText);
