@@ -31,6 +31,10 @@ public static class BitmapSourceFactory
 
     public static ImageSource Create(Bitmap bitmap) => ToImageSource(bitmap);
 
+    public static ImageSource FromBitmap(Bitmap bitmap) => ToImageSource(bitmap);
+
+    public static ImageSource Create(Icon icon) => icon == null ? null : FromIcon(icon);
+
     public static ImageSource FromIcon(Icon icon) => ToImageSource(icon.ToBitmap());
 
     public static ImageSource Create(Stream stream)
