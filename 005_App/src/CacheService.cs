@@ -1,6 +1,5 @@
 using CyneBex.Common;
 using CyneBex.Common.Managers;
-using FileBrowser;
 using FileExplorer.Nodes;
 using ShellIntegration;
 using ShellItems;
@@ -67,7 +66,7 @@ public class CacheService
     /// </summary>
     static void ResetLoadedIcons()
     {
-        LazyIcons.ClearSearchFolderPathIcons();
+        g8CaKXQNvM10VGOQ061.ShellIcon.ClearSearchFolderPathIcons();
         cachedItems = null;
     }
 

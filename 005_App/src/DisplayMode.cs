@@ -7,4 +7,6 @@ using System;
 public enum DisplayMode
 {
     Normal = 0,
+    InFolder = 0x1,
+    ForParsing = 0x8000,
 }

@@ -1,4 +1,6 @@
 using System;
+using Alignment;
+using ItemFlags2;
 
 
 namespace ColumnModel

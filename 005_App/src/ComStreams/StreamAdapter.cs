@@ -3,11 +3,13 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Interop;
-using LhP6GoRNLxMFjH1q9iL;
+using StorageStreamInterop;
 using ResourceStrings;
 using Shell.Formats;
 
 namespace ComStreams;
+
+using NativeMethods = Interop.NativeMethods;
 
 /// <summary>
 /// Adapts a .NET stream to IComStream for read-only use. Write, resize, copy, lock, unlock, revert
@@ -37,7 +39,7 @@ internal class StreamAdapter : IDisposable, IComStream
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
-  public int Reserve(IntPtr target)
+  public int Clone(IntPtr target)
   {
     return NativeMethods.ErrNotImplemented;
   }

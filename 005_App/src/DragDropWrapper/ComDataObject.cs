@@ -20,6 +20,10 @@ using Interop.Formats;
 using Interop.Visibility;
 using ObjectEvents;
 using ShellIntegration;
+using ShellItemStructs;
+using NativeInterop;
+using StorageStreamInterop;
+using zr3ZjXTUhMG6UaR0MoJ;
 using ComTypes = System.Runtime.InteropServices.ComTypes;
 
 using Cursor = Interop.Buffers.Cursor;
@@ -27,6 +31,8 @@ using Timer = System.Timers.Timer;
 
 namespace DragDropWrapper
 {
+	using NativeMethods = Interop.NativeMethods;
+
 	/// <summary>
 	/// コンテキストメニューのドラッグアンドドロップ処理のためのデータオブジェクトに使われるクラスです。
 	/// </summary>

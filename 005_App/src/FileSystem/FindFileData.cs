@@ -1,7 +1,7 @@
 using Win32Time;
 using Files;
-using JdC3ArnLgyY5bGWWmN1;
-using OajXktOqWhrgeFxwqaM;
+using Geometry3;
+using ShellItemStructs;
 using Interop.SizeRecords;
 using System;
 using System.IO;
@@ -167,7 +167,7 @@ namespace FileSystem
 			LastAccessTimeRaw = entry.Top;
 			LastWriteTimeRaw = entry.Right;
 			FileSizeHigh = entry.Count;
-			FileSizeLow = entry.Bottom;
+			FileSizeLow = entry.Size;
 			FileNameBuffer = entry.FileName;
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using Interop.SizeRecords;
+using Geometry3;
 
 namespace Files
 {

@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using BoundsRectData;
 using NamedFileData;
 using Shell.Handles;
-using Interop.MonikerSets;
 
 namespace Interop {
 	internal partial class NativeMethods {
@@ -323,7 +322,7 @@ namespace Interop {
 		/// <param name="info">[in] information about the new menu item</param>
 		/// <returns>If the function succeeds, the return value is nonzero.</returns>
 		[DllImport("User32")]
-			internal static extern int InsertMenuItem(IntPtr hmenu, uint item, int fByPosition, ref Kwd7VKnDY2f17vVmbVw.MenuItemInfo info);
+			internal static extern int InsertMenuItem(IntPtr hmenu, uint item, int fByPosition, ref FileSystemStructs.MenuItemInfo info);
 		/// <summary>
 		/// Inserts a new menu item into a menu, moving other items down the menu.
 		/// </summary>
@@ -341,7 +340,7 @@ namespace Interop {
 		/// <param name="pMenuText">Contents of the new menu item. When uFlags specifies MFT_STRING (the default),</param>
 		/// <returns>If the function succeeds, the return value is nonzero.</returns>
 		[DllImport("User32", CharSet=CharSet.Auto)]
-			internal static extern long InsertMenu(IntPtr hMenu, int position, wqb9FtGnoUeAKZw9LO0.ItemFlags flags, int ID, string pMenuText);
+			internal static extern long InsertMenu(IntPtr hMenu, int position, MenuFlags.ItemFlags flags, int ID, string pMenuText);
 		/// <summary>
 		/// Creates a popup menu. The menu is initially empty. You can insert or append menu items by using the InsertMenuItem function. 
 		/// </summary>
@@ -353,7 +352,7 @@ namespace Interop {
 		/// GetMenuItemInfo.
 		/// </summary>
 		[DllImport("User32")]
-		internal static extern int SetMenuItemInfo(IntPtr menuItemHandle,uint item,int byPosition,ref Kwd7VKnDY2f17vVmbVw.MenuItemInfo info);
+		internal static extern int SetMenuItemInfo(IntPtr menuItemHandle,uint item,int byPosition,ref FileSystemStructs.MenuItemInfo info);
 		/// <summary>
 		/// [user32.dll] The SetMenuItemBitmaps function associates the specified bitmap with a menu item. 
 		/// Whether the menu item is selected or clear, the system displays the appropriate bitmap next to the menu item.
@@ -374,7 +373,7 @@ namespace Interop {
 		/// <param name="byPosition">[in] Menu interpreted by using the MF_BYCOMMAND flag.</param>
 		/// <param name="info">[in, out] Menu item information. The cbSize member must be set to sizeof(MENUITEMINFO).</param>
 		[DllImport("User32")]
-			internal static extern int GetMenuItemInfo(IntPtr menuItemHandle,uint item,int byPosition,ref Kwd7VKnDY2f17vVmbVw.MenuItemInfo info);
+			internal static extern int GetMenuItemInfo(IntPtr menuItemHandle,uint item,int byPosition,ref FileSystemStructs.MenuItemInfo info);
 
 		/// <summary>
 		/// Determines the menu-item identifier for the specified menu item.
@@ -625,12 +624,12 @@ namespace Interop {
 		/// </summary>
 		/// <returns>The desktop folder object.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-			internal static IMonikerSet GetDesktopFolder(){
+			internal static IItemFolder GetDesktopFolder(){
 			IntPtr desktopPtr;
 			// The HRESULT is not checked; if the call fails, desktopPtr is zero and
 			// GetObjectForIUnknown throws.
 			SHGetDesktopFolder(out desktopPtr);
-			IMonikerSet desktop = Marshal.GetObjectForIUnknown(desktopPtr) as IMonikerSet;
+			IItemFolder desktop = Marshal.GetObjectForIUnknown(desktopPtr) as IItemFolder;
 			// The runtime callable wrapper holds its own reference, so this Release only balances
 			// the reference SHGetDesktopFolder returned.
 			Marshal.Release(desktopPtr);

@@ -612,15 +612,15 @@ namespace Interop {
 			internal static bool IsVistaOrLater() {
 			// The version structure is filled fresh on every call; the result is not cached,
 			// unlike the shell checks.
-			OKoe5sOwpVVl4kyo1xb.OsVersionInfo osvi=new OKoe5sOwpVVl4kyo1xb.OsVersionInfo();
+			VersionResources.OsVersionInfo osvi=new VersionResources.OsVersionInfo();
 			// GetVersionEx reads this first field as the structure size and fails if it does not
 			// match the marshalled size of the structure.
-			osvi.dyDmKQWYFN = (uint)Marshal.SizeOf(osvi);
+			osvi.Signature = (uint)Marshal.SizeOf(osvi);
 			// The return value is ignored, so on failure the comparison below sees the
 			// zero-initialized fields and reports false.
 			GetVersionEx(ref osvi);
 			// Any value of 6 or more in the compared field yields true.
-			return osvi.MsdmGGlScO>=6u;
+			return osvi.StructVersion>=6u;
 		}
 		/// <summary>
 		/// Determines whether the current operating system is Windows 7 or greater.
@@ -629,14 +629,14 @@ namespace Interop {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 			internal static bool IsWindows7OrLater() {
 			// Same setup as IsVistaOrLater; the size field has to be set before the call.
-			OKoe5sOwpVVl4kyo1xb.OsVersionInfo osvi=new OKoe5sOwpVVl4kyo1xb.OsVersionInfo();
-			osvi.dyDmKQWYFN = (uint)Marshal.SizeOf(osvi);
+			VersionResources.OsVersionInfo osvi=new VersionResources.OsVersionInfo();
+			osvi.Signature = (uint)Marshal.SizeOf(osvi);
 			GetVersionEx(ref osvi);
 			// When the first field equals 6, the second decides the answer: a value of 1 or more
 			// gives true, and 0 gives false. Any first field above 6 is always true.
-			if (osvi.MsdmGGlScO == 6)
-				return osvi.ruhmrJDZ4g >= 1u;
-			else if (osvi.MsdmGGlScO > 6)
+			if (osvi.StructVersion == 6)
+				return osvi.FileVersionMajor >= 1u;
+			else if (osvi.StructVersion > 6)
 				return true;
 			else
 				return false;

@@ -36,7 +36,7 @@ namespace Interop {
 		/// <param name="pdwEffect">A value used to return the final effect of the drag-and-drop operation.
 		/// This can be one of the following values (from the DROPEFFECT enumeration)</param>
 		[DllImport("ole32.dll", ExactSpelling = true, CharSet = CharSet.Auto)]
-			internal static extern int DoDragDrop(IDataExchange iDataObject, n9EPcTngnpCO7W42YbO.DropSource iDropSource, int dwOKEffects, ref int pdwEffect);
+			internal static extern int DoDragDrop(IDataExchange iDataObject, Interop.Bindings.IBindingHost iDropSource, int dwOKEffects, ref int pdwEffect);
 		#endregion DoDragDrop
 		/// <summary>
 		/// [shell32.dll] The SHCreateShellItemArray function creates an IShellItemArray that contains the specified Shell item objects. 

@@ -76,7 +76,7 @@ namespace Interop {
 		/// <param name="osVersionInfo">[in, out] Operating system information.</param>
 		/// <returns>true if the information was retrieved.</returns>
 		[DllImport("kernel32.dll", CharSet=CharSet.Auto, SetLastError=true)] 
-			internal static extern bool GetVersionEx(ref OKoe5sOwpVVl4kyo1xb.OsVersionInfo osVersionInfo);
+			internal static extern bool GetVersionEx(ref VersionResources.OsVersionInfo osVersionInfo);
 
 		/// <summary>
 		/// CopyImage returns a new handle the caller owns and must destroy; the source handle is
@@ -155,7 +155,7 @@ namespace Interop {
 		[DllImport("shell32.dll", EntryPoint="#256")]
 			internal static extern int wrAgvjKqic(ref OegZDSODQD2QBFZV4rh.ShellNamespaceItem item, out IntPtr result);
 		[DllImport("shell32.dll")]
-			internal static extern void SHChangeNotify(KQlm0mGMJOuVK77oXrI.ShellChangeEvent eventId, BkQcooGTHidRPCTIAHg.ShellChangeEvent flags, IntPtr item1, IntPtr item2);
+			internal static extern void SHChangeNotify(ShellNotifications.ShellChangeEvent eventId, ShellNotificationFlags.ShellChangeEvent flags, IntPtr item1, IntPtr item2);
 		/// <summary>
 		/// lParam is a pointer to a pointer; the caller owns the memory it refers to and must keep
 		/// it fixed during the call.

@@ -267,7 +267,7 @@ namespace MenuDragDrop
             if (o is DragDropWrapper.ComDataObject)
             {
                 // A wrapper passed in directly is detached after the drop is handled.
-                data.Detach();
+                data.ReleaseComStreams();
             }
 
             return S_OK;

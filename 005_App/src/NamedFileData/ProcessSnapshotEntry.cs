@@ -7,7 +7,7 @@ namespace NamedFileData
     /// CharSet.Auto marshals Unicode strings on current Windows.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-    internal struct ProcessSnapshotEntry
+    public struct ProcessSnapshotEntry
     {
         internal IntPtr Handle;
         internal int ProcessId;

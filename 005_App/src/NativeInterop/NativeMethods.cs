@@ -14,17 +14,9 @@ using Geometry2;
 using Interop.Attributes;
 using Interop.DataTransfer;
 using Interop.Formats;
-using Interop.MonikerSets;
-using Itt0FHT2vDKxZZkJems;
-using IyQqMU6UO4knBq9VYdr;
-using KKiuhCvNAeLOsLAw6bm;
-using kREafPveVrAQtwV28Bw;
-using lirtCd6yxvI95fQhbcq;
 using NativeMemoryHelpers;
 using Shell.Margins;
 using ShellIntegration;
-using YJ4o8InMhDP9X6q8Ktt;
-using z6sHF06JvtSQdjCih1e;
 using zr3ZjXTUhMG6UaR0MoJ;
 using IBrowserWindow = ComShell.IBrowserWindow;
 using StringLookup = ResourceStrings.StringLookup;
@@ -88,7 +80,7 @@ namespace NativeInterop
 
 		public static string NormalizePath(string a)
 		{
-			return Win32.NormalizePath(a);
+			return Win32.GetFileTypeName(a);
 		}
 
 		public static string ExpandPath(string a)
@@ -142,7 +134,7 @@ namespace NativeInterop
 				IntPtr punk = IntPtr.Zero;
 				// The last path's list picks the parent collection, so all items are taken to
 				// share one parent.
-				IMonikerSet monikerSet = NativeHelpers.TakeLastEntry(ref punk, intPtr);
+				IItemFolder monikerSet = NativeHelpers.TakeLastEntry(ref punk, intPtr);
 				if (monikerSet != null)
 				{
 					uint num3 = 0u;
@@ -154,7 +146,7 @@ namespace NativeInterop
 						// top guarantees.
 						fixed (nint* ptr = &array[0])
 						{
-							monikerSet.ResolveMoniker(a, (uint)c.Length, (IntPtr)ptr, ref i, (IntPtr)(void*)(&num3), &ptr2);
+							monikerSet.SetAttributes(a, (uint)c.Length, (IntPtr)ptr, ref i, num3, out ptr2);
 						}
 					}
 					Marshal.ReleaseComObject(monikerSet);
@@ -184,14 +176,14 @@ namespace NativeInterop
 			// The item list is freed right after the collection is looked up, before binding;
 			// BindMoniker gets only a and the id.
 			IntPtr intPtr = Win32.ILCreateFromPath(c);
-			IMonikerSet monikerSet = NativeHelpers.QueryCollectionInterface(intPtr);
+			IItemFolder monikerSet = NativeHelpers.QueryCollectionInterface(intPtr);
 			Marshal.FreeCoTaskMem(intPtr);
 			if (monikerSet != null)
 			{
 				IntPtr ptr = IntPtr.Zero;
 				unsafe
 				{
-					monikerSet.BindMoniker(a, ref i, (IntPtr)(void*)(&ptr));
+					monikerSet.CreateViewObject(a, ref i, out ptr);
 				}
 				Marshal.ReleaseComObject(monikerSet);
 				return ptr;
@@ -297,7 +289,7 @@ namespace NativeInterop
 
 		public static nint CreateNativePath(string a)
 		{
-			IMonikerSet monikerSet = NativeHelpers.GetComInstance();
+			IItemFolder monikerSet = NativeHelpers.GetComInstance();
 			nint result = NativeHelpers.InvokeWithText(IntPtr.Zero, monikerSet, a);
 			Marshal.ReleaseComObject(monikerSet);
 			monikerSet = null;
@@ -422,8 +414,8 @@ namespace NativeInterop
 			{
 				return 0;
 			}
-			IMonikerSet monikerSet = NativeHelpers.GetComInstance();
-			int num = monikerSet.CloseMoniker(0, a, c);
+			IItemFolder monikerSet = NativeHelpers.GetComInstance();
+			int num = monikerSet.CompareIds(IntPtr.Zero, a, c);
 			Marshal.ReleaseComObject(monikerSet);
 			// Only the low word of the result is kept, sign-extended through short.
 			return (short)Win32.LoWordOfInt(num);

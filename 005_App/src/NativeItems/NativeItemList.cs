@@ -3,9 +3,13 @@ using System.Runtime.InteropServices;
 using App.NativeMenus;
 using HandleTable;
 using Interop;
+using FileSystemStructs;
+using MenuFlags;
 
 namespace NativeItems
 {
+    using NativeMethods = Interop.NativeMethods;
+
     /// <summary>
     /// Wraps a native menu handle; submenu lists share the root's registry, so ids stay unique
     /// across the whole tree.

@@ -1,6 +1,6 @@
 using System;
 using ColumnModel;
-using Gag33BGECjtSF9E8qBu;
+using ShortcutStructs;
 using M1NULlGflxK5ofNCqWN;
 using Oy1SHCnZiWXFAJPT9lc;
 using Shell.Buffers;

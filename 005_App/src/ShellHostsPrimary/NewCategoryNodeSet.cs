@@ -5,19 +5,15 @@ using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
 
-using AUATYmvJlCmIxMfq4fI;
 using ColumnModel;
 using ComVariantInterop;
-using FileBrowser;
 using FileExplorer.Nodes;
-using FkRiZNaQSkaaxfy2Zhh;
+using CyneBex.Common;
 using g8CaKXQNvM10VGOQ061;
 using Interop.Visibility;
-using Jmi5wqQZd90Ug3rqnCS;
 using MenuDrawing;
 using Nodes2;
 using ObjectEvents;
-using PNaerlTk1kaOSDft4bf;
 using ResourceStrings;
 using RootItems;
 using Shell.Modes;
@@ -140,7 +136,7 @@ namespace ShellItems
 
         public override void SetIconHandles(SizeChangedEventArgs item)
         {
-            icon = Icons.GetIcon(ShellFolder);
+            icon = ShellIcon.GetIcon(ShellFolder);
             // When the folder has no icon, neither handle is set.
             if (icon == null)
                 return;
@@ -151,7 +147,7 @@ namespace ShellItems
             // The current handle is square using the height, and the large handle is square using
             // the width. With width 48 and height 16 this gives a 16x16 and a 48x48 icon.
             item.SetCurrentHandle(ResizeIcon(icon, new Size(height, height)).Handle);
-            item.SetLargeHandle(ResizeIcon(icon, new Size(width, width)).Handle);
+            item.SetPreviousHandle(ResizeIcon(icon, new Size(width, width)).Handle);
         }
 
         /// <summary>
@@ -173,7 +169,7 @@ namespace ShellItems
         public override void WriteShellData(StateChangedEventArgs item)
         {
             item.SetChangeKind(StateFlags.Path);
-            item.SetStatusText(Icons.GetIconFilePath(ShellFolder));
+            item.SetStatusText(ShellIcon.GetIconFilePath(ShellFolder));
             item.SetErrorCode(0);
         }
 

@@ -6,11 +6,10 @@ using System.Resources;
 using System.Runtime.InteropServices;
 using App.Interop.Cursors;
 using App.Interop.Properties;
-using Automation;
+using zr3ZjXTUhMG6UaR0MoJ;
 using ColumnModel;
 using ComNativeInterop;
 using ComVariantInterop;
-using DisplayModes;
 using DragDropEvents;
 using EnumDefinitions;
 using FileSystem;
@@ -22,7 +21,7 @@ using Interop.Legacy;
 using Interop.Rendering2;
 using Interop.RunningTableContracts;
 using Interop.SizeRecords;
-using ItemAttributes;
+using Interop.Visibility;
 using Messages;
 using NativeMemoryHelpers;
 using ResourceStrings;
@@ -31,9 +30,10 @@ using ShellAttributes;
 using ShellEvents;
 using SizeEvents;
 using StateEvents;
-using StateOwners;
 
 namespace ShellIntegration {
+    using NativeMethods = Interop.NativeMethods;
+
     [Guid("7fc15bfb-b668-47e2-807a-2c3e565e2f15")]
     public class ShellExtension2 : IRunningTable, IBindingContainer, ILegacyEnumerator, IRecordSink, IPropertyTable {
         private const short PidlSignature = 31802;
@@ -212,7 +212,7 @@ namespace ShellIntegration {
             iconIndex = 0;
             resultFlags = 0;
             try {
-                iconRequest = new StateChangedEventArgs((StateOwner)flags);
+                iconRequest = new StateChangedEventArgs((CommandContext)flags);
                 PrepareRequest(iconRequest);
                 if (iconRequest.GetChangeKind() == StateFlags.None)
                     return 1;
@@ -273,7 +273,7 @@ namespace ShellIntegration {
             iconIndex = 0;
             resultFlags = 0;
             try {
-                iconRequest = new StateChangedEventArgs((StateOwner)flags);
+                iconRequest = new StateChangedEventArgs((CommandContext)flags);
                 PrepareRequest(iconRequest);
                 if (iconRequest.GetChangeKind() == StateFlags.None)
                     return 1;
@@ -370,8 +370,8 @@ namespace ShellIntegration {
                     PrepareBitmapRequest(sz);
                     if (sz.GetCurrentHandle() != IntPtr.Zero)
                         largeIcon = sz.GetCurrentHandle();
-                    if (sz.GetSmallHandle() != IntPtr.Zero)
-                        smallIcon = sz.GetSmallHandle();
+                    if (sz.GetPreviousHandle() != IntPtr.Zero)
+                        smallIcon = sz.GetPreviousHandle();
                 }
             }
             catch {

@@ -1,14 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
-using EWenaY6QGZiM4lyEU17;
-using hwUEJsMypPGJZrFWpY3;
-using Interop.Catalog;
-using Interop.Streams;
-using qOZO5s6Tn40oEjI97oq;
-using uB7voY6NHOugEEs1JL7;
-using umG2EY6MPM5qyWnSHRD;
-using WiTxQH6AcubXQpntcuB;
+using NamedFileData;
 
 namespace ShellInterop
 {
@@ -28,7 +21,7 @@ namespace ShellInterop
         public static extern bool GetCursorPos(ref Point2 p0);
 
         [DllImport("shell32.dll", EntryPoint = "SHGetRealIDL")]
-        public static extern int SHGetRealIDL(IStreamBinder p0, IntPtr p1, out IntPtr p2);
+        public static extern int SHGetRealIDL(IItemFolder p0, IntPtr p1, out IntPtr p2);
 
         [DllImport("shell32.dll", EntryPoint = "SHGetDesktopFolder")]
         public static extern int SHGetDesktopFolder(out IntPtr p0);
@@ -44,10 +37,10 @@ namespace ShellInterop
         /// the shell reads the pointer as a path string.
         /// </summary>
         [DllImport("shell32", EntryPoint = "SHGetFileInfo", CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern IntPtr SHGetFileInfo(IntPtr p0, FileAttributes2 p1, ref DirectoryEntry p2, int p3, FileInfoFlags p4);
+        public static extern IntPtr SHGetFileInfo(IntPtr p0, FileAttributes2 p1, ref ProcessSnapshotEntry p2, int p3, FileInfoFlags p4);
 
         [DllImport("shell32.dll", EntryPoint = "SHGetFileInfo", CharSet = CharSet.Auto)]
-        public static extern IntPtr SHGetFileInfo(string p0, FileAttributes2 p1, out DirectoryEntry p2, int p3, FileInfoFlags p4);
+        public static extern IntPtr SHGetFileInfo(string p0, FileAttributes2 p1, out ProcessSnapshotEntry p2, int p3, FileInfoFlags p4);
 
         [DllImport("user32.dll", EntryPoint = "SendMessage", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
         public static extern int SendMessage(IntPtr p0, int p1, int p2, IntPtr p3);
@@ -71,7 +64,7 @@ namespace ShellInterop
         private static extern bool SHGetSpecialFolderPath(IntPtr p0, StringBuilder p1, SpecialFolderKind p2, bool p3);
 
         [DllImport("shell32.dll", EntryPoint = "SHGetFileInfo", CharSet = CharSet.Auto)]
-        private static extern IntPtr SHGetFileInfoByFlags(string p0, int p1, out DirectoryEntry p2, int p3, int p4);
+        private static extern IntPtr SHGetFileInfoByFlags(string p0, int p1, out ProcessSnapshotEntry p2, int p3, int p4);
 
         [DllImport("shell32.dll", EntryPoint = "ILIsEqual", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
         public static extern bool ILIsEqual(IntPtr p0, IntPtr p1);
@@ -81,12 +74,12 @@ namespace ShellInterop
         /// pointer is handed back so the caller owns its reference; the HRESULT is not checked, so
         /// a failure surfaces in the marshal call.
         /// </summary>
-        public static IStreamBinder GetDesktopFolder(out IntPtr desktopPtr)
+        public static IItemFolder GetDesktopFolder(out IntPtr desktopPtr)
         {
             SHGetDesktopFolder(out desktopPtr);
             var desktop = Marshal.GetObjectForIUnknown(desktopPtr);
 
-            return (IStreamBinder)desktop;
+            return (IItemFolder)desktop;
         }
 
         /// <summary>
@@ -94,14 +87,14 @@ namespace ShellInterop
         /// failure. The caller owns it and should release it with CoTaskMem freeing, as ItemIdList
         /// does.
         /// </summary>
-        public static IntPtr ParseDisplayName(IStreamBinder folder, string displayName)
+        public static IntPtr ParseDisplayName(IItemFolder folder, string displayName)
         {
-            uint attributes = 0;
+            BindContext attributes = 0;
             IntPtr pidl;
-            uint eaten;
+            uint eaten = 0;
             // attributes starts at 0 so that no attribute query is requested, and the parent
             // window and bind context are left empty.
-            folder.Bind(IntPtr.Zero, IntPtr.Zero, displayName, out eaten, out pidl, ref attributes);
+            folder.CreateItem(IntPtr.Zero, IntPtr.Zero, displayName, ref eaten, out pidl, ref attributes);
 
             return pidl;
         }
@@ -130,7 +123,7 @@ namespace ShellInterop
             string path = ResourceStrings.StringLookup.GetString(36386);
             int pathInfo = GetPathFileInfo(path);
             IntPtr desktopPtr;
-            IStreamBinder desktop = GetDesktopFolder(out desktopPtr);
+            IItemFolder desktop = GetDesktopFolder(out desktopPtr);
             PrintLastError();
             IntPtr pidl = ParseDisplayName(desktop, path);
             PrintLastError();
@@ -139,51 +132,51 @@ namespace ShellInterop
         }
 
         /// <summary>
-        /// Every info getter returns DirectoryEntry.Flags and ignores the handle that SHGetFileInfo
+        /// Every info getter returns ProcessSnapshotEntry.Flags and ignores the handle that SHGetFileInfo
         /// returns. Requesting SHGFI_ICON also creates an icon handle in the structure that these
         /// methods never destroy.
         /// </summary>
         public static int GetPathFileInfo(string path)
         {
             const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_LINKOVERLAY;
-            DirectoryEntry info = new DirectoryEntry();
+            ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             FileAttributes2 attributes = 0;
             // The structure size must be passed so the shell knows how much it may write; a
             // mismatched layout would corrupt the stack.
             SHGetFileInfo(path, attributes, out info, Marshal.SizeOf(info), flags);
 
-            return info.Flags;
+            return info.ProcessId;
         }
 
         public static int GetPidlFileInfo(IntPtr pidl)
         {
             const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_PIDL;
-            DirectoryEntry info = new DirectoryEntry();
+            ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             SHGetFileInfo(pidl, 0, ref info, Marshal.SizeOf(info), flags);
 
-            return info.Flags;
+            return info.ProcessId;
         }
 
         public static int GetPathDisplayInfo(string path)
         {
             const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_SMALLICON;
-            DirectoryEntry info = new DirectoryEntry();
+            ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             SHGetFileInfo(path, 0, out info, Marshal.SizeOf(info), flags);
 
-            return info.Flags;
+            return info.ProcessId;
         }
 
         public static int GetPidlSmallIconIndex(IntPtr pidl)
         {
             const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_PIDL | FileInfoFlags.SHGFI_SMALLICON;
-            DirectoryEntry info = new DirectoryEntry();
+            ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             SHGetFileInfo(pidl, 0, ref info, Marshal.SizeOf(info), flags);
 
-            return info.Flags;
+            return info.ProcessId;
         }
 
         /// <summary>
@@ -193,14 +186,14 @@ namespace ShellInterop
         public static string GetTypeName(string path)
         {
             const int typeNameFlag = 1024;
-            DirectoryEntry info = new DirectoryEntry();
+            ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             // A zero return means failure; on success the type name is in AlternateName.
             if (SHGetFileInfoByFlags(path, 0, out info, Marshal.SizeOf(info), typeNameFlag).ToInt32() == 0)
             {
                 return string.Empty;
             }
-            return info.AlternateName;
+            return info.ExeFile;
         }
     }
 }

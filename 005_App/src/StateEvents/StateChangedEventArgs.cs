@@ -1,7 +1,6 @@
 using ShellIntegration;
 using System;
 using Shell.Modes;
-using wv5qQQTZExZcP9tekl8;
 
 namespace StateEvents
 {
@@ -15,7 +14,7 @@ namespace StateEvents
 
 		private int errorCode;
 
-		private StateOwner origin;
+		private CommandContext origin;
 
 		internal StateFlags changeKind;
 
@@ -29,7 +28,7 @@ namespace StateEvents
 			changeKind = value;
 		}
 
-		public StateOwner GetOrigin()
+		public CommandContext GetOrigin()
 		{
 			return origin;
 		}
@@ -54,7 +53,7 @@ namespace StateEvents
 			errorCode = value;
 		}
 
-		internal StateChangedEventArgs(StateOwner owner)
+		internal StateChangedEventArgs(CommandContext owner)
 		{
 			statusText = string.Empty;
 			changeKind = StateFlags.None;

@@ -3,14 +3,11 @@ using System.IO;
 
 using ColumnModel;
 using ComVariantInterop;
-using FileBrowser;
 using FileExplorer.Nodes;
-using FkRiZNaQSkaaxfy2Zhh;
+using CyneBex.Common;
 using Interop.Visibility;
-using Jmi5wqQZd90Ug3rqnCS;
 using Nodes2;
 using ObjectEvents;
-using PNaerlTk1kaOSDft4bf;
 using ResourceStrings;
 using Shell.Modes;
 using ShellIntegration;

@@ -1,5 +1,4 @@
 using CyneBex.Common;
-using CyneBex.Common.Modules.IconExtractor.Objects;
 using CyneBex.Icons;
 using CyneBex.Shell.Properties;
 using System.Collections.Generic;
@@ -22,6 +21,11 @@ namespace g8CaKXQNvM10VGOQ061
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Icon GetFolderIcon() => Resources.folder;
 
+
+        /// <summary>
+        /// Drops the cached icons, so the next request loads them from their paths again.
+        /// </summary>
+        public static void ClearSearchFolderPathIcons() => iconDictionary.Clear();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap GetBitmapResource(string key)

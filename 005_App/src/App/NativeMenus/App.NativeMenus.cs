@@ -4,9 +4,11 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Interop;
 using NativeItems;
-using NativeStructs;
+using FileSystemStructs;
 
 namespace App.NativeMenus;
+
+using NativeMethods = global::Interop.NativeMethods;
 
 /// <summary>
 /// Wraps one native menu item, addressed by command id. While the owner's menu handle is valid,

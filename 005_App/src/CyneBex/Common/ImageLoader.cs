@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 
 namespace CyneBex.Common
@@ -10,16 +11,25 @@ namespace CyneBex.Common
     {
         public static Bitmap Load(string name)
         {
+            using (var stream = Open(name))
+            {
+                return stream == null ? null : new Bitmap(stream);
+            }
+        }
+
+        public static Icon LoadIcon(string name)
+        {
+            using (var stream = Open(name))
+            {
+                return stream == null ? null : new Icon(stream);
+            }
+        }
+
+        private static Stream Open(string name)
+        {
             var assembly = typeof(ImageLoader).Assembly;
             var resource = assembly.GetManifestResourceNames().FirstOrDefault(n => n.EndsWith(name));
-            if (resource == null)
-            {
-                return null;
-            }
-            using (var stream = assembly.GetManifestResourceStream(resource))
-            {
-                return new Bitmap(stream);
-            }
+            return resource == null ? null : assembly.GetManifestResourceStream(resource);
         }
     }
 }

@@ -12,6 +12,8 @@ namespace CyneBex.Common
     {
         private static string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CyneBex", "Templates");
 
+        public static string DefaultIconsPath => AppPaths.IconSaveFolder;
+
         public static string GetFolderPath() => folderPath;
 
         public static void SetFolderPath(string value) => folderPath = value;
@@ -41,6 +43,8 @@ namespace CyneBex.Common
             }
             return root;
         }
+
+        public static ItemNode GetRootItem() => CreateRoot();
 
         public static ItemKindFlags ToItemKind(TargetKind kind)
         {

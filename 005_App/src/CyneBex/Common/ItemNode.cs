@@ -15,6 +15,18 @@ namespace CyneBex.Common
         private bool enabled = true;
         private ItemKindFlags kindFlags = ItemKindFlags.All;
         private List<ItemNode> children = new List<ItemNode>();
+        private int id;
+        private int index;
+        private int appType;
+        private string color;
+        private string iconPath;
+
+        /// <summary>
+        /// The file whose icon the node shows, and the application whose icon it shows when no
+        /// file is set.
+        /// </summary>
+        public string FilePath { get; set; }
+        public string AppPath { get; set; }
 
         public string GetName() => name;
         public void SetName(string value) => name = value;
@@ -31,5 +43,16 @@ namespace CyneBex.Common
         public ItemKindFlags GetKindFlags() => kindFlags;
         public void SetKindFlags(ItemKindFlags value) => kindFlags = value;
         public List<ItemNode> GetChildren() => children;
+        public int GetId() => id;
+        public void SetId(int value) => id = value;
+        public int GetIndex() => index;
+        public void SetIndex(int value) => index = value;
+        public int GetAppType() => appType;
+        public void SetAppType(int value) => appType = value;
+        public string GetColor() => color;
+        public void SetColor(string value) => color = value;
+        public string GetIconPath() => iconPath;
+        public void SetIconPath(string value) => iconPath = value;
+        public bool IconActive() => enabled;
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using CyneBex.Icons;
 
 namespace CyneBex.Common
 {
@@ -10,6 +12,14 @@ namespace CyneBex.Common
         public static Bitmap Render(ItemNode item, Bitmap icon)
         {
             return icon == null ? null : new Bitmap(icon);
+        }
+
+        /// <summary>
+        /// The icon group of a file, loaded when it is first read.
+        /// </summary>
+        public static Lazy<CacheWriter> GetIconInfo(string path)
+        {
+            return new Lazy<CacheWriter>(() => ThumbnailService.GetIcon(path, 0));
         }
     }
 }

@@ -4,13 +4,10 @@ using System.Collections;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using Automation;
+using zr3ZjXTUhMG6UaR0MoJ;
 using ComVariantInterop;
-using DisplayNames;
 using DragDropEvents;
-using FileBrowser;
 using FileSystem;
-using ItemAttributes;
 using Interop.Visibility;
 using MenuDrawing;
 using Messages;
@@ -33,6 +30,8 @@ using ColumnHeader = ColumnModel.ColumnHeader;
 
 namespace FileExplorer.Nodes
 {
+	using NativeMethods = NativeInterop.NativeMethods;
+
 	public class DirectoryNode : AutomationHost
 	{
 		internal string FullPath;
@@ -407,7 +406,7 @@ namespace FileExplorer.Nodes
 		{
 			// Sources are removed only after a move. A copy leaves them in place, but the view is
 			// still refreshed.
-			if (args.Data.HasItems() && args.Data.IsMoveOperation())
+			if (args.Data.HasPendingEffect() && args.Data.IsMoveOperation())
 			{
 				foreach (ShellExtension2 item in args.Data.Children)
 				{
@@ -532,7 +531,7 @@ namespace FileExplorer.Nodes
 						// remove its originals.
 						if (args.Data.GetPreferredEffect() == DragDropEffects.Move)
 						{
-							args.Data.SetPasteSucceeded(args.Effect);
+							args.Data.SetLogicalEffect(args.Effect);
 						}
 						// The view refreshes after each dropped item, not once at the end.
 						Refresh();

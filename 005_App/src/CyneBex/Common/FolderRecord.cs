@@ -1,0 +1,6 @@
+namespace CyneBex.Common
+{
+    public class FolderRecord : StyledRecord
+    {
+    }
+}

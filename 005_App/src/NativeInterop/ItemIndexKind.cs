@@ -1,0 +1,10 @@
+namespace NativeInterop
+{
+    /// <summary>
+    /// FCW_*: which control window of an Explorer window to ask its browser for.
+    /// </summary>
+    public enum ItemIndexKind
+    {
+        Status = 1,
+    }
+}

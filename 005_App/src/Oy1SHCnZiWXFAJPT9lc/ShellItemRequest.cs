@@ -1,0 +1,10 @@
+namespace Oy1SHCnZiWXFAJPT9lc
+{
+    /// <summary>
+    /// CATSORT_FLAGS: how two groups are to be ordered.
+    /// </summary>
+    internal enum ShellItemRequest
+    {
+        Default = 0,
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+namespace Shell.Points
+{
+    /// <summary>
+    /// FOLDERSETTINGS: the view mode and the folder flags of a shell view.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct Coordinates
+    {
+        internal uint ViewMode;
+        internal uint Flags;
+    }
+}
