@@ -29,7 +29,7 @@ namespace ImageExport
             ico.Save(filename + ".original.png");
             // The icon side is the shorter edge: a 120x80 element gives an 80x80 icon.
             int min = Math.Min(w, h);
-            var bmp = CyneBex.Shell.BitmapSourceFactory.SquareIcon(ico, new System.Drawing.Size(min, min));
+            var bmp = BitmapSourceFactory.SquareIcon(ico, new System.Drawing.Size(min, min));
             bmp.Save(filename);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
