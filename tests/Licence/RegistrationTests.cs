@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Licence
 {
-	[Collection("Web service")]
+	[Collection("Account service")]
 	public class RegistrationTests
 	{
 		[Fact]
