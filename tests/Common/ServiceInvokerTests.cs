@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Tests.Common
 {
-	[Collection("Account service")]
 	public class ServiceInvokerTests
 	{
 		[Fact]

@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Tests.Licence
 {
-	[Collection("Account service")]
 	public class RegistrationTests
 	{
 		[Fact]
