@@ -7,3 +7,6 @@ global using AppShutdown = Lifetime.AppShutdown;
 global using ThemeItem = ThemeManagement.ThemeItem;
 global using ConfigStore = VuCS9OKDlQPBTX2KFWH.ConfigStore;
 global using FileCheck = FileSystemChecks.FileCheck;
+global using ZoomAndPanPanel = BBXlhUxIH1m3PYiiM71.ZoomAndPanPanel;
+global using ImageSelectionNotifier = UwDDGNWJtTq3c57tOLT.ImageSelectionNotifier;
+global using ImageReadyEventArgs = O8YLI8WxKQOGFQ8ntkQ.ImageReadyEventArgs;

@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Animation;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Effects;

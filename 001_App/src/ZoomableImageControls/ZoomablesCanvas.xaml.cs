@@ -18,8 +18,8 @@ using DisplayExtensions;
 using System.Windows.Data;
 using System.Runtime.CompilerServices;
 using UwDDGNWJtTq3c57tOLT;
-using IewpDsJvlyKTBCEInx5;
 using App.Masking;
+using Cropping.Thumbs;
 
 namespace ZoomableImageControls
 {
@@ -179,8 +179,8 @@ namespace ZoomableImageControls
             zoomablesScrollViewer.PreviewMouseWheel += OnPreviewMouseWheel;
             zoomablesScrollViewer.PreviewMouseLeftButtonDown += OnPreviewMouseLeftButtonDown;
             zoomablesScrollViewer.PreviewMouseLeftButtonUp += OnPreviewMouseLeftButtonUp;
-            innerCanvas.SJJGCUkrSJF(this);
-            innerCanvas.nvxGCHLfb94(new Size(100.0, 100.0));
+            innerCanvas.SetHandler(this);
+            innerCanvas.SetFixedSize(new Size(100.0, 100.0));
             Loaded += OnLoaded;
         }
 
@@ -219,7 +219,7 @@ namespace ZoomableImageControls
             {
                 // While the inner canvas is handling its own drag, panning stops so the selection
                 // and the image do not move together.
-                if (innerCanvas.mUPGCvWPLj4() && innerCanvas.CanMove)
+                if (innerCanvas.GetIsMoving() && innerCanvas.CanMove)
                 {
                     return;
                 }
@@ -228,7 +228,7 @@ namespace ZoomableImageControls
                 // left. lastMousePosition is updated even without a pressed button, so a drag
                 // starts from the real press point.
                 zoomableCanvas.Offset -= position - lastMousePosition;
-                innerCanvas.wvFzyXtPEn();
+                innerCanvas.CommitClip();
             }
 
             lastMousePosition = position;
@@ -272,7 +272,7 @@ namespace ZoomableImageControls
             // The scaled copy is rebuilt on every zoom step, because cropping reads pixels from it
             // at the current scale.
             scaledBitmap = ScaleBitmap(sourceBitmap, zoomableCanvas.Scale);
-            innerCanvas.wvFzyXtPEn();
+            innerCanvas.CommitClip();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -316,7 +316,7 @@ namespace ZoomableImageControls
             // The notifier is stored before the refresh so a later ClipSnapshot can report to it.
             sourceBitmap= bitmap;
             RefreshImage();
-            innerCanvas.wvFzyXtPEn();
+            innerCanvas.CommitClip();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,0 +1,12 @@
+namespace App.Shapes
+{
+    /// <summary>
+    /// How a window is animated in and out.
+    /// </summary>
+    public enum ShapeKind
+    {
+        None,
+        Scale,
+        Rect
+    }
+}
