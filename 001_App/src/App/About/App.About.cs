@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
 
 namespace App.About
 {

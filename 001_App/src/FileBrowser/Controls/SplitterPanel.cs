@@ -24,7 +24,7 @@ namespace FileBrowser.Controls
             // The split starts at 100. Any change triggers a new measure pass, and bindings are
             // two-way by default, so a moved split flows back to the bound source.
             SplitterDistanceProperty = DependencyProperty.Register("SplitterDistance", typeof(double), typeof(SplitterPanel), new FrameworkPropertyMetadata(100.0, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
-            OrientationProperty = DependencyProperty.Register("Orientation", typeof(CyneBex.Controls.Orientation), typeof(SplitterPanel), new UIPropertyMetadata(null));
+            OrientationProperty = DependencyProperty.Register("Orientation", typeof(System.Windows.Controls.Orientation), typeof(SplitterPanel), new UIPropertyMetadata(null));
         }
 
         public override void OnApplyTemplate()
@@ -50,9 +50,9 @@ namespace FileBrowser.Controls
             set { SetValue(SplitterDistanceProperty, value); }
         }
 
-        public CyneBex.Controls.Orientation Orientation
+        public System.Windows.Controls.Orientation Orientation
         {
-            get { return (CyneBex.Controls.Orientation)GetValue(OrientationProperty); }
+            get { return (System.Windows.Controls.Orientation)GetValue(OrientationProperty); }
             set { SetValue(OrientationProperty, value); }   
         }
     }
