@@ -1,27 +1,19 @@
 using App.DragDrop.Model;
 using App.Flags.Keys;
 using App.Text;
-using bMyytptVGlwnB2geQy9;
 using CyneBex.Common.Models;
 using CyneBex.ViewModel;
 using OwnerDragHandler = CyneBex.ViewModel.OwnerDragHandler;
 using Dialogs2;
 using EIDVvBVeKCXYsd6FIaZ;
-using F4wSOSFQPTwRE5tmKSx;
 using FileDialogs;
-using FkRiZNaQSkaaxfy2Zhh;
 using GroupItems;
-using HxLrD9euBxw4a8hxfq4;
 using IconEditing;
 using Kv9l6FsSEO2nGfevSsr;
 using Localization2;
 using MenuIcons;
 using MessageEnums;
-using N2l63aG0QX6Q3UhmOF5;
 using ResourceStrings;
-using vbu6tHGzA74SbiZE3KX;
-using YB8ZiXtFV2sI3leysGN;
-using yq3w2FYE9XLNLJ477EL;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -153,7 +145,7 @@ namespace MenuEditor2
             {
                 IconSaveWindow imageViewModel = new IconSaveWindow(path);
 
-               var windowShowResult = WindowManager.ShowModal(imageViewModel);
+               var windowShowResult = WindowManager.ShowDialog(imageViewModel);
                if(windowShowResult != true)
                {
                     return;
