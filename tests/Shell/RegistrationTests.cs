@@ -1,3 +1,4 @@
+extern alias ShellAsm;
 using System;
 using App.Shell.Kinds;
 using AssociationSupport;
@@ -31,7 +32,7 @@ namespace Tests.Shell
             {
                 ReadOnlyContextMenuExtension.Register(handler);
 
-                var root = tree.OpenBaseKey(RegistryHive.ClassesRoot, Bootstrap.Bootstrapper.ProcessorArchitecture == RegistrationCategory.Bitness64 ? RegistryView.Registry64 : RegistryView.Registry32);
+                var root = tree.OpenBaseKey(RegistryHive.ClassesRoot, ShellAsm::Bootstrap.Bootstrapper.ProcessorArchitecture == RegistrationCategory.Bitness64 ? RegistryView.Registry64 : RegistryView.Registry32);
                 using (var key = root.OpenSubKey(path))
                 {
                     Assert.NotNull(key);
