@@ -6,7 +6,7 @@ namespace Kv9l6FsSEO2nGfevSsr
     /// <summary>
     /// Shows the program's dialogs over its main window.
     /// </summary>
-    public class WindowManager
+    public partial class WindowManager
     {
         public static bool? ShowDialog(Window window)
         {

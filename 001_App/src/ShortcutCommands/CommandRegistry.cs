@@ -5,17 +5,14 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using App.Text;
-using BbVG1wtDeJYHaq0lQQe;
 using BXKBPZteKjvCp9R1W0P;
 using GY64WOsDgYL3hlFIIZm;
 using jxUhKFtUWAE5WQ7MZaY;
 using Localization2;
-using oZWIjSCVn62CIFJMRUa;
-using Pv6EpSVUfNgNHKMNxni;
 using ResourceStrings;
 using ShellIntegration;
 using ShellSelection;
-using VjnSHwFD4LA4hWEFUrT;
+using Kv9l6FsSEO2nGfevSsr;
 using w3YH1mPxowv4tlev3KG;
 using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
 
@@ -79,6 +76,10 @@ namespace ShortcutCommands
             return RegisterAllHotKey(AppContext.GetInstance().AppSettingModel.ConfigColors);
 
         }
+
+        public static string OnWindowRenderFinish(IntPtr hwnd) => RegisterTrayClickAction(hwnd);
+
+        public static string qRadaXaJfi(IEnumerable<ShortcutEntry> appConfigColors) => RegisterGlobalHotKey(appConfigColors);
         /// <summary>
         /// Registered hotkeys are cleared first so a changed configuration does not leave stale
         /// bindings. This assumes the service was already created and is a HotkeyService.

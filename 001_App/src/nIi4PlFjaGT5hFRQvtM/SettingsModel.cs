@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using BXKBPZteKjvCp9R1W0P;
 using wpTjfOayaLnWXqdsoqM;
 
 namespace nIi4PlFjaGT5hFRQvtM
@@ -12,5 +14,10 @@ namespace nIi4PlFjaGT5hFRQvtM
         public ModelSnapshot SelectedLanguage { get; set; }
 
         public ModelSnapshot ExternalLanguageModel => SelectedLanguage;
+
+        /// <summary>
+        /// The configured shortcuts that CommandRegistry binds to hotkeys.
+        /// </summary>
+        public List<ShortcutEntry> ConfigColors { get; set; } = new List<ShortcutEntry>();
     }
 }

@@ -1,0 +1,41 @@
+using System.Linq;
+using System.Windows;
+
+namespace Kv9l6FsSEO2nGfevSsr
+{
+    /// <summary>
+    /// The hotkey commands that show or hide the program's windows.
+    /// </summary>
+    public partial class WindowManager
+    {
+        /// <summary>
+        /// Shows and activates the window (by default the main window), or hides it when it is the
+        /// active one.
+        /// </summary>
+        public static void ToggleFirstWindow(Window window) => Toggle(window ?? Application.Current?.MainWindow);
+
+        /// <summary>
+        /// The same for the second open window of the program (by default).
+        /// </summary>
+        public static void ToggleSecondWindow(Window window) => Toggle(window ?? Application.Current?.Windows.Cast<Window>().Skip(1).FirstOrDefault());
+
+        private static void Toggle(Window window)
+        {
+            if (window == null)
+            {
+                return;
+            }
+            if (window.IsVisible && window.IsActive)
+            {
+                window.Hide();
+                return;
+            }
+            window.Show();
+            if (window.WindowState == WindowState.Minimized)
+            {
+                window.WindowState = WindowState.Normal;
+            }
+            window.Activate();
+        }
+    }
+}
