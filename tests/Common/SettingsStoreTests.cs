@@ -48,5 +48,15 @@ namespace Tests.Common
 			Assert.True(DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings().SystemSetting.VipEffect);
 			File.Delete(SettingsFile);
 		}
+
+		[Fact]
+		public void AnUnreadableUserSettingsFileReachesTheCaller()
+		{
+			string userFile = Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), LookupStrings.Get(46368));
+			File.WriteAllText(userFile, "{ not json");
+			Assert.ThrowsAny<Newtonsoft.Json.JsonException>(() => DbTJXspSkYRBeJicB2n.SettingsStore.LoadUserSettings());
+			File.Delete(userFile);
+			Assert.False(DbTJXspSkYRBeJicB2n.SettingsStore.LoadUserSettings().SystemSetting.SynchronizeRename);
+		}
 	}
 }
