@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using ShellIntegration;
 
 /// <summary>
 /// Builds the requests that ContextMenuRegistrar sends to Colors.exe for paths, and tells whether
@@ -27,6 +28,8 @@ public static class PromptService
             return false;
         }
     }
+
+    public static bool HasExecutePermission() => IsPackaged();
 
     /// <summary>
     /// Paths plus a colour or icon style, with the name it is shown under.
