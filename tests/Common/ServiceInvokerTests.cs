@@ -7,17 +7,8 @@ using Xunit;
 
 namespace Tests.Common
 {
-<<<<<<< HEAD
-<<<<<<< HEAD
 	// Web service tests share the service address and session, so they do not run side by side.
 	[Collection("Web service")]
-=======
-	[Collection("Account service")]
->>>>>>> account
-=======
-	// Web service tests share the service address and session, so they do not run side by side.
-	[Collection("Web service")]
->>>>>>> licence
 	public class ServiceInvokerTests
 	{
 		[Fact]

@@ -7,16 +7,8 @@ using Xunit;
 
 namespace Tests.Licence
 {
-<<<<<<< HEAD
-<<<<<<< HEAD
-	[Collection("Web service")]
-=======
-	[Collection("Account service")]
->>>>>>> account
-=======
 	// The service address and the session are held once for the program, as in ServiceInvokerTests.
 	[Collection("Web service")]
->>>>>>> licence
 	public class RegistrationTests
 	{
 		[Fact]
