@@ -10,6 +10,8 @@ namespace Dialogs2
     {
         public static MessageBoxResult ShowMessage(string messageBoxText, MessageIcon icon = MessageIcon.Information) => Show(messageBoxText, string.Empty, icon);
 
+        public static MessageBoxResult Show(string messageBoxText, MessageIcon icon) => Show(messageBoxText, string.Empty, icon);
+
         public static MessageBoxResult Tip(string messageBoxText) => ShowInfo(messageBoxText);
 
         public static MessageBoxResult G7xGaAdQZpL(string messageBoxText) => ShowWarning(messageBoxText);
