@@ -1,16 +1,65 @@
+using System.IO;
+using DbTJXspSkYRBeJicB2n;
+using Diagnostics2;
 using nIi4PlFjaGT5hFRQvtM;
 
 namespace DYFLxgCEtOE3kBqjeCi
 {
     /// <summary>
-    /// The program-wide settings.
+    /// The program-wide settings, kept as JSON in the data folder; read on first use.
     /// </summary>
     public partial class AppContext
     {
         private static AppContext instance;
 
-        public static AppContext GetInstance() => instance ?? (instance = new AppContext());
+        private static string SettingsPath => Path.Combine(AppPaths.DataDirectory, "settings.json");
 
-        public SettingsModel AppSettingModel { get; set; } = new SettingsModel();
+        public static AppContext GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new AppContext();
+                try
+                {
+                    instance.AppSettingModel = FileSerializer.Load<SettingsModel>(SettingsPath, true);
+                }
+                catch (Exception ex)
+                {
+                    // An unreadable file is logged and the defaults are used.
+                    ErrorReporter.LogError(ex, null);
+                }
+            }
+            return instance;
+        }
+
+        public static AppContext GetCurrent() => GetInstance();
+
+        public static AppContext Current => GetInstance();
+
+        public static AppContext Instance() => GetInstance();
+
+        private SettingsModel settings;
+
+        public SettingsModel AppSettingModel
+        {
+            get => settings ?? (settings = new SettingsModel());
+            set => settings = value;
+        }
+
+        public SettingsModel MenuIcon => AppSettingModel;
+
+        public SettingsModel Settings => AppSettingModel;
+
+        public SettingsModel GetSettings() => AppSettingModel;
+
+        public void SetSettings(SettingsModel value) => AppSettingModel = value;
+
+        public static void Save() => FileSerializer.Save(GetInstance().AppSettingModel, SettingsPath, true);
+
+        public static void ResetToDefaults()
+        {
+            GetInstance().AppSettingModel = new SettingsModel();
+            Save();
+        }
     }
 }

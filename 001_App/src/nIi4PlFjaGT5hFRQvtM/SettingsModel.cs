@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using BXKBPZteKjvCp9R1W0P;
+using CyneBex.Common.Models;
 using wpTjfOayaLnWXqdsoqM;
 
 namespace nIi4PlFjaGT5hFRQvtM
 {
     /// <summary>
-    /// The program's settings as the settings window edits them.
+    /// The program's settings as the settings window edits them; a new instance holds the defaults.
     /// </summary>
     public class SettingsModel : ViewModelBase
     {
@@ -15,9 +16,41 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public ModelSnapshot ExternalLanguageModel => SelectedLanguage;
 
+        public FontSizeItem SelectedFontSize { get; set; }
+
         /// <summary>
         /// The configured shortcuts that CommandRegistry binds to hotkeys.
         /// </summary>
         public List<ShortcutEntry> ConfigColors { get; set; } = new List<ShortcutEntry>();
+
+        public bool RightMenu { get; set; } = true;
+
+        public bool MyComputer { get; set; } = true;
+
+        public bool LeftNavigation { get; set; } = true;
+
+        public bool AutoRun { get; set; }
+
+        public bool ApplyAnimation { get; set; } = true;
+
+        public IconLocalType IconLocaltype { get; set; } = IconLocalType.Owner;
+
+        public string IconLocalPath { get; set; }
+
+        public bool IsAnimationEnabled() => ApplyAnimation;
+
+        public bool BtLNZJNwPxO() => RightMenu;
+
+        public bool nofNZ1I7GKp() => MyComputer;
+
+        public bool wd3NZyq045b() => LeftNavigation;
+
+        public bool VRKNZxJFwZp() => AutoRun;
+
+        public List<ShortcutEntry> BQbNZT8hjfA() => ConfigColors;
+
+        public ModelSnapshot F07NZcx22Xq() => SelectedLanguage;
+
+        public ModelSnapshot ClENZO3Q4ri() => InternalLanguage;
     }
 }
