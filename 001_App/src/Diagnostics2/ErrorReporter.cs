@@ -1,4 +1,9 @@
 using System.Diagnostics;
+using System.Windows;
+using App.Text;
+using Dialogs2;
+using Localization2;
+using MessageEnums;
 
 namespace Diagnostics2
 {
@@ -29,5 +34,14 @@ namespace Diagnostics2
         }
 
         public static void VqRNUq0WSAs(string message) => Log(message);
+
+        /// <summary>
+        /// Logs the exception and shows its message in an error box, with the context as details.
+        /// </summary>
+        public static void ShowErrMessage(Exception ex, string context)
+        {
+            Report(ex, context);
+            MessageBoxHelper.Show(ex.Message, StringExtensions.ResolveText(UiStrings.messErrorTitle), MessageBoxButton.OK, MessageIcon.Error, context);
+        }
     }
 }

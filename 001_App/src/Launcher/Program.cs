@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using Accounts;
 using App.ErrorHandling;
 using Configuration;
 using Diagnostics2;
