@@ -11,3 +11,4 @@ global using ZoomAndPanPanel = BBXlhUxIH1m3PYiiM71.ZoomAndPanPanel;
 global using ImageSelectionNotifier = UwDDGNWJtTq3c57tOLT.ImageSelectionNotifier;
 global using ImageReadyEventArgs = O8YLI8WxKQOGFQ8ntkQ.ImageReadyEventArgs;
 global using SettingsModel = nIi4PlFjaGT5hFRQvtM.SettingsModel;
+global using ModelSnapshot = wpTjfOayaLnWXqdsoqM.ModelSnapshot;

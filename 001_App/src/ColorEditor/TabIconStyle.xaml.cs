@@ -3,6 +3,7 @@ using SettingsPanel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
+using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
 
 namespace ColorEditor
 {
@@ -21,7 +22,7 @@ namespace ColorEditor
 
             // Language changes re-resolve each font-size label in place, so config must be set
             // before any message arrives.
-            MessengerHub.Instance.Register<string>(this, "Language", (o) =>
+            MessengerHub.Instance().Register<string>(this, "Language", (o) =>
             {
                 foreach (var item in config.FontSizeItems)
                 {
@@ -38,7 +39,7 @@ namespace ColorEditor
         /// </summary>
         ~ColorEditorView()
         {
-            MessengerHub.Instance.Unregister(this);
+            MessengerHub.Instance().Unregister(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -46,7 +47,7 @@ namespace ColorEditor
         {
             // Binding goes to a copy of the shared settings, so edits stay off the live settings;
             // ResetViewModel repeats this to discard them.
-            config = ObjectCloner.Copy<SettingsViewModel>(AppContext.Instance.Settings);
+            config = ObjectCloner.Copy<SettingsViewModel>(AppContext.Instance().Settings);
             ResourceSetup.Initialize();
             config.LoadSettings();
             this.DataContext = config;

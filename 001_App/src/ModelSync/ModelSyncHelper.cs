@@ -4,16 +4,14 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
 using Comparison;
+using CyneBex.Common.Models;
 using Dialogs2;
-using EEeKSnCDTQCZjyX3Em0;
 using nIi4PlFjaGT5hFRQvtM;
 using ResourceHelper;
 using ResourceStrings;
 using ShellIntegration;
 using ShortcutCommands;
-using uCFXSnt37Lor2VZ5Cqy;
 using VuCS9OKDlQPBTX2KFWH;
-using wKouCwFe00kMJWKenHD;
 using wpTjfOayaLnWXqdsoqM;
 
 namespace ModelSync
@@ -130,7 +128,7 @@ namespace ModelSync
             }
             if (!flag)
                 return;
-            L6aWA0tINPRftknbG2W.QjlNwPUOCpS();
+            AppRestarter.RestartExplorer();
         }
 
         internal static void ShowNotice() => VuCS9OKDlQPBTX2KFWH.ConfigStore.zmlUGCxQTM(StringTable.dlkG5CVw4QA(14476), "");

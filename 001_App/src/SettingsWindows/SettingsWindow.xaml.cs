@@ -1,16 +1,13 @@
 using System.Windows;
 using ColorEditor;
 using SettingsPanel;
-using DYFLxgCEtOE3kBqjeCi;
+using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
 using ModelSync;
-using KCyd93fO8u827sEyPir;
 using Dialogs2;
 using App.Text;
 using Localization2;
 using nIi4PlFjaGT5hFRQvtM;
 using System.Threading;
-using fyNUY5suu65ERpuwPBG;
-using GTUgtoCJ4E2emUvmRG4;
 
 namespace SettingsWindows
 {

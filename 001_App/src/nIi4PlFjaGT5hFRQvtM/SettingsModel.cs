@@ -37,6 +37,34 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public string IconLocalPath { get; set; }
 
+        public int MenuStyle { get; set; }
+
+        public int MenuPosition { get; set; }
+
+        public bool ShowMenuIcon { get; set; } = true;
+
+        public string MenuTitle { get; set; }
+
+        public string HotKey { get; set; }
+
+        public int OpenMode { get; set; }
+
+        public string ThemeColor { get; set; }
+
+        public double MenuOpacity { get; set; } = 1;
+
+        public bool AutoStart { get; set; }
+
+        public bool InstallState { get; set; }
+
+        public string PromptInfo { get; set; }
+
+        public bool TrialAllowed { get; set; }
+
+        public bool FormatAllowed { get; set; }
+
+        public bool RegistrationAllowed { get; set; }
+
         public bool IsAnimationEnabled() => ApplyAnimation;
 
         public bool BtLNZJNwPxO() => RightMenu;

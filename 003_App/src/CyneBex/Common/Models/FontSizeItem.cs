@@ -7,5 +7,9 @@ namespace CyneBex.Common.Models
 		public string Name { get; set; }
 
 		public string Values { get; set; }
+
+		public string Title { get; set; }
+
+		public string B2uNyBk9kaP() => Values;
 	}
 }
