@@ -9,6 +9,7 @@ using System.Collections;
 using System.IO;
 using System.Runtime.InteropServices;
 using App.Interop.Cursors;
+using App.NativeMenus;
 using ColumnModel;
 using ComNativeInterop;
 using ComVariantInterop;
@@ -16,9 +17,12 @@ using DragDropEvents;
 using FileSystem;
 using Interop.Visibility;
 using MenuDrawing;
+using MenuRendering;
 using Messages;
 using Nodes2;
+using ShellExtension;
 using ObjectEvents;
+using OwnerDrawMenu;
 using ShellEvents;
 using ShellIntegration;
 using SizeEvents;
@@ -50,6 +54,21 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         internal IShellCallback ShellCallback;
 
         private IconKind icon;
+
+        /// <summary>
+        /// Run by regasm for each folder class: writes the folder's class and namespace keys.
+        /// </summary>
+        [ComRegisterFunction]
+        internal static void RegisterFolder(Type type)
+        {
+            new ShellExtensionRegistrar(type, ShellExtensionRegistrar.CreateExtensionInfo(type)).Register();
+        }
+
+        [ComUnregisterFunction]
+        internal static void UnregisterFolder(Type type)
+        {
+            new ShellExtensionRegistrar(type, ShellExtensionRegistrar.CreateExtensionInfo(type)).Unregister();
+        }
 
         /// <summary>
         /// The absolute item id list of this folder, in new task memory.
@@ -214,6 +233,38 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         public virtual void AttachChildren() { }
 
         public virtual void InitializeIcon() { }
+
+        /// <summary>
+        /// The folder's context menu is built: the folder adds its entries.
+        /// </summary>
+        public void RaiseQueryMenu(NodeEventArgs e) => ApplyOverlay(e);
+
+        /// <summary>
+        /// A command of the folder's context menu was chosen: a verb the folder knows runs its
+        /// own action (open, delete), anything else the default action.
+        /// </summary>
+        public void RaiseInvoke(MenuDrawEventArgs e)
+        {
+            string verb = e.MenuItem?.Text;
+            if (string.Equals(verb, "open", StringComparison.OrdinalIgnoreCase))
+                OpenChildItem(e);
+            else if (string.Equals(verb, "delete", StringComparison.OrdinalIgnoreCase))
+                ConfirmDeleteItems(e);
+            else
+                HandleDefaultAction(e);
+        }
+
+        public event EventHandler<MenuItemDrawArgs> DrawItem;
+
+        public event EventHandler<MenuItemMeasureEventArgs> MeasureItem;
+
+        public event EventHandler<NativeMenuItem> MenuSelect;
+
+        public void RaiseDrawItem(MenuItemDrawArgs e) => DrawItem?.Invoke(this, e);
+
+        public void RaiseMeasureItem(MenuItemMeasureEventArgs e) => MeasureItem?.Invoke(this, e);
+
+        public void RaiseMenuSelect(NativeMenuItem item) => MenuSelect?.Invoke(this, item);
 
         /// <summary>
         /// A drop that ran on its own finished: the folder removes what a move took away.

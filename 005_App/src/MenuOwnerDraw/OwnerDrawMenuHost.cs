@@ -11,7 +11,7 @@ namespace MenuOwnerDraw
     /// interface members just forward to the public virtual methods, so overriding those changes
     /// every interface path at once.
     /// </summary>
-    public class OwnerDrawMenuHost : ComMenus.IBlockReader, BlockContracts.IBlockStream, MenuOwnerDrawContracts.IMenuOwnerDrawEx
+    public class OwnerDrawMenuHost : ComMenus.IBlockReader, IBlockStream, RenderInterop.IMenuOwnerDrawEx
     {
         private const int GCS_HELPTEXT = 0x1;
         private const int GCS_UNICODE = 0x4;
@@ -20,12 +20,12 @@ namespace MenuOwnerDraw
         private const int WM_MEASUREITEM = 0x002C;
         private const int WM_MENUSELECT = 0x0117;
 
-        Automation.AutomationHost _parentFolder;
+        zr3ZjXTUhMG6UaR0MoJ.AutomationHost _parentFolder;
         ShellIntegration.ShellExtension2[] _children;
         NativeItems.NativeItemList _comFactory;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected internal OwnerDrawMenuHost(Automation.AutomationHost parentFolder, ShellIntegration.ShellExtension2[] children)
+        protected internal OwnerDrawMenuHost(zr3ZjXTUhMG6UaR0MoJ.AutomationHost parentFolder, ShellIntegration.ShellExtension2[] children)
         {
             _parentFolder = parentFolder;
             _children = children;
@@ -180,19 +180,19 @@ namespace MenuOwnerDraw
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int BlockContracts.IBlockStream.ReadBlock(nint idCmd, int flags, nint reserved, nint buffer, int bufferLength)
+        int IBlockStream.ReadBlock(nint idCmd, int flags, nint reserved, nint buffer, int bufferLength)
         {
             return CopyItemData(idCmd, flags, reserved, buffer, bufferLength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int BlockContracts.IBlockStream.Commit(nint info)
+        int IBlockStream.Commit(nint info)
         {
             return ReadMenuItemInfo(info);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int BlockContracts.IBlockStream.CopyBlock(nint hMenu, int indexMenu, int idCmdFirst, int idCmdLast, uint flags)
+        int IBlockStream.CopyBlock(nint hMenu, int indexMenu, int idCmdFirst, int idCmdLast, uint flags)
         {
             return MeasureMenuLayout(hMenu, indexMenu, idCmdFirst, idCmdLast, flags);
         }
@@ -279,38 +279,38 @@ namespace MenuOwnerDraw
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int BlockContracts.IBlockStream.WriteBlock(int msg, nint wParam, nint lParam)
+        int IBlockStream.WriteBlock(int msg, nint wParam, nint lParam)
         {
             return HandleMenuMessage(msg, wParam, lParam);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int MenuOwnerDrawContracts.IMenuOwnerDrawEx.WriteBlock(int msg, nint wParam, nint lParam)
+        int RenderInterop.IMenuOwnerDrawEx.Draw(int msg, nint wParam, nint lParam)
         {
             return HandleMenuMessage(msg, wParam, lParam);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int MenuOwnerDrawContracts.IMenuOwnerDrawEx.WriteBlockEx(int msg, nint wParam, nint lParam, nint plResult)
+        int RenderInterop.IMenuOwnerDrawEx.Update(int msg, nint wParam, nint lParam, nint plResult)
         {
             // plResult is not written, so the Ex caller's result value stays as it was passed in.
             return HandleMenuMessage(msg, wParam, lParam);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int MenuOwnerDrawContracts.IMenuOwnerDrawEx.ReadBlock(nint idCmd, int flags, nint reserved, nint buffer, int bufferLength)
+        int RenderInterop.IMenuOwnerDrawEx.Move(nint idCmd, int flags, nint reserved, nint buffer, int bufferLength)
         {
             return CopyItemData(idCmd, flags, reserved, buffer, bufferLength);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int MenuOwnerDrawContracts.IMenuOwnerDrawEx.Commit(nint info)
+        int RenderInterop.IMenuOwnerDrawEx.Release(nint info)
         {
             return ReadMenuItemInfo(info);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int MenuOwnerDrawContracts.IMenuOwnerDrawEx.CopyBlock(nint hMenu, int indexMenu, int idCmdFirst, int idCmdLast, uint flags)
+        int RenderInterop.IMenuOwnerDrawEx.Create(nint hMenu, int indexMenu, int idCmdFirst, int idCmdLast, uint flags)
         {
             return MeasureMenuLayout(hMenu, indexMenu, idCmdFirst, idCmdLast, flags);
         }

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using Attributes;
-using Hosting;
+using zr3ZjXTUhMG6UaR0MoJ;
 using Interop;
 using Interop.RootLocations;
 using Microsoft.Win32;
@@ -15,6 +15,8 @@ using ResourceStrings;
 
 namespace ShellExtension
 {
+	using NativeMethods = Interop.NativeMethods;
+
 	internal class ShellExtensionRegistrar
 	{
 		internal ShellExtensionRegistrar(Type extensionType, ShellFolderAttribute attribute)
@@ -53,7 +55,7 @@ namespace ShellExtension
 					this.WriteClassKey();
 					this.RegisterLocation();
 					NativeMethods.RegisterClassId(this.extensionType);
-					NativeMethods.SHChangeNotify(ShellEvents.ShellChangeEvent.AssociationChanged, ShellEventFlags.ShellChangeEvent.IdList, IntPtr.Zero, IntPtr.Zero);
+					NativeMethods.SHChangeNotify(ShellNotifications.ShellChangeEvent.AssociationChanged, ShellNotificationFlags.ShellChangeEvent.IdList, IntPtr.Zero, IntPtr.Zero);
 				}
 			}
 			catch (Exception)
@@ -71,7 +73,7 @@ namespace ShellExtension
 					this.DeleteClassKey();
 					this.UnregisterLocation();
 					NativeMethods.UnregisterClassId(this.extensionType);
-					NativeMethods.SHChangeNotify(ShellEvents.ShellChangeEvent.AssociationChanged, ShellEventFlags.ShellChangeEvent.IdList, IntPtr.Zero, IntPtr.Zero);
+					NativeMethods.SHChangeNotify(ShellNotifications.ShellChangeEvent.AssociationChanged, ShellNotificationFlags.ShellChangeEvent.IdList, IntPtr.Zero, IntPtr.Zero);
 				}
 			}
 			catch (Exception)
@@ -260,7 +262,7 @@ namespace ShellExtension
 			// Only LocalMachine writes under HKLM, and every other scope falls back to HKCU.
 			// Writing to HKLM normally needs elevated rights, and the failure is swallowed by
 			// Register.
-			if (this.attribute.Flags == RegistrationScope.LocalMachine)
+			if (this.attribute.Flags == FolderFlags.LocalMachine)
 			{
 				return Registry.LocalMachine.CreateSubKey(StringLookup.GetString(3284) + this.GetRootKeyName(this.attribute.Source) + StringLookup.GetString(3390));
 			}
