@@ -14,6 +14,10 @@ using ColumnModel;
 using ComNativeInterop;
 using ComVariantInterop;
 using DragDropEvents;
+using DragDropWrapper;
+using Iyx4X6nehUErq7YkZcc;
+using MenuOwnerDraw;
+using Shell.Metrics;
 using FileSystem;
 using Interop.Visibility;
 using MenuDrawing;
@@ -265,6 +269,88 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         public void RaiseMeasureItem(MenuItemMeasureEventArgs e) => MeasureItem?.Invoke(this, e);
 
         public void RaiseMenuSelect(NativeMenuItem item) => MenuSelect?.Invoke(this, item);
+
+        /// <summary>
+        /// The state of the view that shows this folder.
+        /// </summary>
+        public FolderView x9i292NKIXx = new FolderView();
+
+        private OwnerDrawMenuHost viewMenu;
+
+        /// <summary>
+        /// The folder's entries for the menu the view merges into the browser, built the same
+        /// way as its context menu.
+        /// </summary>
+        internal unsafe void loo2WvqCDi6(ekaZG0nuPU53tqS4QCv* menu)
+        {
+            viewMenu = new OwnerDrawMenuHost(this, null);
+            viewMenu.MeasureMenuLayout(menu->R8oiSgp5t0, (int)menu->htSinQQLPi, (int)menu->ymRiwE9IgZ, (int)menu->mjoiprcMxt, 0);
+        }
+
+        /// <summary>
+        /// A command of the merged menu, by its offset from the first id, runs like a context
+        /// menu command.
+        /// </summary>
+        public unsafe void OnMenuCommand(int offset)
+        {
+            if (viewMenu == null)
+                return;
+            LayoutMetrics info = default(LayoutMetrics);
+            info.Size = (uint)sizeof(LayoutMetrics);
+            info.Top = (IntPtr)offset;
+            info.Columns = 1;
+            viewMenu.ReadMenuItemInfo((IntPtr)(&info));
+        }
+
+        /// <summary>
+        /// The help text of a merged menu command, written into the buffer.
+        /// </summary>
+        public void OnLinkKeyboardHinting(int offset, IntPtr buffer, int length)
+        {
+            Marshal.WriteInt16(buffer, 0);
+            viewMenu?.CopyItemData((IntPtr)offset, 5, IntPtr.Zero, buffer, length);
+        }
+
+        public void HandleMeasureItem(IntPtr lParam, IntPtr wParam) => viewMenu?.HandleMenuMessage(0x002C, wParam, lParam);
+
+        public void HandleDrawItem(IntPtr lParam, IntPtr wParam) => viewMenu?.HandleMenuMessage(0x002B, wParam, lParam);
+
+        /// <summary>
+        /// The folder defines no toolbar buttons of its own.
+        /// </summary>
+        internal int p7Q2Wd8meXE() => 0;
+
+        internal void CNZ2WmQ6iBb(IntPtr buttons, IntPtr firstId)
+        {
+        }
+
+        /// <summary>
+        /// The items of a data object the view hands out: the folder adds its own formats.
+        /// </summary>
+        internal void AZWh4VEPcbY(ChildrenEventArgs e) => ExportFileDrop(e);
+
+        /// <summary>
+        /// The file descriptors of the items, so they can be dropped as files.
+        /// </summary>
+        internal void A9R2WnClSwP(ComDataObject request, ShellExtension2[] items) => request.PopulateDescriptors(items, string.Empty);
+
+        /// <summary>
+        /// IPersistFolder2.GetCurFolder of the view: the absolute item id list of this folder.
+        /// </summary>
+        internal int mw62bxcog6B(ref IntPtr pidl)
+        {
+            pidl = GetIdList();
+            return 0;
+        }
+
+        /// <summary>
+        /// IPersist.GetClassID of the view: the class id of this folder.
+        /// </summary>
+        internal int Ti62bEyPinI(out Guid classId)
+        {
+            classId = GetType().GUID;
+            return 0;
+        }
 
         /// <summary>
         /// A drop that ran on its own finished: the folder removes what a move took away.

@@ -11,9 +11,9 @@ namespace ControlHost
     /// </summary>
     internal class ControlHostSite :
         ComNativeInterop.IShellCallback,
-        Og7DRxR2RLrHfXWtq0q.IComAggregate,
-        Shell.Sinks.IHandleHolder,
-        PEI0jPRzPGPw27EmY3b.IComEnumerator
+        GuidMapping.IComAggregate,
+        IRegistrable,
+        PropertyCollections.IComEnumerator
     {
         internal HostedControls.HostControl HostedControl;
 
@@ -24,6 +24,10 @@ namespace ControlHost
         internal Shell.Points.Coordinates ClientArea;
 
         internal zr3ZjXTUhMG6UaR0MoJ.AutomationHost Host;
+
+        internal zr3ZjXTUhMG6UaR0MoJ.AutomationHost View => Host;
+
+        internal IntPtr NativeObject => BrowserPointer;
 
         internal Interop.Enumeration.IEnumFormat EventSink;
 
@@ -298,7 +302,7 @@ namespace ControlHost
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int ComNativeInterop.IShellCallback.lTRh0HIDU3h(uint a, IntPtr c, int i)
+        int ComNativeInterop.IShellCallback.AddPages(uint a, IntPtr c, int i)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
@@ -316,7 +320,7 @@ namespace ControlHost
             {
                 // Any failure while saving is swallowed, and the method still returns 0, so
                 // closing continues even if the state was not written.
-                stream = this.HostedControl.GetNativeStream(kVyl4uvbVGIUntWhA0U.b0AUhmvhK1tIKfGWcEn.Write);
+                stream = this.HostedControl.GetNativeStream(HostedControls.StreamKind.Write);
                 if (stream != null)
                 {
                     this.HostedControl.SetStream(stream);
@@ -399,31 +403,31 @@ namespace ControlHost
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int Shell.Sinks.IHandleHolder.SetHandle(IntPtr a)
+        int IRegistrable.Register(IntPtr a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int Shell.Sinks.IHandleHolder.Detach(ref IntPtr a)
+        int IRegistrable.Unregister(ref IntPtr a)
         {
             return this.Host.mw62bxcog6B(ref a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int Shell.Sinks.IHandleHolder.GetClassId(out Guid a)
+        int IRegistrable.GetId(out Guid a)
         {
             return this.Host.Ti62bEyPinI(out a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_0(uint* a)
+        unsafe int PropertyCollections.IComEnumerator.GetCount(uint* a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_1(uint a)
+        int PropertyCollections.IComEnumerator.GetAt(uint a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
@@ -432,7 +436,7 @@ namespace ControlHost
         /// Queries the folder object for the requested interface.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_2(ref Guid a, IntPtr* c)
+        unsafe int PropertyCollections.IComEnumerator.GetValue(ref Guid a, IntPtr* c)
         {
             // A null output pointer is rejected before anything is written through it.
             if ((IntPtr)c == IntPtr.Zero)
@@ -457,81 +461,81 @@ namespace ControlHost
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_3(int a, IntPtr c)
+        int PropertyCollections.IComEnumerator.SetValue(int a, IntPtr c)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_4(uint a, int* c)
+        unsafe int PropertyCollections.IComEnumerator.Commit(uint a, int* c)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_5(uint a, ref Guid c, IntPtr* i)
+        unsafe int PropertyCollections.IComEnumerator.Lock(uint a, ref Guid c, IntPtr* i)
         {
             return -2147023728;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_6(int* a)
+        unsafe int PropertyCollections.IComEnumerator.Unlock(int* a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_7(int* a)
+        unsafe int PropertyCollections.IComEnumerator.Attach(int* a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.imethod_8(IntPtr a, IntPtr c)
+        int PropertyCollections.IComEnumerator.Detach(IntPtr a, IntPtr c)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.lTRh0HIDU3h(IntPtr a)
+        int PropertyCollections.IComEnumerator.Next(IntPtr a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.IC2h075y39b(IntPtr a)
+        int PropertyCollections.IComEnumerator.Clone(IntPtr a)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.Egdh0tbgA5c()
+        int PropertyCollections.IComEnumerator.Reset()
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int PEI0jPRzPGPw27EmY3b.IComEnumerator.pyDh0xH0jMa(int a, uint c)
+        int PropertyCollections.IComEnumerator.Skip(int a, uint c)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        unsafe int PEI0jPRzPGPw27EmY3b.IComEnumerator.glsh00jZWkB(uint a, IntPtr* c, IntPtr i, uint k)
+        unsafe int PropertyCollections.IComEnumerator.Enumerate(uint a, IntPtr* c, IntPtr i, uint k)
         {
             return Interop.NativeMethods.ErrNotImplemented;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int Og7DRxR2RLrHfXWtq0q.IComAggregate.imethod_0(ref Guid a, ref Guid c, ref IntPtr i)
+        int GuidMapping.IComAggregate.Map(ref Guid a, ref Guid c, ref IntPtr i)
         {
 
             // Only a request where both GUIDs equal the IComEnumerator interface GUID gets this
             // object; every other pair gets ErrNoInterface.
-            if (a.Equals(typeof(PEI0jPRzPGPw27EmY3b.IComEnumerator).GUID) &&
-              c.Equals(typeof(PEI0jPRzPGPw27EmY3b.IComEnumerator).GUID))
+            if (a.Equals(typeof(PropertyCollections.IComEnumerator).GUID) &&
+              c.Equals(typeof(PropertyCollections.IComEnumerator).GUID))
             {
-                i = Marshal.GetComInterfaceForObject(this, typeof(PEI0jPRzPGPw27EmY3b.IComEnumerator));
+                i = Marshal.GetComInterfaceForObject(this, typeof(PropertyCollections.IComEnumerator));
                 return 0;
             }
             return Interop.NativeMethods.ErrNoInterface;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.IO;
+using FileSystemStructs;
 
 namespace HostedControls
 {
@@ -44,7 +45,7 @@ namespace HostedControls
         }
 
         [Obsolete("Deprecated. Use NSEFolder.OnCommonDialogOKButtonClicked method instead", true)]
-        public virtual void OnOkButtonClicked(ElementKind e)
+        public virtual void OnOkButtonClicked(BQl3Px6ber7OIqTXrmr.ElementKind e)
         {
 
         }
@@ -52,7 +53,7 @@ namespace HostedControls
         /// <summary>
         /// Returns null while the control has no site.
         /// </summary>
-        public AutomationHost GetView()
+        public zr3ZjXTUhMG6UaR0MoJ.AutomationHost GetView()
         {
             if (site == null)
             {
@@ -244,11 +245,11 @@ namespace HostedControls
                 ComShell.IBrowserWindow ext = Marshal.GetObjectForIUnknown(site.NativeObject) as ComShell.IBrowserWindow;
                 if (ext != null)
                 {
-                    if (ext.GetStream((uint)imageType, ref ptr) == 0)
+                    if (ext.GetStateStream((uint)imageType, ref ptr) == 0)
                     {
                         if (ptr != IntPtr.Zero)
                         {
-                            result = new ComHandle(ptr);
+                            result = new NativeInterop.ComHandle(ptr);
                         }
                     }
                     // The runtime wrapper is released on every path once the interface was

@@ -1,9 +1,10 @@
 namespace App.Selection {
 	/// <summary>
-	/// Only the value 1 is defined. Any other value that arrives from native code still casts, but
-	/// it matches no named member.
+	/// All items (0) or the selected ones (1). Any other value that arrives from native code still
+	/// casts, but it matches no named member.
 	/// </summary>
 	public enum SelectionState {
+		All = 0,
 		Selected = 1
 	}
 }

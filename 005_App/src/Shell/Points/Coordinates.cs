@@ -8,7 +8,7 @@ namespace Shell.Points
     [StructLayout(LayoutKind.Sequential)]
     internal struct Coordinates
     {
-        internal uint ViewMode;
-        internal uint Flags;
+        internal uint Horizontal;
+        internal uint Vertical;
     }
 }

@@ -1,0 +1,36 @@
+// Part of the stand-in for the vendor's namespace-extension framework (see AutomationHost.cs):
+// the state of the view that shows a folder, as the framework keeps it for the view host.
+using System;
+using BQl3Px6ber7OIqTXrmr;
+
+namespace zr3ZjXTUhMG6UaR0MoJ
+{
+    public class FolderView
+    {
+        /// <summary>
+        /// What shows the view.
+        /// </summary>
+        public ElementKind PCh2DyMWD2;
+
+        /// <summary>
+        /// The window of the open view; zero while none is open.
+        /// </summary>
+        public IntPtr Window;
+
+        /// <summary>
+        /// The view's window was created.
+        /// </summary>
+        public void XeJ2eB5CWN(IntPtr window)
+        {
+            Window = window;
+        }
+
+        /// <summary>
+        /// The view was closed.
+        /// </summary>
+        public void QxA2vohyQD()
+        {
+            Window = IntPtr.Zero;
+        }
+    }
+}
