@@ -18,7 +18,7 @@ namespace ComponentHost
         public HostControl()
         {
             // Marks this node as a folder before any caller can query its state.
-            SetState(FileType.Directory);
+            SetState(Shell.ViewState.NodeState.Directory);
         }
     }
 }

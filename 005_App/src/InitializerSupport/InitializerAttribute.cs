@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using TtcgI7i2jb3ZaaCRXaU;
 
 namespace InitializerSupport
 

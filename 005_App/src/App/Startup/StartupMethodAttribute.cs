@@ -15,7 +15,7 @@ namespace App.Startup
         /// The first static method on the type or its bases marked with this attribute is called;
         /// it must accept the type and the category as its two parameters.
         /// </summary>
-        public static void InvokeStartupMethod(Type type, TtcgI7i2jb3ZaaCRXaU.RegistrationCategory category)
+        public static void InvokeStartupMethod(Type type, RegistrationCategory category)
         {
             var methods = type.GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.FlattenHierarchy);
             var initializer = methods.FirstOrDefault(m => m.GetCustomAttributes(typeof(StartupMethodAttribute), false).Any());
