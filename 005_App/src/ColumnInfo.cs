@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using App.Native.Descriptors;
 
 /// <summary>
 /// The string field marshals as a pointer by default, so the struct is not blittable and gets
