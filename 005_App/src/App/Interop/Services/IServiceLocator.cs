@@ -19,7 +19,7 @@ namespace App.Interop.Services
         /// method must be called from an unsafe context.
         /// </summary>
         [PreserveSig] unsafe int ReadPointer(uint* p0);
-        [PreserveSig] int Describe(uint p0, ref IItemHandle p1);
+        [PreserveSig] int Describe(uint p0, ref IFolderBrowser p1);
         [PreserveSig] int Unregister(IntPtr p0);
     }
 }

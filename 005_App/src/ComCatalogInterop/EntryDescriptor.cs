@@ -1,0 +1,10 @@
+namespace ComCatalogInterop
+{
+    /// <summary>
+    /// CSIDL: the special folder number that matches a known folder.
+    /// </summary>
+    public enum EntryDescriptor
+    {
+        Desktop = 0,
+    }
+}
