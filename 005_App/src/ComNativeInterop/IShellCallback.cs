@@ -12,7 +12,7 @@ namespace ComNativeInterop
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("000214E3-0000-0000-C000-000000000046")]
-    internal interface IShellCallback
+    public interface IShellCallback
     {
         void GetHandle(out IntPtr handle);
 

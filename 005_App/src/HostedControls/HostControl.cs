@@ -172,26 +172,26 @@ namespace HostedControls
         /// </summary>
         public virtual bool ProcessTabKey(IntPtr pMsg)
         {
-            Interop.ColumnRecords.ColumnRecord structure = (Interop.ColumnRecords.ColumnRecord)Marshal.PtrToStructure(pMsg, typeof(Interop.ColumnRecords.ColumnRecord));
+            MessageRecord structure = (MessageRecord)Marshal.PtrToStructure(pMsg, typeof(MessageRecord));
             // Only key down (0x0100) and key up (0x0101) are considered.
-            if (structure.Span == 0x0100 || structure.Span == 0x0101)
+            if (structure.Flags == 0x0100 || structure.Flags == 0x0101)
             {
                 // Tab and F6 move focus; all other keys fall to the branch below.
-                if (((IntPtr)structure.Buffer).ToInt32() != 0x09 && ((IntPtr)structure.Buffer).ToInt32() != 0x75)
+                if (((IntPtr)structure.SourceHandle).ToInt32() != 0x09 && ((IntPtr)structure.SourceHandle).ToInt32() != 0x75)
                 {
                     // Enter and Backspace are sent on to the focused child so the host does not
                     // consume them.
-                    if (((IntPtr)structure.Buffer).ToInt32() == 0x0D || ((IntPtr)structure.Buffer).ToInt32() == 0x08)
+                    if (((IntPtr)structure.SourceHandle).ToInt32() == 0x0D || ((IntPtr)structure.SourceHandle).ToInt32() == 0x08)
                     {
                         IntPtr mgr = Interop.NativeMethods.GetFocus();
                         if (mgr != IntPtr.Zero && Interop.NativeMethods.IsChild(this.Handle, mgr) != 0)
                         {
-                            Interop.NativeMethods.SendMessage(mgr, structure.Span, structure.Buffer, structure.Cursor);
+                            Interop.NativeMethods.SendMessage(mgr, (int)structure.Flags, structure.SourceHandle, structure.TargetHandle);
                             // Key down also gets a WM_CHAR, since the host would otherwise never
                             // translate the key into a character.
-                            if (structure.Span == 0x0100)
+                            if (structure.Flags == 0x0100)
                             {
-                                Interop.NativeMethods.SendMessage(mgr, 0x0102, structure.Buffer, structure.Cursor);
+                                Interop.NativeMethods.SendMessage(mgr, 0x0102, structure.SourceHandle, structure.TargetHandle);
                             }
                             return true;
                         }
@@ -201,7 +201,7 @@ namespace HostedControls
                 {
                     // Key up for Tab or F6 is claimed with no action, so it does not reach the
                     // host.
-                    if (structure.Span != 0x0100)
+                    if (structure.Flags != 0x0100)
                     {
                         return true;
                     }

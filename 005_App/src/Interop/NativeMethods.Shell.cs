@@ -153,7 +153,7 @@ namespace Interop {
 		/// shell32.dll and fails with EntryPointNotFoundException if that ordinal is not exported.
 		/// </summary>
 		[DllImport("shell32.dll", EntryPoint="#256")]
-			internal static extern int wrAgvjKqic(ref OegZDSODQD2QBFZV4rh.ShellNamespaceItem item, out IntPtr result);
+			internal static extern int wrAgvjKqic(ref ShellItemData.ShellItemRecord item, out IntPtr result);
 		[DllImport("shell32.dll")]
 			internal static extern void SHChangeNotify(ShellNotifications.ShellChangeEvent eventId, ShellNotificationFlags.ShellChangeEvent flags, IntPtr item1, IntPtr item2);
 		/// <summary>

@@ -9,7 +9,7 @@ namespace ItemNotifyData
     {
         public uint Flags;
         public IItemFolder Key;
-        public IWindowSite Value;
+        public ComNativeInterop.IShellCallback Value;
         public IntPtr Handle;
         public uint Size;
         public IntPtr Pointer;

@@ -9,7 +9,7 @@ namespace ShellItemData
     {
         public uint Attributes;
         public IItemFolder Identifier;
-        public IWindowSite Label;
+        public ComNativeInterop.IShellCallback Label;
         public IFormatSource Details;
     }
 }

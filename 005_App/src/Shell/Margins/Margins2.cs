@@ -6,7 +6,7 @@ namespace Shell.Margins
     /// RECT: left, top, right and bottom edges.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct Margins2
+    public struct Margins2
     {
         internal int Left;
         internal int Top;

@@ -6,7 +6,7 @@ namespace Shell.Points
     /// FOLDERSETTINGS: the view mode and the folder flags of a shell view.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct Coordinates
+    public struct Coordinates
     {
         internal uint Horizontal;
         internal uint Vertical;
