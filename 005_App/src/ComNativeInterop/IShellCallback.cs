@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Shell.Margins;
+using OuVc6jckLg9B5G5w5io;
 using Shell.Points;
 
 namespace ComNativeInterop
@@ -32,7 +32,7 @@ namespace ComNativeInterop
         /// callee.
         /// </summary>
         [PreserveSig]
-        int Resolve(IntPtr previous, ref Coordinates coordinates, IntPtr browser, ref Margins2 margins, ref IntPtr handle);
+        int Resolve(IntPtr previous, ref Coordinates coordinates, IntPtr browser, ref AttachOption margins, ref IntPtr handle);
 
         void Close();
 

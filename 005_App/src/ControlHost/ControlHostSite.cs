@@ -227,7 +227,7 @@ namespace ControlHost
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int ComNativeInterop.IShellCallback.Resolve(IntPtr previousView, ref Shell.Points.Coordinates settings, IntPtr browser, ref Shell.Margins.Margins2 bounds, ref IntPtr windowHandle)
+        int ComNativeInterop.IShellCallback.Resolve(IntPtr previousView, ref Shell.Points.Coordinates settings, IntPtr browser, ref OuVc6jckLg9B5G5w5io.AttachOption bounds, ref IntPtr windowHandle)
         {
             this.ClientArea.Horizontal = settings.Horizontal;
             this.ClientArea.Vertical = settings.Vertical;

@@ -4,7 +4,7 @@ using System.ComponentModel.Design;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.InteropServices;
 using Geometry2;
-using Shell.Margins;
+using OuVc6jckLg9B5G5w5io;
 
 namespace Interop {
 	internal partial class NativeMethods {
@@ -100,7 +100,7 @@ namespace Interop {
 		[DllImport("user32.dll")]
 			internal static extern int IsChild(IntPtr hwndParent, IntPtr hwnd); 
 		[DllImport("user32.dll", CharSet=CharSet.Auto)]
-			internal static extern int GetClientRect(IntPtr hWnd,ref Margins2 lpRect );
+			internal static extern int GetClientRect(IntPtr hWnd,ref AttachOption lpRect );
 		/// <summary>
 		/// This overload takes the point by reference; the pointer overload elsewhere needs an
 		/// unsafe caller with a pinned or stack point.

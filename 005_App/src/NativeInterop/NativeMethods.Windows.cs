@@ -1,6 +1,6 @@
 using System;
 using ComNativeInterop;
-using Shell.Margins;
+using OuVc6jckLg9B5G5w5io;
 using zr3ZjXTUhMG6UaR0MoJ;
 using Win32 = Interop.NativeMethods;
 
@@ -11,9 +11,9 @@ namespace NativeInterop
 		/// <summary>
 		/// The screen rectangle of the view window that shows the folder; empty when no view is open.
 		/// </summary>
-		private static Margins2 GetWindowMargins(AutomationHost a)
+		private static AttachOption GetWindowMargins(AutomationHost a)
 		{
-			Margins2 margins = default(Margins2);
+			AttachOption margins = default(AttachOption);
 			IShellCallback view = a.GetShellCallback();
 			if (view != null)
 			{

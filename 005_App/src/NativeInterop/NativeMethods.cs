@@ -15,7 +15,7 @@ using Interop.Attributes;
 using Interop.DataTransfer;
 using Interop.Formats;
 using NativeMemoryHelpers;
-using Shell.Margins;
+using OuVc6jckLg9B5G5w5io;
 using ShellIntegration;
 using zr3ZjXTUhMG6UaR0MoJ;
 using IBrowserWindow = ComShell.IBrowserWindow;
@@ -227,7 +227,7 @@ namespace NativeInterop
 
 		public static Rectangle GetWindowBounds(AutomationHost a)
 		{
-			Margins2 margins = GetWindowMargins(a);
+			AttachOption margins = GetWindowMargins(a);
 			// Margins hold edges, so width and height are the differences, e.g. Left 10, Right 110
 			// gives width 100.
 			return new Rectangle(margins.Left, margins.Top, margins.Right - margins.Left, margins.Bottom - margins.Top);
@@ -235,7 +235,7 @@ namespace NativeInterop
 
 		public static bool IsWindowIconic(AutomationHost a)
 		{
-			Margins2 margins = GetWindowMargins(a);
+			AttachOption margins = GetWindowMargins(a);
 			ScreenPoint point = default(ScreenPoint);
 			unsafe
 			{
