@@ -76,4 +76,17 @@ public static class BitmapSourceFactory
             return large ? icon.ToBitmap() : new Bitmap(icon.ToBitmap(), 16, 16);
         }
     }
+
+    /// <summary>
+    /// The middle square of the bitmap at the given size, e.g. the middle 80x80 of a 120x80 picture.
+    /// </summary>
+    public static Bitmap SquareIcon(Bitmap bitmap, Size size)
+    {
+        Bitmap icon = new Bitmap(size.Width, size.Height);
+        using (Graphics graphics = Graphics.FromImage(icon))
+        {
+            graphics.DrawImage(bitmap, (size.Width - bitmap.Width) / 2, (size.Height - bitmap.Height) / 2, bitmap.Width, bitmap.Height);
+        }
+        return icon;
+    }
 }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.Account
 {
-	[Collection("Account service")]
+	[Collection("Web service")]
 	public class SignInTests
 	{
 		[Fact]

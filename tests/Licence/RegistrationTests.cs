@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Licence
 {
-	[Collection("Account service")]
+	[Collection("Web service")]
 	public class RegistrationTests
 	{
 		[Fact]
