@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 /// <summary>
@@ -25,6 +26,9 @@ public class CurrentUserInfo
 
     [JsonProperty(PropertyName = "Signature")]
     public string Signature { get; set; }
+
+    [JsonProperty(PropertyName = "Machines")]
+    public List<MachineDto> Machines { get; set; }
 
     public string GetId() => UserId;
 

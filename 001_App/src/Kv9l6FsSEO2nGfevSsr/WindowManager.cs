@@ -17,6 +17,19 @@ namespace Kv9l6FsSEO2nGfevSsr
             return window.ShowDialog();
         }
 
+        /// <summary>
+        /// Opens a window beside the main window, without waiting for it.
+        /// </summary>
+        public static void Show(Window window)
+        {
+            Window owner = Application.Current?.MainWindow;
+            if (owner != null && owner != window && owner.IsVisible)
+            {
+                window.Owner = owner;
+            }
+            window.Show();
+        }
+
         public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
 
         public static void ShowWindow(Window window) => ShowDialog(window);

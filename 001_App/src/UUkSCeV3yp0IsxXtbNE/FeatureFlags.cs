@@ -7,6 +7,8 @@ namespace UUkSCeV3yp0IsxXtbNE
     {
         public static FeatureFlags Current { get; set; }
 
+        public static string ServerUrl => Configuration.ServerConfig.ApiBaseUrl;
+
         public bool PasswordRequired { get; set; }
 
         public static FeatureFlags GetCurrent() => Current;

@@ -17,8 +17,11 @@ using App.Text;
 using Bootstrap;
 using DialogViewModels;
 using Dialogs2;
+using gnTgmHaBjhUNPOT04gQ;
+using Kv9l6FsSEO2nGfevSsr;
 using Localization2;
 using ResourceStrings;
+using UUkSCeV3yp0IsxXtbNE;
 using ValidationRegistryStore;
 using ValidationRules;
 using Validators;
@@ -150,7 +153,7 @@ namespace UserInfoEditor
         {
             this.Image = UserInfoEditViewModel.LoadImage(url);
             LoginManager.GetInstance().SetUserImage(Image);
-            NotifyChanged(StringTable.Get(5486));
+            RaisePropertyChanged(StringTable.Get(5486));
         }
 
         public ImageViewModel UserInfo

@@ -8,14 +8,17 @@ namespace gnTgmHaBjhUNPOT04gQ
     /// </summary>
     public class SendVerifyCodeRequest
     {
-        [JsonProperty(PropertyName = "Target")]
+        [JsonProperty(PropertyName = "Account")]
         private string target;
 
-        [JsonProperty(PropertyName = "TargetType")]
+        [JsonProperty(PropertyName = "AccountType")]
         private int targetType;
 
         [JsonProperty(PropertyName = "IsLogin")]
         private bool isLogin;
+
+        [JsonProperty(PropertyName = "IsRegister")]
+        private bool isRegister;
 
         [JsonProperty(PropertyName = "CodeType")]
         private int codeType;
@@ -29,9 +32,15 @@ namespace gnTgmHaBjhUNPOT04gQ
 
         public void SetIsLogin(bool value) => isLogin = value;
 
+        public void SetIsRegister(bool value) => isRegister = value;
+
         public void SetCodeType(int value) => codeType = value;
 
         public void SetVerifyCode(string value) => verifyCode = value;
+
+        public void SetAccount(string value) => SetTarget(value);
+
+        public void SetAccountType(int value) => SetTargetType(value);
 
         public void TsPIaaNjrZ(string value) => SetTarget(value);
 
