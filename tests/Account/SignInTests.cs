@@ -6,7 +6,6 @@ using Xunit;
 
 namespace Tests.Account
 {
-	[Collection("Web service")]
 	public class SignInTests
 	{
 		[Fact]

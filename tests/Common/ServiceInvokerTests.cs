@@ -7,8 +7,6 @@ using Xunit;
 
 namespace Tests.Common
 {
-	// Web service tests share the service address and session, so they do not run side by side.
-	[Collection("Web service")]
 	public class ServiceInvokerTests
 	{
 		[Fact]
