@@ -12,6 +12,8 @@ namespace Dialogs2
 
         public static MessageBoxResult Tip(string messageBoxText) => ShowInfo(messageBoxText);
 
+        public static MessageBoxResult ShowInformation(string messageBoxText) => ShowInfo(messageBoxText);
+
         public static MessageBoxResult G7xGaAdQZpL(string messageBoxText) => ShowWarning(messageBoxText);
 
         public static MessageBoxResult GbWGa5UQklS(string messageBoxText) => ShowPleaseSelect(messageBoxText);
