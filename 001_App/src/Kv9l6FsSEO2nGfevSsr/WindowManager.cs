@@ -19,17 +19,10 @@ namespace Kv9l6FsSEO2nGfevSsr
         }
 
         /// <summary>
-        /// Opens a window beside the main window, without waiting for it.
+        /// The windows opened this way close themselves through DialogResult, so they are shown as
+        /// dialogs too.
         /// </summary>
-        public static void Show(Window window)
-        {
-            Window owner = Application.Current?.MainWindow;
-            if (owner != null && owner != window && owner.IsVisible)
-            {
-                window.Owner = owner;
-            }
-            window.Show();
-        }
+        public static void Show(Window window) => ShowDialog(window);
 
         public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
 
