@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows;
 using System.Windows.Media;
 using Session;
 
@@ -8,7 +10,7 @@ using Session;
 /// in a file, so the next start and other running instances see the same sign-in, and handed to
 /// Common's UserSession, which every web call carries.
 /// </summary>
-public partial class LoginManager
+public class LoginManager
 {
     private static readonly LoginManager instance = new LoginManager();
 
@@ -61,6 +63,8 @@ public partial class LoginManager
         Load();
         return instance.GetCurrentUser() != null;
     }
+
+    public static bool UserWindowIsOpen() => Application.Current?.Dispatcher.Invoke(() => Application.Current.Windows.OfType<App.UserInfo.UserInfoWindow>().Any()) == true;
 
     public void SetUser(CurrentUserInfo value)
     {
