@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using App.Text;
-using BXKBPZteKjvCp9R1W0P;
+using CyneBex.Common.Models;
 using GY64WOsDgYL3hlFIIZm;
 using jxUhKFtUWAE5WQ7MZaY;
 using Localization2;
@@ -79,12 +79,12 @@ namespace ShortcutCommands
 
         public static string OnWindowRenderFinish(IntPtr hwnd) => RegisterTrayClickAction(hwnd);
 
-        public static string qRadaXaJfi(IEnumerable<ShortcutEntry> appConfigColors) => RegisterGlobalHotKey(appConfigColors);
+        public static string qRadaXaJfi(IEnumerable<HotKeyItem> appConfigColors) => RegisterGlobalHotKey(appConfigColors);
         /// <summary>
         /// Registered hotkeys are cleared first so a changed configuration does not leave stale
         /// bindings. This assumes the service was already created and is a HotkeyService.
         /// </summary>
-        public static string RegisterGlobalHotKey(IEnumerable<ShortcutEntry> appConfigColors)
+        public static string RegisterGlobalHotKey(IEnumerable<HotKeyItem> appConfigColors)
         {
             ((HotkeyService)_hotKeyService).ClearHotKey();
             return RegisterAllHotKey(appConfigColors);
@@ -94,40 +94,40 @@ namespace ShortcutCommands
         /// Returns null when every hotkey registered, otherwise one comma-joined message per entry
         /// that could not be registered.
         /// </summary>
-        private static string RegisterAllHotKey(IEnumerable<ShortcutEntry> allColors)
+        private static string RegisterAllHotKey(IEnumerable<HotKeyItem> allColors)
         {
             List<string> errorColors = new List<string>();
-            foreach (ShortcutEntry color in allColors)
+            foreach (HotKeyItem color in allColors)
             {
-                if (color.IsValidHotKey)
+                if (color.IsUsable)
                 {
-                    string commandKey = color.Name;
+                    string commandKey = color.Id;
                     if (_commands.Keys.Contains(commandKey))
                     {
                         // Modifier bits follow the Win32 RegisterHotKey flags: Alt is 1, Control
                         // is 2, Shift is 4. For example, Ctrl plus Shift gives 6.
                         int fsModifiers = 0;
-                        if (color.CtlUsed)
+                        if (color.IsSelectCtrl)
                         {
                             fsModifiers |= 2;
                         }
-                        if (color.AltUsed)
+                        if (color.IsSelectAlt)
                         {
                             fsModifiers |= 1;
                         }
-                        if (color.ShiftUsed)
+                        if (color.IsSelectShift)
                         {
                             fsModifiers |= 4;
                         }
                         // A key code of zero means no key is assigned, so the entry is skipped
                         // without reporting an error.
-                        if (color.HotKey != 0)
+                        if (color.KeyCode != 0)
                         {
-                            bool result = ((HotkeyService)_hotKeyService).RegisterHotKey(fsModifiers, (Keys)color.HotKey, _commands[commandKey]);
+                            bool result = ((HotkeyService)_hotKeyService).RegisterHotKey(fsModifiers, (Keys)color.KeyCode, _commands[commandKey]);
                             if (!result)
                             {
                                 string errmsg = StringExtensions.ResolveText(UiStrings.shortcutKeyCccupied);
-                                errorColors.Add(StringTable.GetString(14898) + color.Description + StringTable.GetString(14904) + errmsg);
+                                errorColors.Add(StringTable.GetString(14898) + color.Name + StringTable.GetString(14904) + errmsg);
                             }
                         }
                     }
@@ -152,13 +152,13 @@ namespace ShortcutCommands
                 return;
             }
 
-            var appConfigColorModel = AppContext.GetInstance().AppSettingModel.ConfigColors.FirstOrDefault(item => item.Name == StringTable.GetString(41878));
+            var appConfigColorModel = AppContext.GetInstance().AppSettingModel.ConfigColors.FirstOrDefault(item => item.Id == StringTable.GetString(41878));
             // Falls back to LawnGreen as an HTML color when no matching configuration entry
             // exists.
             string primaryKey = defaultShortcut;
             if (appConfigColorModel != null)
             {
-                primaryKey = appConfigColorModel.PrimaryKey.ToString();
+                primaryKey = appConfigColorModel.Tag.ToString();
             }
 
             ContextMenuRegistrar.ApplyStyleAsync(selectedPaths, primaryKey, null);
@@ -173,12 +173,12 @@ namespace ShortcutCommands
             }
 
             var conversionType = IconType2.Hex;
-            var appConfigColorModel = AppContext.GetInstance().AppSettingModel.ConfigColors.FirstOrDefault(item => item.Name == StringTable.GetString(41954));
+            var appConfigColorModel = AppContext.GetInstance().AppSettingModel.ConfigColors.FirstOrDefault(item => item.Id == StringTable.GetString(41954));
             if (appConfigColorModel != null)
             {
                 // The stored PrimaryKey is used as an index into the color-type list. A value out
                 // of range throws.
-                var index = Convert.ToInt32(appConfigColorModel.PrimaryKey);
+                var index = Convert.ToInt32(appConfigColorModel.Tag);
                 conversionType = EnumServices.GetColorTypes()[index].ConversionColorType;
             }
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BXKBPZteKjvCp9R1W0P;
+using CyneBex.Common.Models;
 using wpTjfOayaLnWXqdsoqM;
 
 namespace nIi4PlFjaGT5hFRQvtM
@@ -18,6 +18,6 @@ namespace nIi4PlFjaGT5hFRQvtM
         /// <summary>
         /// The configured shortcuts that CommandRegistry binds to hotkeys.
         /// </summary>
-        public List<ShortcutEntry> ConfigColors { get; set; } = new List<ShortcutEntry>();
+        public List<HotKeyItem> ConfigColors { get; set; } = new List<HotKeyItem>();
     }
 }
