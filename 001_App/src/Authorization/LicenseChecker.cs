@@ -4,8 +4,6 @@ using App.Io;
 using Kv9l6FsSEO2nGfevSsr;
 using SessionHub;
 using LicenseHelper;
-using fxsJje5TAAISEdfRbZ0;
-using lk9vJkVJpXMbUtlZ9dO;
 using App.Text;
 using su7BK7eSsnjOTZdC8Hg;
 using Dialogs2;
