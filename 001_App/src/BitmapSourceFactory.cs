@@ -33,6 +33,8 @@ public static class BitmapSourceFactory
 
     public static ImageSource FromBitmap(Bitmap bitmap) => ToImageSource(bitmap);
 
+    public static ImageSource ToImageSource(Icon icon) => icon == null ? null : FromIcon(icon);
+
     public static ImageSource Create(Icon icon) => icon == null ? null : FromIcon(icon);
 
     public static ImageSource FromIcon(Icon icon) => ToImageSource(icon.ToBitmap());

@@ -4,7 +4,7 @@ using System.Windows;
 namespace Kv9l6FsSEO2nGfevSsr
 {
     /// <summary>
-    /// The hotkey commands that show or hide the program's windows.
+    /// The hotkey commands that show or hide the program's windows, and a window's placement.
     /// </summary>
     public partial class WindowManager
     {
@@ -18,6 +18,19 @@ namespace Kv9l6FsSEO2nGfevSsr
         /// The same for the second open window of the program (by default).
         /// </summary>
         public static void ToggleSecondWindow(Window window) => Toggle(window ?? Application.Current?.Windows.Cast<Window>().Skip(1).FirstOrDefault());
+
+        /// <summary>
+        /// With owned, the window belongs to the main window and opens centred on it.
+        /// </summary>
+        public static void SetWindowTheme(Window window, bool owned)
+        {
+            Window owner = Application.Current?.MainWindow;
+            if (owned && owner != null && owner != window && owner.IsVisible)
+            {
+                window.Owner = owner;
+                window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+        }
 
         private static void Toggle(Window window)
         {

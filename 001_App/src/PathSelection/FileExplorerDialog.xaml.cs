@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.IO;
+using Kv9l6FsSEO2nGfevSsr;
+using ShellSelection2;
 
 namespace PathSelection
 {
@@ -32,14 +34,14 @@ namespace PathSelection
 		{
 			InitializeComponent();
 			WindowManager.SetWindowTheme(this, true);
-			pathControl.OnSelectedChanged(new Action<PathChangedArgs>(OnSelectedChanged));
-			pathControl.OnDoubleClicked(new Action<PathChangedArgs>(OnDoubleClicked));
+			pathControl.AddSelectionChangedHandler(new Action<PathChangedArgs>(OnSelectedChanged));
+			pathControl.AddFileOpenedHandler(new Action<PathChangedArgs>(OnDoubleClicked));
 		}
 
 		private void OnSelectedChanged(PathChangedArgs selectedChangedEvent)
 		{
-			SetSelectedPaths(selectedChangedEvent.GetSelectedItems());
-			txtSelectPath.Text = string.Join("|", selectedChangedEvent.GetDirPaths());
+			SetSelectedPaths(selectedChangedEvent.GetSelectedPaths());
+			txtSelectPath.Text = string.Join("|", selectedChangedEvent.GetSelectedPaths());
 		}
 
 		private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -26,7 +26,6 @@ public partial class PathPickerControl : UserControl
         shellTreeView.ShowHidden = false;
 
         shellListView.ShowFiles = true;
-        shellListView.SetShowFolders(true);
         shellListView.SourceTree = shellTreeView;
         shellListView.SelectionChanged += new SelectionChangedEventHandler(OnListSelectionChanged);
 
@@ -72,7 +71,7 @@ public partial class PathPickerControl : UserControl
                     if (node != null)
                     {
                         FileBrowser.Helpers.TreeViewHelper.GetScrollOwner(shellTreeView, node);
-                        shellListView.ShowFolder(node);
+                        shellListView.OnSelected(node);
                         if (item.GetHasSubFolders())
                         {
                             FileBrowser.Helpers.TreeViewHelper.ExpandAndLayout(node);

@@ -7,12 +7,6 @@ using System.Text;
 using App.Flags;
 using App.Interop.Attributes;
 using App.Interop.Data;
-using App.Interop.FileInfo;
-using App.Interop.Folders;
-using App.Interop.Shell;
-using App.Interop.Tasks;
-using App.Visibility;
-using IconFactory;
 using ShellNative;
 
 namespace FileBrowser.Models
@@ -94,11 +88,11 @@ namespace FileBrowser.Models
                 // folder icon is used instead.
                 if (icon.Height == 0)
                 {
-                    return IconLoader.CreateIconForPath(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), true);
+                    return ImageLoader.LoadIcon(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), true);
                 }
                 return icon;
             }
-            return IconLoader.CreateIconForPath(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), true);
+            return ImageLoader.LoadIcon(Environment.GetFolderPath(Environment.SpecialFolder.Desktop), true);
         }
 
         /// <summary>

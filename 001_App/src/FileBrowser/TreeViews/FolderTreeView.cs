@@ -1,5 +1,3 @@
-using App.Visibility;
-using CyneBex.Icons;
 using FileBrowser.Models;
 using FileBrowser.Nodes;
 using System;
