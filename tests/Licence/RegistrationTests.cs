@@ -7,7 +7,6 @@ using Xunit;
 
 namespace Tests.Licence
 {
-	[Collection("Web service")]
 	public class RegistrationTests
 	{
 		[Fact]

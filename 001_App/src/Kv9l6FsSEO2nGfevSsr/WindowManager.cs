@@ -1,11 +1,12 @@
 using System.Windows;
+using System.Windows.Interop;
 
 namespace Kv9l6FsSEO2nGfevSsr
 {
     /// <summary>
     /// Shows the program's dialogs over its main window.
     /// </summary>
-    public class WindowManager
+    public partial class WindowManager
     {
         public static bool? ShowDialog(Window window)
         {
@@ -17,8 +18,18 @@ namespace Kv9l6FsSEO2nGfevSsr
             return window.ShowDialog();
         }
 
+        /// <summary>
+        /// The windows opened this way close themselves through DialogResult, so they are shown as
+        /// dialogs too.
+        /// </summary>
+        public static void Show(Window window) => ShowDialog(window);
+
         public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
 
         public static void ShowWindow(Window window) => ShowDialog(window);
+
+        public static IntPtr GetHandle(Window window) => new WindowInteropHelper(window).Handle;
+
+        public static IntPtr DelVvLRwb0(Window window) => GetHandle(window);
     }
 }
