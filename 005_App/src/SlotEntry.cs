@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using Alignment;
 
 /// <summary>
 /// Field order fixes the native layout, so keep it.
@@ -8,5 +9,5 @@ struct SlotEntry
 {
     internal ColumnAlignment Key;
     internal int Slot;
-    internal ItemOwner Owner;
+    internal ItemExtent Owner;
 }
