@@ -7,6 +7,8 @@ using ColumnModel;
 using ComVariantInterop;
 using CyneBex.Common;
 using FileExplorer.Nodes;
+using Interop.Visibility;
+using ObjectEvents;
 using ShellIntegration;
 using ShellItems;
 using Xunit;
@@ -108,6 +110,16 @@ namespace Tests.Shell
         public void OtherModesGiveNoListing()
         {
             Assert.Null(CacheService.GetListingForMode(1, Category(1)));
+        }
+
+        [Theory]
+        [InlineData(ItemVisibility.Folders, 2)]
+        [InlineData(ItemVisibility.NonFolders, 0)]
+        public void CategoryListsOnlyWhenFoldersAreAsked(ItemVisibility kinds, int count)
+        {
+            var items = new FolderItemNode(Category(2)).EnumerateChildren(new ObjectEventArgs(kinds, IntPtr.Zero));
+
+            Assert.Equal(count, items.Cast<object>().Count());
         }
 
         [Fact]
