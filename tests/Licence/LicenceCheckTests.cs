@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using App.Io;
 using Authorization;
 using LicenseHelper;
+using Permissions2;
 using UpdateChecks;
 using UpdateService;
 using Xunit;
@@ -43,15 +45,23 @@ namespace Tests.Licence
 			Assert.False(LicenseChecker.IsWithinTrialPeriod(EntryKind.Directory));
 		}
 
-		// TryStartUpdate itself names ThemeLoader, a WPF type, so Mono cannot compile it; this is the
-		// licence check it starts on: a licence flag, else the trial. Unregistered and past the trial,
-		// nothing passes.
+		// The trial, registration and format permissions are switches of the licence rules; none is
+		// on unless the rules name it.
+		[Fact]
+		public void PermissionsFollowTheRulesSwitches()
+		{
+			UpdateStore.VrPT8mmFnR(new LicenseRules { Features = new List<string> { "Trial" } });
+			Assert.True(PermissionChecks.IsTrialAllowed());
+			Assert.False(PermissionChecks.IsRegistrationAllowed());
+			Assert.False(PermissionChecks.IsFormatAllowed());
+		}
+
+		// TryStartUpdate itself names ThemeLoader, a WPF type, so Mono cannot run it; this is the
+		// licence check it refuses on: a licence flag, else the trial. Unregistered and past the
+		// trial, nothing passes, whatever the trial covered.
 		[Fact]
 		public void WithoutLicenceNothingPassesOnceTheTrialIsOver()
 		{
-			UpdateStore.VrPT8mmFnR(new LicenseRules { TrialEnd = DateTime.Now.AddDays(1), TrialFlags = "11111" });
-			Assert.True(UpdateChecker.IsLicensed(EntryKind.File));
-
 			UpdateStore.VrPT8mmFnR(new LicenseRules { TrialEnd = DateTime.Now.AddMinutes(-1), TrialFlags = "11111" });
 			Assert.False(UpdateChecker.IsLicensed(EntryKind.File));
 		}

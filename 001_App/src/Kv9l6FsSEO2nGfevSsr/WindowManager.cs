@@ -11,7 +11,7 @@ namespace Kv9l6FsSEO2nGfevSsr
         public static bool? ShowDialog(Window window)
         {
             Window owner = Application.Current?.MainWindow;
-            if (owner != null && owner != window && owner.IsVisible)
+            if (window.Owner == null && owner != null && owner != window && owner.IsVisible)
             {
                 window.Owner = owner;
             }
