@@ -33,6 +33,10 @@ public static class BitmapSourceFactory
 
     public static ImageSource FromBitmap(Bitmap bitmap) => ToImageSource(bitmap);
 
+    public static ImageSource BitmapToSource(Bitmap bitmap) => ToImageSource(bitmap);
+
+    public static ImageSource getBitmapToImageSource(Icon icon) => ToImageSource(icon);
+
     public static ImageSource ToImageSource(Icon icon) => icon == null ? null : FromIcon(icon);
 
     public static ImageSource Create(Icon icon) => icon == null ? null : FromIcon(icon);

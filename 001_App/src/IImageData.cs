@@ -6,4 +6,6 @@ using System.Drawing;
 public interface IImageData
 {
     Icon getIcon();
+
+    string getName();
 }

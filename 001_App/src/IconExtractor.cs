@@ -17,12 +17,17 @@ public static class IconExtractor
     {
         private readonly Icon icon;
 
-        public ExtractedIcon(Icon icon)
+        private readonly string name;
+
+        public ExtractedIcon(Icon icon, string name)
         {
             this.icon = icon;
+            this.name = name;
         }
 
         public Icon getIcon() => icon;
+
+        public string getName() => name;
     }
 
     /// <summary>
@@ -38,8 +43,15 @@ public static class IconExtractor
         }
         Icon icon = (Icon)Icon.FromHandle(large[0]).Clone();
         DestroyIcon(large[0]);
-        return new ExtractedIcon(icon);
+        return new ExtractedIcon(icon, index.ToString());
     }
 
     public static Bitmap ToBitmap(IImageData image) => image?.getIcon()?.ToBitmap();
+
+    public static Icon getIconFromBitmap(IImageData image) => image?.getIcon();
+
+    /// <summary>
+    /// How many icons the file holds.
+    /// </summary>
+    public static int GetIconCount(string filePath) => (int)ExtractIconEx(filePath, -1, null, null, 0);
 }

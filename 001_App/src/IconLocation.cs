@@ -8,4 +8,8 @@ public struct IconLocation
     public int Index;
 
     public int IconIndex => Index;
+
+    public string filePath => FilePath;
+
+    public int index => Index;
 }

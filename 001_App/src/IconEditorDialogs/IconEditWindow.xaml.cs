@@ -4,19 +4,15 @@ using CyneBex.Common.Models;
 using ShellIntegration;
 using App.Text;
 using Dialogs2;
-using zIKvm4eBTiu717jKEoo;
 using FileDialogs;
-using pD918pJ6ywHb7bvXorL;
-using App.Misc;
-using CO635R5b9lFSKOotlSi;
 using GroupItems;
 using System.Windows.Controls;
 using ColorNames;
 using VisualEffects;
 using GY64WOsDgYL3hlFIIZm;
 using System.IO;
-using PYC9UDDEtZuTo0hIEFs;
 using Localization2;
+using ImageModels;
 
 namespace IconEditorDialogs
 {
