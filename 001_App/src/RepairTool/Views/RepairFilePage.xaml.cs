@@ -134,7 +134,7 @@ namespace RepairTool.Views
             {
                 if (turnOn)
                 {
-                    Experimental.OverlayIconHelper.Overlay();
+                    Tv8h1srgSOr2xCXymMi.explorer.BroadcastUpdate();
                 }
                 else
                 {
