@@ -1,7 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows;
 using System.Windows.Media;
-using Newtonsoft.Json;
 using Session;
 
 /// <summary>
@@ -9,15 +10,12 @@ using Session;
 /// in a file, so the next start and other running instances see the same sign-in, and handed to
 /// Common's UserSession, which every web call carries.
 /// </summary>
-[JsonObject(MemberSerialization.OptIn)]
-public partial class LoginManager
+public class LoginManager
 {
     private static readonly LoginManager instance = new LoginManager();
 
-    [JsonProperty(PropertyName = "User")]
     private CurrentUserInfo user;
 
-    [JsonProperty(PropertyName = "Token")]
     private string token;
 
     private object userImage;
@@ -37,24 +35,24 @@ public partial class LoginManager
     /// </summary>
     public static void Load()
     {
-        LoginManager saved = null;
+        LoginState saved = null;
         try
         {
-            saved = FileStorage.Load<LoginManager>(StatePath, true);
+            saved = FileStorage.Load<LoginState>(StatePath, true);
         }
         catch (Exception ex)
         {
             Diagnostics2.ErrorReporter.LogError(ex, null);
         }
         UserSession.Singleton = new UserSession();
-        instance.SetUser(saved?.user);
-        instance.SetToken(saved?.token);
+        instance.SetUser(saved?.User);
+        instance.SetToken(saved?.Token);
         instance.userImage = null;
     }
 
     public static void SaveLoginState()
     {
-        FileStorage.Save(instance, StatePath, true);
+        FileStorage.Save(new LoginState { User = instance.user, Token = instance.token }, StatePath, true);
     }
 
     /// <summary>
@@ -65,6 +63,8 @@ public partial class LoginManager
         Load();
         return instance.GetCurrentUser() != null;
     }
+
+    public static bool UserWindowIsOpen() => Application.Current?.Dispatcher.Invoke(() => Application.Current.Windows.OfType<App.UserInfo.UserInfoWindow>().Any()) == true;
 
     public void SetUser(CurrentUserInfo value)
     {
@@ -103,5 +103,12 @@ public partial class LoginManager
         SetToken(null);
         userImage = null;
         SaveLoginState();
+    }
+
+    private class LoginState
+    {
+        public CurrentUserInfo User { get; set; }
+
+        public string Token { get; set; }
     }
 }

@@ -11,12 +11,18 @@ namespace Kv9l6FsSEO2nGfevSsr
         public static bool? ShowDialog(Window window)
         {
             Window owner = Application.Current?.MainWindow;
-            if (owner != null && owner != window && owner.IsVisible)
+            if (window.Owner == null && owner != null && owner != window && owner.IsVisible)
             {
                 window.Owner = owner;
             }
             return window.ShowDialog();
         }
+
+        /// <summary>
+        /// The windows opened this way close themselves through DialogResult, so they are shown as
+        /// dialogs too.
+        /// </summary>
+        public static void Show(Window window) => ShowDialog(window);
 
         public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BXKBPZteKjvCp9R1W0P;
 using CyneBex.Common.Models;
 using wpTjfOayaLnWXqdsoqM;
 
@@ -21,7 +20,7 @@ namespace nIi4PlFjaGT5hFRQvtM
         /// <summary>
         /// The configured shortcuts that CommandRegistry binds to hotkeys.
         /// </summary>
-        public List<ShortcutEntry> ConfigColors { get; set; } = new List<ShortcutEntry>();
+        public List<HotKeyItem> ConfigColors { get; set; } = new List<HotKeyItem>();
 
         public bool RightMenu { get; set; } = true;
 
@@ -75,7 +74,7 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public bool VRKNZxJFwZp() => AutoRun;
 
-        public List<ShortcutEntry> BQbNZT8hjfA() => ConfigColors;
+        public List<HotKeyItem> BQbNZT8hjfA() => ConfigColors;
 
         public ModelSnapshot F07NZcx22Xq() => SelectedLanguage;
 

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace RepairTool.Controls
 {
     /// <summary>
-    /// An on/off switch of the repair tool and the settings page.
+    /// The check box of the repair tool's Windows 11 page and the settings page.
     /// </summary>
     public class FileIconControl : CheckBox
     {

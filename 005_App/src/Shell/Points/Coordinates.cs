@@ -6,9 +6,9 @@ namespace Shell.Points
     /// FOLDERSETTINGS: the view mode and the folder flags of a shell view.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct Coordinates
+    public struct Coordinates
     {
-        internal uint ViewMode;
-        internal uint Flags;
+        internal uint Horizontal;
+        internal uint Vertical;
     }
 }
