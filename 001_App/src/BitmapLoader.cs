@@ -1,6 +1,8 @@
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using LaunchModes;
 
 /// <summary>
 /// Reads images and icon locations given as paths.
@@ -39,5 +41,31 @@ public static class BitmapLoader
         {
             return new Bitmap(image);
         }
+    }
+
+    /// <summary>
+    /// Whether a VIP effect can be offered for the folder: it already has an icon of its own
+    /// (desktop.ini IconResource or IconFile) whose file exists. Only folders have one.
+    /// </summary>
+    public static bool VipEffect(string path, LaunchMode mode)
+    {
+        string desktopIni = Path.Combine(path, "desktop.ini");
+        if (mode != LaunchMode.Folder || !File.Exists(desktopIni))
+        {
+            return false;
+        }
+        string line = File.ReadAllLines(desktopIni).FirstOrDefault(text => text.StartsWith("IconResource=") || text.StartsWith("IconFile="));
+        if (line == null)
+        {
+            return false;
+        }
+        string iconPath = line.Substring(line.IndexOf('=') + 1).Trim();
+        IconLocation? location = ParseIconLocation(iconPath);
+        if (location.HasValue)
+        {
+            iconPath = location.Value.FilePath;
+        }
+        // A relative icon path is read against the folder.
+        return File.Exists(iconPath) || File.Exists(Path.Combine(path, iconPath));
     }
 }

@@ -24,5 +24,7 @@ namespace GY64WOsDgYL3hlFIIZm
                 return name.Append(".ico").ToString();
             }
         }
+
+        public static string GetIconName(string sourcePath, Color color, LaunchMode mode, bool small) => BuildFileName(sourcePath, color, mode, small);
     }
 }

@@ -9,7 +9,9 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 
 using CyneBex.Common.Models;
-using App.Options;
+using Dialogs2;
+using ImageModels;
+using GY64WOsDgYL3hlFIIZm;
 using App.Misc;
 using App.Styles.Dialogs;
 using App.Text;

@@ -11,6 +11,8 @@ using CyneBex.Common.Models;
 using CyneBex.IconEditor;
 using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
 using Authorization;
+using Kv9l6FsSEO2nGfevSsr;
+using LaunchModes;
 using DialogViewModels;
 using Dialogs2;
 using GroupItems;
