@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using Shell.Margins;
+using OuVc6jckLg9B5G5w5io;
 using Shell.Points;
 
 namespace ComNativeInterop
@@ -12,7 +12,7 @@ namespace ComNativeInterop
     [ComImport]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     [Guid("000214E3-0000-0000-C000-000000000046")]
-    internal interface IShellCallback
+    public interface IShellCallback
     {
         void GetHandle(out IntPtr handle);
 
@@ -32,7 +32,7 @@ namespace ComNativeInterop
         /// callee.
         /// </summary>
         [PreserveSig]
-        int Resolve(IntPtr previous, ref Coordinates coordinates, IntPtr browser, ref Margins2 margins, ref IntPtr handle);
+        int Resolve(IntPtr previous, ref Coordinates coordinates, IntPtr browser, ref AttachOption margins, ref IntPtr handle);
 
         void Close();
 
