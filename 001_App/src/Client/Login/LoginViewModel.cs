@@ -27,6 +27,8 @@ using ShellIntegration;
 using UpdateService;
 using ViewModelWindows;
 using VisualEffects;
+using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
 
 namespace Client.Login
 {
@@ -145,7 +147,7 @@ namespace Client.Login
         {
             BackgroundService.CloseAllProcessBg();
             SystemIcons.StartRepair();
-            MenuEditorViewModel.ClearAll();
+            MenuEditorViewModel.Reset();
         }
 
         /// <summary>
