@@ -5,7 +5,7 @@ using wpTjfOayaLnWXqdsoqM;
 namespace nIi4PlFjaGT5hFRQvtM
 {
     /// <summary>
-    /// The program's settings as the settings window edits them.
+    /// The program's settings as the settings window edits them; a new instance holds the defaults.
     /// </summary>
     public class SettingsModel : ViewModelBase
     {
@@ -15,9 +15,69 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public ModelSnapshot ExternalLanguageModel => SelectedLanguage;
 
+        public FontSizeItem SelectedFontSize { get; set; }
+
         /// <summary>
         /// The configured shortcuts that CommandRegistry binds to hotkeys.
         /// </summary>
         public List<HotKeyItem> ConfigColors { get; set; } = new List<HotKeyItem>();
+
+        public bool RightMenu { get; set; } = true;
+
+        public bool MyComputer { get; set; } = true;
+
+        public bool LeftNavigation { get; set; } = true;
+
+        public bool AutoRun { get; set; }
+
+        public bool ApplyAnimation { get; set; } = true;
+
+        public IconLocalType IconLocaltype { get; set; } = IconLocalType.Owner;
+
+        public string IconLocalPath { get; set; }
+
+        public int MenuStyle { get; set; }
+
+        public int MenuPosition { get; set; }
+
+        public bool ShowMenuIcon { get; set; } = true;
+
+        public string MenuTitle { get; set; }
+
+        public string HotKey { get; set; }
+
+        public int OpenMode { get; set; }
+
+        public string ThemeColor { get; set; }
+
+        public double MenuOpacity { get; set; } = 1;
+
+        public bool AutoStart { get; set; }
+
+        public bool InstallState { get; set; }
+
+        public string PromptInfo { get; set; }
+
+        public bool TrialAllowed { get; set; }
+
+        public bool FormatAllowed { get; set; }
+
+        public bool RegistrationAllowed { get; set; }
+
+        public bool IsAnimationEnabled() => ApplyAnimation;
+
+        public bool BtLNZJNwPxO() => RightMenu;
+
+        public bool nofNZ1I7GKp() => MyComputer;
+
+        public bool wd3NZyq045b() => LeftNavigation;
+
+        public bool VRKNZxJFwZp() => AutoRun;
+
+        public List<HotKeyItem> BQbNZT8hjfA() => ConfigColors;
+
+        public ModelSnapshot F07NZcx22Xq() => SelectedLanguage;
+
+        public ModelSnapshot ClENZO3Q4ri() => InternalLanguage;
     }
 }
