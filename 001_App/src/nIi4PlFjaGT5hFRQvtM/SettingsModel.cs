@@ -64,6 +64,13 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public bool RegistrationAllowed { get; set; }
 
+        /// <summary>
+        /// File types given the program's icons; the switch turns them on as a whole.
+        /// </summary>
+        public bool FileIcon { get; set; }
+
+        public List<IconItemView> FileIconList { get; set; } = new List<IconItemView>();
+
         public bool IsAnimationEnabled() => ApplyAnimation;
 
         public bool BtLNZJNwPxO() => RightMenu;
@@ -79,5 +86,9 @@ namespace nIi4PlFjaGT5hFRQvtM
         public ModelSnapshot F07NZcx22Xq() => SelectedLanguage;
 
         public ModelSnapshot ClENZO3Q4ri() => InternalLanguage;
+
+        public bool I08NZpq3RfN() => FileIcon;
+
+        public List<IconItemView> EvMNZq2PE1X() => FileIconList;
     }
 }
