@@ -32,6 +32,11 @@ public static class PromptService
     public static bool HasExecutePermission() => IsPackaged();
 
     /// <summary>
+    /// The note shown beside the context-menu switch: "installed" once the menu is registered.
+    /// </summary>
+    public static string GetPromptInfo() => InstallStateDetector.Detect() ? Localization2.UiStrings.installed : string.Empty;
+
+    /// <summary>
     /// Paths plus a colour or icon style, with the name it is shown under.
     /// </summary>
     public static RegistryCommandBuilder BuildStyleArgs(IEnumerable<string> paths, string style, string styleName)

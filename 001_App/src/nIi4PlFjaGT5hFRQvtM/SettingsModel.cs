@@ -71,6 +71,8 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public List<IconItemView> FileIconList { get; set; } = new List<IconItemView>();
 
+        public List<ShortcutItem> ShortcutItems { get; set; } = new List<ShortcutItem>();
+
         public bool IsAnimationEnabled() => ApplyAnimation;
 
         public bool BtLNZJNwPxO() => RightMenu;
@@ -86,6 +88,8 @@ namespace nIi4PlFjaGT5hFRQvtM
         public ModelSnapshot F07NZcx22Xq() => SelectedLanguage;
 
         public ModelSnapshot ClENZO3Q4ri() => InternalLanguage;
+
+        public void SetResources(ModelSnapshot internalLanguage) => InternalLanguage = internalLanguage;
 
         public bool I08NZpq3RfN() => FileIcon;
 
