@@ -13,10 +13,11 @@ namespace WindowAnimations
     using RectAnimations;
     using TrayIconInterop;
     using DoubleAnimation;
+    using Kv9l6FsSEO2nGfevSsr;
 
     internal class WindowAnimator
     {
-        internal static ShapeKind DefaultShapeKind = ShapeKind.Rect;
+        internal static ShapeKind DefaultAnimation = ShapeKind.Rect;
 
         private static Size ballSize = new Size(870, 600);
 
