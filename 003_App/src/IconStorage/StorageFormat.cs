@@ -1,0 +1,7 @@
+namespace IconStorage
+{
+    public enum StorageFormat
+    {
+        Zip
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DbTJXspSkYRBeJicB2n;
+using Newtonsoft.Json;
+
+namespace NA5B69pu0XaHgH4Uh6H
+{
+    /// <summary>
+    /// Reads the overlay entries that Colors.exe keeps in the data folder (OverlayEntries.json).
+    /// </summary>
+    public static class IconRegistry
+    {
+        public static IconRecord ReadRecord(string path)
+        {
+            string file = Path.Combine(SettingsStore.DataFolder(), "OverlayEntries.json");
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+            return JsonConvert.DeserializeObject<List<IconRecord>>(File.ReadAllText(file))?.FirstOrDefault(record => string.Equals(record.Path, path, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public static bool IsCurrentIcon(string path, IconId itc) => ReadRecord(path)?.IconId == itc;
+    }
+}

@@ -1,0 +1,44 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using IconStorage;
+using NA5B69pu0XaHgH4Uh6H;
+using Xunit;
+
+namespace Tests.Common
+{
+	public class AppIconsTests
+	{
+		[Fact]
+		public void SavedIconReadsBackUntilRemoved()
+		{
+			// The built-in icon theme is not in the sources: start from an empty library and retry the start-up.
+			File.Delete(AppIcons.DataFilePath);
+			new IconLibrary().Save(AppIcons.DataFilePath, StorageFormat.Zip);
+			AppIcons.Initialize();
+
+			Bitmap bitmap = new Bitmap(32, 32);
+			using (Graphics graphics = Graphics.FromImage(bitmap))
+			{
+				graphics.Clear(Color.Red);
+			}
+			AppIcons.SetIcon((IconId)3, Icon.FromHandle(bitmap.GetHicon()));
+
+			Icon icon = AppIcons.GetIcon((IconId)3);
+			Assert.NotNull(icon);
+			Assert.Equal(Color.Red.ToArgb(), icon.ToBitmap().GetPixel(16, 16).ToArgb());
+
+			AppIcons.RemoveIcon((IconId)3);
+			Assert.Null(AppIcons.GetIcon((IconId)3));
+		}
+
+		[Theory]
+		[InlineData(new int[0], 1)]
+		[InlineData(new[] { 1, 2, 4 }, 3)]
+		[InlineData(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 }, 0)]
+		public void UnusedIdIsTheLowestFree(int[] used, int expected)
+		{
+			Assert.Equal((IconId)expected, AppIcons.FindUnusedId(used.Select(id => (IconId)id)));
+		}
+	}
+}
