@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using EffectModel;
+using LicenseHelper;
 using Maintenance;
 using VisualEffects;
 using Xunit;
@@ -19,6 +20,8 @@ namespace Tests.Start
 			EffectSettings settings = new EffectSettings();
 			settings.SetAppDataDir(new List<string>() { folder });
 			EffectState.SetEffectSettings(settings);
+			// No licence rules: no trial, so the context menu is not registered again on the way.
+			UpdateStore.VrPT8mmFnR(new LicenseRules());
 			try
 			{
 				TempFolderCleaner.DeleteTempFolder();

@@ -1,4 +1,6 @@
-using CyneBex.Common.Managers;
+extern alias shell;
+using shell::CyneBex.Common;
+using shell::CyneBex.Common.Managers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +26,7 @@ namespace ItemListViewModels
             // Items are loaded before the handler is attached, so the first click mode change
             // always reloads over an already filled list.
             clickModeMonitor.AddClickModeChangedHandler(OnClickModeChanged);
-            ((RecordManager<DriveRecord>)DriveRecordManagerFactory.GetManager()).DriveRecordChange += OnDriveRecordChange;
+            DriveRecordStore.GetInstance().DriveRecordChange += OnDriveRecordChange;
         }
 
         /// <summary>
