@@ -27,7 +27,7 @@ namespace Tests.Styles
 		{
 			using (Process helper = Process.Start(new ProcessStartInfo(ColorsExe, ArgumentEncoder.Encode(JsonHelper.Serialize(request))) { UseShellExecute = false }))
 			{
-				Assert.True(helper.WaitForExit(30000));
+				Assert.True(helper.WaitForExit(30000), "helper exit");
 			}
 		}
 
@@ -54,14 +54,14 @@ namespace Tests.Styles
 				other.SetOverlay(16);
 				other.SetRequestId(Guid.NewGuid().ToString());
 				RunColors(other);
-				Assert.False(wait.WaitOne(1500));
+				Assert.False(wait.WaitOne(3000), "other reply");
 				Assert.Null(Field("_response"));
 
 				RunColors(style);
-				Assert.True(wait.WaitOne(5000));
+				Assert.True(wait.WaitOne(5000), "own reply");
 				var reply = (ServerResponse)Field("_response");
 				Assert.Equal(requestId, reply.GetRequestId());
-				Assert.True(reply.IsSuccess());
+				Assert.True(reply.IsSuccess(), "success");
 				foreach (string folder in new[] { first, second })
 				{
 					Assert.Contains(File.ReadAllLines(Path.Combine(folder, "desktop.ini")), line => line.StartsWith("IconResource="));
