@@ -15,24 +15,16 @@ using ColorManagement;
 using Diagnostics2;
 using ResourceStrings;
 using ShortcutCommands;
-using StylePlugin;
 using TimingHooks;
 using VisualEffects;
 using WindowAnimations;
 using bbhJkeD8b3wNjkEBljK;
-using bjiGLuCyymPMGMgJ0f3;
-using CO635R5b9lFSKOotlSi;
-using EtUL5eDloIK6mGwPlMJ;
-using Gwa9CGPJVHQRIdCC3jY;
-using hvJZBtQQWIuhmZbHj0I;
 using KEk2Y5e79fyqnl8o7iO;
-using lk9vJkVJpXMbUtlZ9dO;
 using VuCS9OKDlQPBTX2KFWH;
 using Wkh7IDt7ArHgtRWn44e;
-using wLoUjR5BWki9VuucjxA;
 using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
 using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
-using MainWindowManager = w3YH1mPxowv4tlev3KG.WindowManager;
+using MainWindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
 
 namespace DesktopShell
 {
