@@ -11,4 +11,11 @@ public static class BitmapFactory
     /// The Windows folder icon, which colour styles are painted onto.
     /// </summary>
     public static Bitmap CreateDefault() => IconExtractor.ToBitmap(IconExtractor.ExtractIcon(Path.Combine(Environment.SystemDirectory, "shell32.dll"), 3));
+
+    public static bool ParseShellLinkAsFolder { get; private set; }
+
+    /// <summary>
+    /// Set when the paths handed to the colour manager hold shortcuts, which then stand for their folders.
+    /// </summary>
+    public static void EnableParseShellLinkAsFolder(bool enable) => ParseShellLinkAsFolder = enable;
 }

@@ -54,4 +54,17 @@ public static class ImageLoader
     }
 
     public static Bitmap uA82xKPkISc(string path, bool large) => LoadBitmap(path, large);
+
+    /// <summary>
+    /// Whether any of the paths is a shortcut (.lnk).
+    /// </summary>
+    public static bool HasShellLinks(System.Collections.Generic.IEnumerable<string> paths)
+    {
+        foreach (string path in paths)
+        {
+            if (string.Equals(System.IO.Path.GetExtension(path), ".lnk", StringComparison.OrdinalIgnoreCase))
+                return true;
+        }
+        return false;
+    }
 }

@@ -48,6 +48,8 @@ namespace Kv9l6FsSEO2nGfevSsr
             window.Hide();
         }
 
+        public static void OpenWindow(Window window) => ShowWindow(window);
+
         /// <summary>
         /// Shows and activates the given window, or the main window when null; its show animation
         /// undoes the hide animation.
