@@ -15,6 +15,7 @@ using ColorManagement;
 using Diagnostics2;
 using ResourceStrings;
 using ShortcutCommands;
+using StylePlugin;
 using TimingHooks;
 using VisualEffects;
 using WindowAnimations;
