@@ -11,4 +11,15 @@ public static class BitmapFactory
     /// The Windows folder icon, which colour styles are painted onto.
     /// </summary>
     public static Bitmap CreateDefault() => IconExtractor.ToBitmap(IconExtractor.ExtractIcon(Path.Combine(Environment.SystemDirectory, "shell32.dll"), 3));
+
+    public static Bitmap FromFile(string path) => BitmapLoader.Load(path);
+
+    /// <summary>
+    /// A bitmap built into the program; null for a name it does not hold.
+    /// </summary>
+    public static Bitmap FromResource(string name)
+    {
+        Stream stream = EmbeddedResources.GetStream(name);
+        return stream == null ? null : new Bitmap(stream);
+    }
 }

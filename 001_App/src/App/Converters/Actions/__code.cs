@@ -13,6 +13,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using App.Colors;
+using CyneBex.Common.Models;
 
 namespace App.Converters.Actions
 {
