@@ -18,4 +18,15 @@ public static class BitmapFactory
     /// Set when the paths handed to the colour manager hold shortcuts, which then stand for their folders.
     /// </summary>
     public static void EnableParseShellLinkAsFolder(bool enable) => ParseShellLinkAsFolder = enable;
+
+    public static Bitmap FromFile(string path) => BitmapLoader.Load(path);
+
+    /// <summary>
+    /// A bitmap built into the program; null for a name it does not hold.
+    /// </summary>
+    public static Bitmap FromResource(string name)
+    {
+        Stream stream = EmbeddedResources.GetStream(name);
+        return stream == null ? null : new Bitmap(stream);
+    }
 }
