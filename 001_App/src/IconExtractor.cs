@@ -50,6 +50,10 @@ public static class IconExtractor
 
     public static Icon getIconFromBitmap(IImageData image) => image?.getIcon();
 
+    public static Icon ToBitmapImage(this IImageData image) => image?.getIcon();
+
+    public static System.Windows.Media.ImageSource GetImage(IImageData image) => BitmapSourceFactory.ToImageSource(image?.getIcon());
+
     /// <summary>
     /// How many icons the file holds.
     /// </summary>

@@ -60,7 +60,7 @@ namespace Icons.Editing
         {
             // Every save goes to the same file name and FileMode.Create truncates it, so a later
             // extraction overwrites the earlier one.
-            string filePath = System.IO.Path.Combine(PYC9UDDEtZuTo0hIEFs.AppPaths.gsqPQCOoDs, ResourceStrings.StringTable.dlkG5CVw4QA(7024));
+            string filePath = System.IO.Path.Combine(AppPaths.gsqPQCOoDs, ResourceStrings.StringTable.dlkG5CVw4QA(7024));
             using System.IO.FileStream fileStream = new(filePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
             icon.Save(fileStream);
             return filePath;
@@ -111,7 +111,7 @@ namespace Icons.Editing
                 System.Drawing.Icon? icon = multiIconControl.GetCurrentIcon();
                 // In Normal mode the extracted icon is written to disk and that file is stored;
                 // otherwise the picked path is kept as is.
-                if (multiIconControl.GetPreviewMode() == App.Misc.ExtraFlags.Normal)
+                if (multiIconControl.GetPreviewMode() == ImageModels.ExtraFlags.Normal)
                 {
                     iconPath = SaveIconToFile(icon!);
                 }
