@@ -7,11 +7,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using CyneBex.Common.Models;
-using hvJZBtQQWIuhmZbHj0I;
 using gMUsJ8FBpH6Xu0KDiQi;
 using ShellIntegration;
-using HxLrD9euBxw4a8hxfq4;
-using oRXmDPGvthmhVdwVRQ7;
 
 namespace ImageOverlayDialogs
 {
