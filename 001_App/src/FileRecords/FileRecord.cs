@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+using O2mVOyFVFqopseZW0Hi;
+
+namespace FileRecords
+{
+    /// <summary>
+    /// A file the program gave a colour or an icon (files.json).
+    /// </summary>
+    public class FileRecord : RecordItem
+    {
+        [JsonProperty("Color")]
+        public string Color { get; set; }
+
+        [JsonProperty("IconPath")]
+        public string IconPath { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System.ComponentModel;
+using Newtonsoft.Json;
+
+namespace O2mVOyFVFqopseZW0Hi
+{
+    /// <summary>
+    /// One styled path of the record lists, kept in the data folder in the same form the shell
+    /// extension reads (Path, Time); IsChecked is the row's check box only.
+    /// </summary>
+    public class RecordItem : INotifyPropertyChanged
+    {
+        private bool isChecked;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        [JsonProperty("Path")]
+        public string Path { get; set; }
+
+        [JsonProperty("Time")]
+        public long Time { get; set; }
+
+        [JsonIgnore]
+        public bool IsChecked
+        {
+            get { return isChecked; }
+            set { SetChecked(value); }
+        }
+
+        public void SetChecked(bool value)
+        {
+            isChecked = value;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(IsChecked)));
+        }
+    }
+}
