@@ -40,5 +40,26 @@ namespace Tests.Records
                 File.Delete(DataFile("folders.json"));
             }
         }
+
+        [Theory]
+        [InlineData("dir", FileState.Directory)]
+        [InlineData("file.txt", FileState.File)]
+        [InlineData("missing", FileState.File_Not_Exit)]
+        public void RefreshSetsTheStateThePagesShowFromTheDisk(string name, FileState expected)
+        {
+            var root = Path.Combine(Path.GetTempPath(), "records-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "dir"));
+            File.WriteAllText(Path.Combine(root, "file.txt"), "x");
+            try
+            {
+                var record = new ExtendedFile { Path = Path.Combine(root, name) };
+                ExtendedFileHelper.Refresh(record);
+                Assert.Equal(expected, record.GetState());
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
     }
 }

@@ -10,5 +10,10 @@ namespace MZZAMktj9WiCQ0SMfIm
     {
         [JsonProperty("Category")]
         public int Category { get; set; }
+
+        [JsonProperty("IconType")]
+        public IconType2 IconType { get; set; }
+
+        public IconType2 GetIconType() => IconType;
     }
 }

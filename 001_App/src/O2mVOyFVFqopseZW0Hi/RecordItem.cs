@@ -11,6 +11,8 @@ namespace O2mVOyFVFqopseZW0Hi
     {
         private bool isChecked;
 
+        private FileState state;
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         [JsonProperty("Path")]
@@ -25,6 +27,14 @@ namespace O2mVOyFVFqopseZW0Hi
             get { return isChecked; }
             set { SetChecked(value); }
         }
+
+        public string GetFolderPath() => Path;
+
+        public FileState GetState() => state;
+
+        public FileState lq6NySIn7S6() => GetState();
+
+        public void SetState(FileState value) => state = value;
 
         public void SetChecked(bool value)
         {
