@@ -31,6 +31,8 @@ public static class BitmapSourceFactory
 
     public static ImageSource Create(Bitmap bitmap) => ToImageSource(bitmap);
 
+    public static ImageSource tbbNAa9EuaF(Bitmap bitmap) => ToImageSource(bitmap);
+
     public static ImageSource FromBitmap(Bitmap bitmap) => ToImageSource(bitmap);
 
     public static ImageSource BitmapToSource(Bitmap bitmap) => ToImageSource(bitmap);

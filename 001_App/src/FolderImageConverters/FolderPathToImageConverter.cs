@@ -2,8 +2,6 @@ using System;
 using System.Windows.Data;
 using System.IO;
 using System.Runtime.CompilerServices;
-using hvJZBtQQWIuhmZbHj0I;
-using HxLrD9euBxw4a8hxfq4;
 
 namespace FolderImageConverters
 {
