@@ -22,6 +22,15 @@ public static class BitmapFactory
     public static Bitmap FromFile(string path) => BitmapLoader.Load(path);
 
     /// <summary>
+    /// The picture the style window previews the chosen style on (the first picked image, or the folder icon).
+    /// </summary>
+    public static Bitmap PreviewImage { get; private set; }
+
+    public static void SetPreviewImage(Bitmap bitmap) => PreviewImage = bitmap;
+
+    public static Bitmap GetDefaultFolderImage() => CreateDefault();
+
+    /// <summary>
     /// A bitmap built into the program; null for a name it does not hold.
     /// </summary>
     public static Bitmap FromResource(string name)

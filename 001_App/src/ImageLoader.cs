@@ -56,6 +56,21 @@ public static class ImageLoader
     public static Bitmap uA82xKPkISc(string path, bool large) => LoadBitmap(path, large);
 
     /// <summary>
+    /// The picture in the file, or null when the file holds none that can be read.
+    /// </summary>
+    public static Bitmap GetValidImage(string path)
+    {
+        try
+        {
+            return BitmapLoader.Load(path);
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
     /// Whether any of the paths is a shortcut (.lnk).
     /// </summary>
     public static bool HasShellLinks(System.Collections.Generic.IEnumerable<string> paths)

@@ -12,6 +12,7 @@ using O2mVOyFVFqopseZW0Hi;
 using FolderRecordSources;
 using FileRecordSources;
 using YCxBRkFbYireBrDqrIf;
+using Kv9l6FsSEO2nGfevSsr;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
