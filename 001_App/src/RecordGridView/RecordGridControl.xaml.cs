@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using Behaviors;
+using YVatHIsuiysSC0NhIdd;
 using StylePlugin;
 
 namespace RecordGridView
