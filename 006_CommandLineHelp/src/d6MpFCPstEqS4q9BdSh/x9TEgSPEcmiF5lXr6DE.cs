@@ -4,7 +4,8 @@ using Localization;
 namespace d6MpFCPstEqS4q9BdSh
 {
     /// <summary>
-    /// Starts and stops the program's Windows service.
+    /// Starts and stops the program's Windows service (not part of these sources); its name is
+    /// the hidden string Execute logs the service step under.
     /// </summary>
     public class x9TEgSPEcmiF5lXr6DE
     {
