@@ -12,6 +12,13 @@ public static class BitmapFactory
     /// </summary>
     public static Bitmap CreateDefault() => IconExtractor.ToBitmap(IconExtractor.ExtractIcon(Path.Combine(Environment.SystemDirectory, "shell32.dll"), 3));
 
+    public static bool ParseShellLinkAsFolder { get; private set; }
+
+    /// <summary>
+    /// Set when the paths handed to the colour manager hold shortcuts, which then stand for their folders.
+    /// </summary>
+    public static void EnableParseShellLinkAsFolder(bool enable) => ParseShellLinkAsFolder = enable;
+
     public static Bitmap FromFile(string path) => BitmapLoader.Load(path);
 
     /// <summary>
