@@ -12,6 +12,8 @@ namespace Dialogs2
 
         public static MessageBoxResult Show(string messageBoxText, MessageIcon icon) => Show(messageBoxText, string.Empty, icon);
 
+        public static MessageBoxResult CyRGaxXtdHZ(string messageBoxText, MessageIcon icon) => Show(messageBoxText, icon);
+
         public static MessageBoxResult Tip(string messageBoxText) => ShowInfo(messageBoxText);
 
         public static MessageBoxResult ShowInformation(string messageBoxText) => ShowInfo(messageBoxText);

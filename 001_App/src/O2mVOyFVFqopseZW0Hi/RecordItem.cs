@@ -30,6 +30,8 @@ namespace O2mVOyFVFqopseZW0Hi
 
         public string GetFolderPath() => Path;
 
+        public string tg6NyphBZxf() => GetFolderPath();
+
         public FileState GetState() => state;
 
         public FileState lq6NySIn7S6() => GetState();
