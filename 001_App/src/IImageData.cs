@@ -8,4 +8,6 @@ public interface IImageData
     Icon getIcon();
 
     string getName();
+
+    void Load(string path);
 }

@@ -13,23 +13,6 @@ public static class IconExtractor
     [DllImport("user32.dll")]
     private static extern bool DestroyIcon(IntPtr hIcon);
 
-    private sealed class ExtractedIcon : IImageData
-    {
-        private readonly Icon icon;
-
-        private readonly string name;
-
-        public ExtractedIcon(Icon icon, string name)
-        {
-            this.icon = icon;
-            this.name = name;
-        }
-
-        public Icon getIcon() => icon;
-
-        public string getName() => name;
-    }
-
     /// <summary>
     /// The large icon at index in the file (a negative index is a resource id); null when the
     /// file holds no such icon.
@@ -43,10 +26,21 @@ public static class IconExtractor
         }
         Icon icon = (Icon)Icon.FromHandle(large[0]).Clone();
         DestroyIcon(large[0]);
-        return new ExtractedIcon(icon, index.ToString());
+        return new FileBitmapSource(icon, index.ToString());
     }
 
     public static Bitmap ToBitmap(IImageData image) => image?.getIcon()?.ToBitmap();
+
+    public static Bitmap ToImage(IImageData image) => ToBitmap(image);
+
+    /// <summary>
+    /// The icon's image nearest to size x size; null when there is no icon.
+    /// </summary>
+    public static Icon ExtractIcon(IImageData image, int size)
+    {
+        Icon icon = image?.getIcon();
+        return icon == null ? null : new Icon(icon, size, size);
+    }
 
     public static Icon getIconFromBitmap(IImageData image) => image?.getIcon();
 

@@ -3,6 +3,7 @@ using O2mVOyFVFqopseZW0Hi;
 using ExtendedFiles;
 using FileRecords;
 using MZZAMktj9WiCQ0SMfIm;
+using GY64WOsDgYL3hlFIIZm;
 using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -158,7 +159,7 @@ public class ItemImageConverter
         {
             return image;
         }
-        IImageData? iconData = IconLoader.Load(location.Value);
+        IImageData? iconData = IconLoader.Load(new IconLocation{FilePath = iconPath, Index = location.Value.Index});
         System.Drawing.Bitmap? bitmap = null;
         if (iconData != null) 
         {
