@@ -51,29 +51,8 @@ public static class IconFileWriter
     /// </summary>
     public static void SaveBitmapAsIcon(Bitmap bitmap, string path)
     {
-        byte[] png;
-        using (MemoryStream memory = new MemoryStream())
-        {
-            bitmap.Save(memory, System.Drawing.Imaging.ImageFormat.Png);
-            png = memory.ToArray();
-        }
         Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using (BinaryWriter writer = new BinaryWriter(new FileStream(path, FileMode.Create, FileAccess.Write)))
-        {
-            writer.Write((short)0);
-            writer.Write((short)1);
-            writer.Write((short)1);
-            // Width and height 0 stand for 256.
-            writer.Write((byte)(bitmap.Width >= 256 ? 0 : bitmap.Width));
-            writer.Write((byte)(bitmap.Height >= 256 ? 0 : bitmap.Height));
-            writer.Write((byte)0);
-            writer.Write((byte)0);
-            writer.Write((short)1);
-            writer.Write((short)32);
-            writer.Write(png.Length);
-            writer.Write(6 + 16);
-            writer.Write(png);
-        }
+        IconStorage.IconFileFormat.WritePngIcon(bitmap, path);
     }
 
     /// <summary>

@@ -1,6 +1,4 @@
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using CyneBex.Common;
 using Microsoft.Win32;
 
@@ -49,26 +47,6 @@ namespace CyneBex.Icons
         /// <summary>
         /// Writes the picture as an .ico holding one PNG-compressed image.
         /// </summary>
-        public void SaveToFile(string path)
-        {
-            using (var png = new MemoryStream())
-            using (var writer = new BinaryWriter(File.Create(path)))
-            {
-                bitmap.Save(png, ImageFormat.Png);
-                writer.Write((short)0);
-                writer.Write((short)1);
-                writer.Write((short)1);
-                // Width and height 256 are stored as 0.
-                writer.Write((byte)(bitmap.Width >= 256 ? 0 : bitmap.Width));
-                writer.Write((byte)(bitmap.Height >= 256 ? 0 : bitmap.Height));
-                writer.Write((byte)0);
-                writer.Write((byte)0);
-                writer.Write((short)1);
-                writer.Write((short)32);
-                writer.Write((int)png.Length);
-                writer.Write(22);
-                writer.Write(png.ToArray());
-            }
-        }
+        public void SaveToFile(string path) => IconStorage.IconFileFormat.WritePngIcon(bitmap, path);
     }
 }
