@@ -9,13 +9,13 @@ namespace nIi4PlFjaGT5hFRQvtM
     /// </summary>
     public class SettingsModel : ViewModelBase
     {
-        public ModelSnapshot InternalLanguage { get; set; }
+        public ModelSnapshot InternalLanguage { get; set; } = ResourceSetup.GetResources();
 
-        public ModelSnapshot SelectedLanguage { get; set; }
+        public ModelSnapshot SelectedLanguage { get; set; } = ResourceSetup.GetResources();
 
         public ModelSnapshot ExternalLanguageModel => SelectedLanguage;
 
-        public FontSizeItem SelectedFontSize { get; set; }
+        public FontSizeItem SelectedFontSize { get; set; } = new FontSizeItem { Values = "Medium" };
 
         /// <summary>
         /// The configured shortcuts that CommandRegistry binds to hotkeys.
