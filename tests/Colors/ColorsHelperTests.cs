@@ -13,6 +13,7 @@ using CyneBex.Icons;
 using Newtonsoft.Json;
 using ReportingApp;
 using ResourceStrings;
+using FolderRecordSources;
 using ShellIntegration;
 using Xunit;
 
@@ -93,6 +94,9 @@ namespace Tests.Colors
 					Assert.Equal(File.ReadAllBytes(icon), File.ReadAllBytes(Path.Combine(folder, line.Substring(13, line.Length - 15))));
 				}
 				Assert.False(Directory.Exists(missing));
+				// The record pages (and the shell extension) list what Colors.exe styled.
+				var records = FolderRecordSource.Instance.GetRecords();
+				Assert.All(new[] { first, second }, folder => Assert.Equal(icon, Assert.Single(records, record => record.Path == folder).IconPath));
 
 				var reset = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", first, second, missing, "--default" }));
 				Assert.True(ContextMenuHandler.Execute(reset));
@@ -101,6 +105,7 @@ namespace Tests.Colors
 					Assert.Empty(Directory.GetFileSystemEntries(folder));
 				}
 				Assert.Contains(Reporter.GetErrors(), error => error.Contains(missing));
+				Assert.DoesNotContain(FolderRecordSource.Instance.GetRecords(), record => record.Path == first || record.Path == second);
 			}
 			finally
 			{

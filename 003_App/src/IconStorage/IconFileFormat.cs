@@ -10,10 +10,15 @@ namespace IconStorage
     public static class IconFileFormat
     {
         /// <summary>
-        /// Writes the bitmap (at most 256 by 256) as a one-image icon file holding PNG data.
+        /// Writes the bitmap (at most 256 by 256) as a one-image icon file holding PNG data. An icon
+        /// written before is replaced even where a folder hid it (a hidden file cannot be created over).
         /// </summary>
         public static void WritePngIcon(Bitmap bitmap, string path)
         {
+            if (File.Exists(path))
+            {
+                File.SetAttributes(path, FileAttributes.Normal);
+            }
             using (var png = new MemoryStream())
             using (var writer = new BinaryWriter(File.Create(path)))
             {

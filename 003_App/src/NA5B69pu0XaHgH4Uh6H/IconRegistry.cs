@@ -8,13 +8,13 @@ using Newtonsoft.Json;
 namespace NA5B69pu0XaHgH4Uh6H
 {
     /// <summary>
-    /// Reads the overlay entries that Colors.exe keeps in the data folder (OverlayEntries.json).
+    /// Reads the overlay entries that Colors.exe keeps in the data folder (overlays.json).
     /// </summary>
     public static class IconRegistry
     {
         public static IconRecord ReadRecord(string path)
         {
-            string file = Path.Combine(SettingsStore.DataFolder(), "OverlayEntries.json");
+            string file = Path.Combine(SettingsStore.DataFolder(), "overlays.json");
             if (!File.Exists(file))
             {
                 return null;

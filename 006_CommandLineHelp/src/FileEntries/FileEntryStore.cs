@@ -6,7 +6,7 @@ namespace FileEntries
 {
     public class FileEntryStore
     {
-        private static readonly EntryStore<ShellEntry> store = new EntryStore<ShellEntry>("FileEntries.json");
+        private static readonly EntryStore<ShellEntry> store = new EntryStore<ShellEntry>("files.json");
 
         public static ShellEntry CreateColorEntry(string path, Color color)
         {

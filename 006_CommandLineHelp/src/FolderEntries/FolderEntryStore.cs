@@ -7,7 +7,7 @@ namespace FolderEntries
 {
     public class FolderEntryStore
     {
-        private static readonly EntryStore<ShellLink> store = new EntryStore<ShellLink>("FolderEntries.json");
+        private static readonly EntryStore<ShellLink> store = new EntryStore<ShellLink>("folders.json");
 
         public static ShellLink CreateColorEntry(string path, Color color)
         {

@@ -1,3 +1,4 @@
+using System;
 using ItemArguments;
 using ItemDescriptions;
 using Newtonsoft.Json;
@@ -6,7 +7,8 @@ namespace ShellEntries
 {
     /// <summary>
     /// What was applied to one path: a colour or an icon file, the icon written for it and the
-    /// style that made it.
+    /// style that made it. Color, IconPath and Time are the fields the main program's record pages and the
+    /// shell extension read.
     /// </summary>
     public class ShellEntry : IHasDescription, IHasArguments
     {
@@ -18,6 +20,15 @@ namespace ShellEntries
 
         [JsonProperty("IsIcon")]
         public bool IsIcon { get; set; }
+
+        [JsonProperty("Color")]
+        private string Color => IsIcon ? null : Style;
+
+        [JsonProperty("IconPath")]
+        private string IconPath => IsIcon ? Style : null;
+
+        [JsonProperty("Time")]
+        private long time = DateTime.Now.Ticks;
 
         [JsonProperty("Description")]
         private string description;

@@ -10,7 +10,7 @@ namespace CyneBex.Common
     /// </summary>
     public class CommonUtils
     {
-        private static readonly EntryStore<StyleModel> store = new EntryStore<StyleModel>("OverlayEntries.json");
+        private static readonly EntryStore<StyleModel> store = new EntryStore<StyleModel>("overlays.json");
 
         public static StyleModel BuildWithModeAndValue(string path, ScopeKind mode)
         {

@@ -11,5 +11,8 @@ namespace CyneBex.Common.Models
     {
         [JsonProperty("Mode")]
         public ScopeKind Mode { get; set; }
+
+        [JsonProperty("Category")]
+        private int Category => (int)Mode;
     }
 }
