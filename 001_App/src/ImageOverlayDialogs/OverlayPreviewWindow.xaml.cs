@@ -42,7 +42,7 @@ namespace ImageOverlayDialogs
             // Only IconItem parameters are handled, and the window closes only when the apply call
             // reports success.
             if (objModel is not IconItem model) return;
-            bool choseitem = await ContextMenuRegistrar.ApplyIconAsync(this.stylePaths, model.GetImageName(), model.GetModel());
+            bool choseitem = await ContextMenuRegistrar.ApplyIcon(this.stylePaths, model.GetIconType(), model.GetModel());
             if (!choseitem) return;
 
             this.Close();

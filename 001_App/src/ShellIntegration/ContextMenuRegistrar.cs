@@ -308,8 +308,6 @@ namespace ShellIntegration
 
         internal static Task<bool> ApplyIcon(List<string> paths, IconType2 type, string styleName) => ApplyTypedStyleAsync(paths, type, styleName);
 
-        internal static Task<bool> ApplyIconAsync(IEnumerable<string> paths, string style, string styleName) => ApplyStyleAsync(paths, style, styleName);
-
         public static Task<bool> SettingsToolOneSett(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
 
         public static Task<bool> jBRkrDAY9b(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);

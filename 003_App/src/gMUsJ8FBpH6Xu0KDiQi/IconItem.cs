@@ -8,7 +8,7 @@ namespace gMUsJ8FBpH6Xu0KDiQi
 {
     /// <summary>
     /// An overlay icon of the overlay list and the overlay toolbar (toolbar.json): its name, the icon
-    /// type its icon file and shell registration are kept under, the icon file applied to paths and
+    /// type its icon file and shell registration are kept under (the overlay applied to paths) and
     /// whether it is enabled. The picture is not saved with it.
     /// </summary>
     public class IconItem
@@ -18,8 +18,6 @@ namespace gMUsJ8FBpH6Xu0KDiQi
         public string Name { get; set; }
 
         public IconType2 IconType { get; set; }
-
-        public string ImageName { get; set; }
 
         public bool IsEnable { get; set; }
 
@@ -44,8 +42,6 @@ namespace gMUsJ8FBpH6Xu0KDiQi
         public void SetIconSource(ImageSource source) => ImageSource = source;
 
         public void SetEnable(bool enable) => IsEnable = enable;
-
-        public string GetImageName() => ImageName;
 
         public string GetModel() => Name;
 
