@@ -77,7 +77,8 @@ namespace Launcher
 				{
 					if (EffectState.GetEffectSettings().GetArgument() == StringTable.Get(5042))
 					{
-						ShellIntegration.ContextMenuRegistrar.ScheduleRegistration();
+						// Waited for, since returning ends the process and the scheduled start with it.
+						ShellIntegration.ContextMenuRegistrar.ScheduleRegistration().Wait();
 					}
 					return 1;
 				}

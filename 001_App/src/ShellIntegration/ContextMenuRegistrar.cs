@@ -55,9 +55,9 @@ namespace ShellIntegration
         /// <summary>
         /// 延迟启动提权模块进行注册
         /// </summary>
-        public static void ScheduleRegistration()
+        public static Task ScheduleRegistration()
         {
-            Task.Run(async () => 
+            return Task.Run(async () => 
             {
                 // The 100 ms delay lets the current RunElevatedAsync finish reading its reply
                 // before _requestId is replaced.

@@ -6,7 +6,7 @@ namespace AppUpdate
 {
     /// <summary>
     /// Hands a menu command or request to the main program, which is started beside this
-    /// library with the JSON text as its argument.
+    /// library with the JSON text encoded as its start argument (Program.GetCommandLineTail).
     /// </summary>
     public static class UpdateLauncher
     {
@@ -25,7 +25,7 @@ namespace AppUpdate
         private static void Start(string arguments)
         {
             var folder = Path.GetDirectoryName(typeof(UpdateLauncher).Assembly.Location);
-            var startInfo = new ProcessStartInfo(Path.Combine(folder, MainProgram), "\"" + arguments.Replace("\"", "\\\"") + "\"");
+            var startInfo = new ProcessStartInfo(Path.Combine(folder, MainProgram), ArgumentEncoder.Encode(arguments));
             startInfo.WorkingDirectory = folder;
             Process.Start(startInfo);
         }
