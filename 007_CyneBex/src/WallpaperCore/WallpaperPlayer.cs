@@ -52,6 +52,9 @@ namespace WallpaperCore
         internal void ActivateDisplay(ParsedCommand contents)
         {
             id = ((CommandPayload)contents).GetPlayerID();
+            // The main program finds the player of a screen by this channel and then sends its
+            // commands instead of starting another player (WallpaperViewModel.SetWallpaper).
+            MessageChannel.Subscribe(ResourceStrings.StringTable.GetString(27048) + id, _ => { });
             PositionWindow();
             ChangeWallWindowUIAccordingToPlayTarget(contents);
         }
