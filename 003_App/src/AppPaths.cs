@@ -30,7 +30,7 @@ public static class AppPaths
 
 	public static string IconSaveFolder => Path.Combine(DataDirectory, "Icons");
 
-	public static string ImagesDirectory => Path.Combine(DataDirectory, "Images");
+	public static string ImagesDirectory => Directory.CreateDirectory(Path.Combine(DataDirectory, "Images")).FullName;
 
 	public static string PreviewCacheDirectory => Path.Combine(CachesPathName, "Preview");
 

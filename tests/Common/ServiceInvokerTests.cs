@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Configuration;
 using Services;
 using Session;
 using Stubs;
 using Xunit;
+using YDIZGIse1lkB9mwpGpa;
 
 namespace Tests.Common
 {
@@ -27,6 +29,14 @@ namespace Tests.Common
 				Assert.False(login.Success);
 				Assert.Null(login.Data);
 			}
+		}
+
+		[Fact]
+		public async Task AFailedUploadReportsItsTextInsteadOfThrowing()
+		{
+			UploadResult result = await FileTransferClient.UploadFileListAsync(new List<string>());
+			Assert.False(result.IsSuccess());
+			Assert.Equal("上传内容不能为空.", result.GetMessage());
 		}
 
 		[Fact]
