@@ -34,7 +34,12 @@ namespace nIi4PlFjaGT5hFRQvtM
 
         public IconLocalType IconLocaltype { get; set; } = IconLocalType.Owner;
 
-        public string IconLocalPath { get; set; }
+        private string iconLocalPath;
+
+        /// <summary>
+        /// Raises its change, since the settings page's folder picker sets it.
+        /// </summary>
+        public string IconLocalPath { get => iconLocalPath; set => SetProperty(ref iconLocalPath, value); }
 
         public int MenuStyle { get; set; }
 
