@@ -10,7 +10,8 @@ using Application = System.Windows.Application;
 namespace Kv9l6FsSEO2nGfevSsr
 {
     /// <summary>
-    /// The main window goes to the tray icon instead of closing, and comes back from it.
+    /// The main window goes to the tray icon instead of closing, and comes back from it; the tray
+    /// icon's menu ends the program.
     /// </summary>
     public partial class WindowManager
     {
@@ -33,6 +34,9 @@ namespace Kv9l6FsSEO2nGfevSsr
                 notifyIcon = new NotifyIcon();
                 notifyIcon.Icon = System.Drawing.Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location);
                 notifyIcon.MouseClick += (sender, e) => WindowActivateState(window);
+                // The main window never closes itself (MainWindow2.OnClosing), so the program ends here.
+                notifyIcon.ContextMenuStrip = new ContextMenuStrip();
+                notifyIcon.ContextMenuStrip.Items.Add(Localization2.UiStrings.menuExit, null, (sender, e) => { notifyIcon.Dispose(); Application.Current.Shutdown(); });
             }
             notifyIcon.Visible = true;
             var storyboard = AppContext.GetInstance().GetSettings().IsAnimationEnabled()

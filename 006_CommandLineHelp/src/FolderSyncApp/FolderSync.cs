@@ -10,15 +10,16 @@ using ShortcutItems;
 namespace FolderSyncApp
 {
     /// <summary>
-    /// Drive icons: Explorer shows the icon named under DriveIcons\&lt;letter&gt;\DefaultIcon.
+    /// Drive icons: Explorer shows the icon named under the user's Drives\&lt;letter&gt;\DefaultIcon, which
+    /// Colors.exe writes without elevation (style requests do not elevate).
     /// </summary>
     public class FolderSync
     {
-        private const string DriveIcons = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\DriveIcons\";
+        private const string DriveIcons = @"Software\Classes\Applications\Explorer.exe\Drives\";
 
         private static bool SetDriveIcon(string drive, string icon)
         {
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DriveIcons + char.ToUpperInvariant(drive[0]) + @"\DefaultIcon"))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(DriveIcons + char.ToUpperInvariant(drive[0]) + @"\DefaultIcon"))
             {
                 key.SetValue(null, icon);
             }
@@ -55,7 +56,7 @@ namespace FolderSyncApp
         {
             foreach (string drive in drives)
             {
-                Registry.LocalMachine.DeleteSubKeyTree(DriveIcons + char.ToUpperInvariant(drive[0]), false);
+                Registry.CurrentUser.DeleteSubKeyTree(DriveIcons + char.ToUpperInvariant(drive[0]), false);
             }
             NotifyShellChanged();
             return true;
