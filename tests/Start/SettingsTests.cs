@@ -2,6 +2,7 @@ using System.IO;
 using DbTJXspSkYRBeJicB2n;
 using DYFLxgCEtOE3kBqjeCi;
 using nIi4PlFjaGT5hFRQvtM;
+using wpTjfOayaLnWXqdsoqM;
 using Xunit;
 
 namespace Tests.Start
@@ -19,6 +20,8 @@ namespace Tests.Start
 			edited.RightMenu = false;
 			edited.AutoRun = true;
 			edited.IconLocalPath = "icons";
+			// A language the settings page lists from LanguageOthers (SettingsViewModel.AddOtherLang).
+			edited.SelectedLanguage = new ModelSnapshot { Title = "Other", Values = "2" };
 			Assert.True(AppContext.GetCurrent().GetSettings().BtLNZJNwPxO());
 
 			// OK / Apply (SettingsWindow.SaveSettings) store a copy and save it.
@@ -29,12 +32,16 @@ namespace Tests.Start
 			Assert.False(Stored.BtLNZJNwPxO());
 			Assert.True(Stored.VRKNZxJFwZp());
 			Assert.Equal("icons", Stored.IconLocalPath);
+			Assert.Equal("Other", Stored.SelectedLanguage.Title);
 
 			// Default restores and saves the defaults.
 			AppContext.ResetToDefaults();
 			Assert.True(AppContext.GetCurrent().GetSettings().BtLNZJNwPxO());
 			Assert.False(Stored.VRKNZxJFwZp());
 			Assert.Null(Stored.IconLocalPath);
+			// The defaults select the built-in language, whose dictionary FindResource reads.
+			Assert.Equal(ColorLanguageHelper.List()[0].Title, Stored.SelectedLanguage.Title);
+			Assert.Equal(ColorLanguageHelper.List()[0].ResourceName, Stored.SelectedLanguage.ResourceName);
 		}
 	}
 }
