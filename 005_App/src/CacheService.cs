@@ -363,12 +363,11 @@ public class CacheService
     {
         if (source == null) { return null; }
         if (exitData == null) { return source; }
-        // TakeWhile stops at the first record whose path matches an overlay, so records after that
-        // match are dropped even when they are not overlaid; the path comparison ignores case via
+        // Records whose path matches an overlay are left out; the path comparison ignores case via
         // ToLower.
-        var targetGood = source.TakeWhile(item => exitData?.FirstOrDefault(a => a.GetPath().ToLower() == item.GetPath().ToLower()) == null);
+        var targetGood = source.Where(item => exitData?.FirstOrDefault(a => a.GetPath().ToLower() == item.GetPath().ToLower()) == null);
 
-        // TakeWhile never returns null, so this branch is not reached.
+        // Where never returns null, so this branch is not reached.
         if (targetGood == null) { return null; }
 
         var takeOnlyMax = targetGood.Take(count);

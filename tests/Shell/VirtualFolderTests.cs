@@ -30,11 +30,12 @@ namespace Tests.Shell
         public RecordFilesFixture()
         {
             Directory.CreateDirectory(AppPaths.DataDirectory);
+            // Newest first, as Colors.exe keeps them.
             ObjectStore.Save(new List<FileRecord>
             {
+                new FileRecord { Path = P("O2").ToLower(), Color = "blue", Time = 60 },
                 new FileRecord { Path = P("a.txt"), Color = "red", Time = 30 },
                 new FileRecord { Path = P("b.txt"), IconPath = "i.ico", Time = 10 },
-                new FileRecord { Path = P("O2").ToLower(), Color = "blue", Time = 60 },
             }, Path.Combine(AppPaths.DataDirectory, "files.json"), true);
             ObjectStore.Save(new List<FolderRecord> { new FolderRecord { Path = P("dir"), Color = "red", Time = 20 } }, Path.Combine(AppPaths.DataDirectory, "folders.json"), true);
             ObjectStore.Save(new List<DriveRecord> { new DriveRecord { Path = P("drive"), Color = "green", Time = 40 } }, Path.Combine(AppPaths.DataDirectory, "drives.json"), true);

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using ColorItems;
 using FolderIconStyling;
 using Microsoft.Win32;
 using RBIASwnXBVBV0Qwno7q;
+using ShellEntries;
 using ShellNotifications;
 using ShortcutItems;
 
@@ -11,11 +13,14 @@ namespace FolderSyncApp
 {
     /// <summary>
     /// Drive icons: Explorer shows the icon named under the user's Drives\&lt;letter&gt;\DefaultIcon, which
-    /// Colors.exe writes without elevation (style requests do not elevate).
+    /// Colors.exe writes without elevation (style requests do not elevate). The styled drives are
+    /// recorded in drives.json, where the shell extension lists them.
     /// </summary>
     public class FolderSync
     {
         private const string DriveIcons = @"Software\Classes\Applications\Explorer.exe\Drives\";
+
+        private static readonly EntryStore<ShellEntry> store = new EntryStore<ShellEntry>("drives.json");
 
         private static bool SetDriveIcon(string drive, string icon)
         {
@@ -36,6 +41,7 @@ namespace FolderSyncApp
                 var effect = FolderIconManager.BuildFolderIcon(item);
                 result &= effect != null && SetDriveIcon(drive, effect.GetTitle());
             }
+            store.AddEntries(drives.Select(drive => new ShellEntry { Path = drive, Style = ColorTranslator.ToHtml(color) }));
             return result;
         }
 
@@ -49,6 +55,7 @@ namespace FolderSyncApp
                 var effect = FolderIconManager.ApplyCustomIcon(item);
                 result &= SetDriveIcon(drive, effect.GetTitle() + "," + effect.GetSortOrder());
             }
+            store.AddEntries(drives.Select(drive => new ShellEntry { Path = drive, Style = style, IsIcon = true }));
             return result;
         }
 
@@ -58,6 +65,7 @@ namespace FolderSyncApp
             {
                 Registry.CurrentUser.DeleteSubKeyTree(DriveIcons + char.ToUpperInvariant(drive[0]), false);
             }
+            store.RemoveEntries(drives);
             NotifyShellChanged();
             return true;
         }

@@ -7,8 +7,8 @@ using Newtonsoft.Json;
 namespace ShellEntries
 {
     /// <summary>
-    /// A JSON file in the main program's data folder holding one entry per styled path; a new entry for a
-    /// path replaces the old one.
+    /// A JSON file in the main program's data folder holding one entry per styled path, newest first (the
+    /// shell extension lists the first ones as the recent); a new entry for a path replaces the old one.
     /// </summary>
     public class EntryStore<T> where T : ShellEntry
     {
@@ -31,7 +31,7 @@ namespace ShellEntries
                 var added = entries.ToList();
                 var list = Load();
                 list.RemoveAll(item => added.Any(entry => string.Equals(entry.Path, item.Path, StringComparison.OrdinalIgnoreCase)));
-                list.AddRange(added);
+                list.InsertRange(0, added);
                 File.WriteAllText(file, JsonConvert.SerializeObject(list, Formatting.Indented));
             }
         }

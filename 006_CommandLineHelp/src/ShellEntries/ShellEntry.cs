@@ -24,8 +24,11 @@ namespace ShellEntries
         [JsonProperty("Color")]
         private string Color => IsIcon ? null : Style;
 
+        /// <summary>
+        /// For a colour the icon written for it (the description), which the shell extension shows.
+        /// </summary>
         [JsonProperty("IconPath")]
-        private string IconPath => IsIcon ? Style : null;
+        private string IconPath => IsIcon ? Style : description;
 
         [JsonProperty("Time")]
         private long time = DateTime.Now.Ticks;

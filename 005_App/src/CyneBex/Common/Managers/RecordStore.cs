@@ -28,9 +28,27 @@ namespace CyneBex.Common.Managers
                 return;
             }
             watcher = new FileSystemWatcher(AppPaths.DataDirectory, FileName);
-            watcher.Changed += (s, e) => changed(Load());
-            watcher.Created += (s, e) => changed(Load());
+            watcher.Changed += (s, e) => Reload(changed);
+            watcher.Created += (s, e) => Reload(changed);
             watcher.EnableRaisingEvents = true;
+        }
+
+        /// <summary>
+        /// Runs in Explorer on a pool thread: a file its writer still holds or has only partly
+        /// written is skipped, and the writer's next change event reads it again.
+        /// </summary>
+        private void Reload(Action<List<T>> changed)
+        {
+            try
+            {
+                changed(Load());
+            }
+            catch (IOException)
+            {
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
         }
     }
 }
