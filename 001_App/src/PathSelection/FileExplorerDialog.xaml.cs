@@ -76,7 +76,7 @@ namespace PathSelection
 				{
 					message = StringExtensions.ResolveText(UiStrings.chosePathEmpty);
 				}
-				else if (!File.Exists(txt) || !Directory.Exists(txt))
+				else if (!File.Exists(txt) && !Directory.Exists(txt))
 				{
 					message = StringExtensions.ResolveText(UiStrings.chosePathError);
 				}

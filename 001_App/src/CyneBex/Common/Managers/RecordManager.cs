@@ -7,14 +7,18 @@ using O2mVOyFVFqopseZW0Hi;
 namespace CyneBex.Common.Managers
 {
     /// <summary>
-    /// One record list of the data folder (the file the shell extension reads too); every change
-    /// is written back and handed to the record pages.
+    /// One record list of the data folder (the file the shell extension reads too); every change,
+    /// this program's or the one Colors.exe writes, is handed to the record pages.
     /// </summary>
     public class RecordManager<T> where T : RecordItem
     {
         private readonly string fileName;
 
-        public event Action<List<T>> RecordChange;
+        private FileSystemWatcher watcher;
+
+        private event Action<List<T>> recordChange;
+
+        public event Action<List<T>> RecordChange { add { recordChange += value; Watch(); } remove { recordChange -= value; } }
 
         public event Action<List<T>> FolderRecordChange { add { RecordChange += value; } remove { RecordChange -= value; } }
 
@@ -39,7 +43,37 @@ namespace CyneBex.Common.Managers
             var records = GetRecords();
             records.RemoveAll(record => paths.Contains(record.Path));
             FileSerializer.Save(records, FilePath, true);
-            RecordChange?.Invoke(records);
+            recordChange?.Invoke(records);
+        }
+
+        private void Watch()
+        {
+            if (watcher != null || !Directory.Exists(AppPaths.DataDirectory))
+            {
+                return;
+            }
+            watcher = new FileSystemWatcher(AppPaths.DataDirectory, fileName);
+            watcher.Changed += (s, e) => Reload();
+            watcher.Created += (s, e) => Reload();
+            watcher.EnableRaisingEvents = true;
+        }
+
+        /// <summary>
+        /// A file its writer still holds or has only partly written is skipped; the writer's next
+        /// change event reads it again.
+        /// </summary>
+        private void Reload()
+        {
+            try
+            {
+                recordChange?.Invoke(GetRecords());
+            }
+            catch (IOException)
+            {
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
         }
     }
 }
