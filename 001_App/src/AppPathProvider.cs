@@ -29,9 +29,22 @@ public static class AppPathProvider
     }
 
     /// <summary>
-    /// The style groups; with no file yet, a root without groups.
+    /// The style groups; with no file yet, one empty group that every kind of item offers, so the
+    /// style chooser has a group to add styles to.
     /// </summary>
-    public static IconSource GetJson() => Read(StylesFile);
+    public static IconSource GetJson()
+    {
+        IconSource styles = Read(StylesFile);
+        if (!File.Exists(StylesFile))
+        {
+            var group = new IconSource();
+            group.SetName(Localization2.UiStrings.styleGroup);
+            group.SetGroupStyleType(FlagSet.All);
+            group.SetChildren(new System.Collections.Generic.List<IconSource>());
+            styles.GetChildren().Add(group);
+        }
+        return styles;
+    }
 
     public static void SaveByJson(IconSource styles, string path) => Write(styles, path ?? StylesFile);
 
