@@ -16,7 +16,8 @@ namespace CyneBex.Cmd
     {
         /// <summary>
         /// Runs one request: the options (or the help text when they do not parse), then, for a
-        /// request from the main program, the reply with its RequestId on the channel it waits on.
+        /// request from the main program, the reply with its RequestId on the channel it waits on; a
+        /// step that throws is reported in the reply, so the main program is not left waiting.
         /// </summary>
         public static void Main(string[] args)
         {
@@ -25,7 +26,16 @@ namespace CyneBex.Cmd
             result.WithNotParsed(errors => Console.WriteLine(HelpTextBuilder.GetHelpText(result)));
             result.WithParsed(options =>
             {
-                bool success = ContextMenuHandler.Execute(options);
+                bool success;
+                try
+                {
+                    success = ContextMenuHandler.Execute(options);
+                }
+                catch (Exception e)
+                {
+                    Reporter.AddError(e.Message);
+                    success = false;
+                }
                 if (command != null)
                 {
                     var errors = Reporter.GetErrors();
