@@ -22,7 +22,7 @@ public partial class DownloadRequest
 
     public UpdateAction Action { get; set; }
 
-    private bool prompt;
+    private bool prompt = true;
 
     public string GetUrl() => Url;
 
@@ -51,7 +51,8 @@ public partial class DownloadRequest
     public UpdateAction SQfNXiiqps7() => Action;
 
     /// <summary>
-    /// Whether the user asked to be told of updates (from the program's settings).
+    /// Whether the user is to be asked about the update: the startup check takes it from the
+    /// program's settings, a check the user starts asks.
     /// </summary>
     public void ySkNXY82D1V(bool value) => prompt = value;
 

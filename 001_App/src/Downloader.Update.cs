@@ -5,7 +5,10 @@ public partial class Downloader
 {
     public void OnProgeress(DownloadProgressHandler handler) => SetProgressHandler(handler);
 
-    public void OnCompleted(DownloadCompletedHandler handler) => SetCompletedHandler(handler);
+    /// <summary>
+    /// The update window installs what it is handed, so only a package that arrived is handed on.
+    /// </summary>
+    public void OnCompleted(DownloadCompletedHandler handler) => SetCompletedHandler((sender, e) => { if (e.Error == null) handler(sender, e); });
 
     public void DoAsyncDownLoadFiles(DownloadRequest request) => Start(request);
 }

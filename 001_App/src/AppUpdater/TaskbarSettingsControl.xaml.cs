@@ -166,7 +166,7 @@ namespace ProgressViewModels
 			}
 		}
 		public string PercentStr {
-			get { return Percent.ToString() + "%"; }
+			get { return (Percent * 100).ToString("0") + "%"; }
 			set { _percentStr = value; }
 		}
 	}
