@@ -1,3 +1,4 @@
+extern alias ShellAsm;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -43,6 +44,23 @@ namespace Tests.Start
 			Assert.True(settings.GetShowWindow());
 			Assert.Equal(@"C:\temp\old", settings.aZPGz1RIOU()[0]);
 			Assert.Equal(new[] { @"C:\a", @"D:\b" }, settings.GetTargetPaths());
+		}
+
+		[Fact]
+		public void AShellMenuRequestOpensTheMainWindowWithItsPaths()
+		{
+			// As the shell extension's Settings entry (ShellContextMenu2.ShowSettings) builds the
+			// request and UpdateLauncher hands it to CyneBex.exe ...
+			var request = new ShellAsm::CyneBex.Common.CommandRequest();
+			request.SetPaths(new List<string> { @"C:\a" });
+			request.SetMessageKind(ShellAsm::CyneBex.Common.MessageKind.Customize);
+			string argument = ArgumentEncoder.Encode(ShellAsm::CyneBex.Common.JsonHandler.ToJsonString(request, false));
+
+			// ... and as Program.GetCommandLineTail and LoadEffectSettings read it.
+			EffectSettings settings = JsonHelper.FromArgument<EffectSettings>(ArgumentEncoder.Decode(" " + argument));
+
+			Assert.True(settings.GetShowWindow());
+			Assert.Equal(new[] { @"C:\a" }, settings.GetTargetPaths());
 		}
 
 		[Fact]
