@@ -43,12 +43,8 @@ namespace Kv9l6FsSEO2nGfevSsr
                 window.Hide();
                 return;
             }
-            window.Show();
-            if (window.WindowState == WindowState.Minimized)
-            {
-                window.WindowState = WindowState.Normal;
-            }
-            window.Activate();
+            // Shown as the tray icon shows it, so its show animation undoes a hide animation.
+            WindowActivateState(window);
         }
     }
 }

@@ -1,11 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Controls;
+using ColorManagement;
 using ItemListViewModels;
+using VisualEffects;
+using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
 
 namespace CyneBex.DriveBrowser.Views
 {
     /// <summary>
-    /// The drive page of the main window: the drives of ItemListViewModel.
+    /// The drive page of the main window: the drives of ItemListViewModel; a double-clicked drive
+    /// opens the style chooser for it, as a dropped path does.
     /// </summary>
     public partial class DriveBrowserView : UserControl
     {
@@ -14,6 +19,11 @@ namespace CyneBex.DriveBrowser.Views
         public DriveBrowserView()
         {
             InitializeComponent();
+            viewModel.ItemClickCmdWithParameter = new RelayCommand<DriveItem>(drive =>
+            {
+                EffectState.GetEffectSettings().UpdatePaths(new List<string> { drive.Name });
+                WindowManager.OpenWindow(new ColorManagerWindow());
+            });
             DataContext = viewModel;
         }
 
