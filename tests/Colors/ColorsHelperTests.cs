@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -98,7 +99,13 @@ namespace Tests.Colors
 				var records = FolderRecordSource.Instance.GetRecords();
 				Assert.All(new[] { first, second }, folder => Assert.Equal(icon, Assert.Single(records, record => record.Path == folder).IconPath));
 
-				var reset = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", first, second, missing, "--default" }));
+				// A record page rewrites the file (dropping a path that is gone); what Colors.exe keeps
+				// in it survives, so its next rewrite still names the icon of the other folder.
+				FolderRecordSource.Instance.RemoveRecords(new List<string> { missing });
+				Assert.True(ContextMenuHandler.Execute(Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", second, "--default" }))));
+				Assert.Equal(icon, Assert.Single(FolderRecordSource.Instance.GetRecords(), record => record.Path == first).IconPath);
+
+				var reset = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", first, missing, "--default" }));
 				Assert.True(ContextMenuHandler.Execute(reset));
 				foreach (string folder in new[] { first, second })
 				{

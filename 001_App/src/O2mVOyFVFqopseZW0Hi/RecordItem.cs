@@ -5,7 +5,8 @@ namespace O2mVOyFVFqopseZW0Hi
 {
     /// <summary>
     /// One styled path of the record lists, kept in the data folder in the same form the shell
-    /// extension reads (Path, Time); IsChecked is the row's check box only.
+    /// extension reads (Path, Time); IsChecked is the row's check box only. Fields that Colors.exe
+    /// keeps in the same file are carried through a rewrite unread.
     /// </summary>
     public class RecordItem : INotifyPropertyChanged
     {
@@ -14,6 +15,9 @@ namespace O2mVOyFVFqopseZW0Hi
         private FileState state;
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        [JsonExtensionData]
+        private System.Collections.Generic.IDictionary<string, Newtonsoft.Json.Linq.JToken> otherFields;
 
         [JsonProperty("Path")]
         public string Path { get; set; }
