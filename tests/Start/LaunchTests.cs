@@ -54,7 +54,7 @@ namespace Tests.Start
 			var request = new ShellAsm::CyneBex.Common.CommandRequest();
 			request.SetPaths(new List<string> { @"C:\a" });
 			request.SetMessageKind(ShellAsm::CyneBex.Common.MessageKind.Customize);
-			string argument = ArgumentEncoder.Encode(ShellAsm::CyneBex.Common.JsonHandler.ToJsonString(request, false));
+			string argument = ShellAsm::AppUpdate.UpdateLauncher.ToArgument(request);
 
 			// ... and as Program.GetCommandLineTail and LoadEffectSettings read it.
 			EffectSettings settings = JsonHelper.FromArgument<EffectSettings>(ArgumentEncoder.Decode(" " + argument));

@@ -33,7 +33,13 @@ namespace Kv9l6FsSEO2nGfevSsr
             {
                 notifyIcon = new NotifyIcon();
                 notifyIcon.Icon = System.Drawing.Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location);
-                notifyIcon.MouseClick += (sender, e) => WindowActivateState(window);
+                notifyIcon.MouseClick += (sender, e) =>
+                {
+                    if (e.Button == MouseButtons.Left)
+                    {
+                        WindowActivateState(window);
+                    }
+                };
                 // The main window never closes itself (MainWindow2.OnClosing), so the program ends here.
                 notifyIcon.ContextMenuStrip = new ContextMenuStrip();
                 notifyIcon.ContextMenuStrip.Items.Add(Localization2.UiStrings.menuExit, null, (sender, e) => { notifyIcon.Dispose(); Application.Current.Shutdown(); });

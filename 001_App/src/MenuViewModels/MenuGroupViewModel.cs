@@ -12,12 +12,20 @@ namespace MenuViewModels
         public ObservableCollection<MenuGroup> MenusGroup
         {
             get => _menusGroup;
-            set => _menusGroup = value;
+            set
+            {
+                _menusGroup = value;
+                RaisePropertyChanged(() => MenusGroup);
+            }
         }
         public MenuGroup SelectGroup
         {
             get => _selectGroup;
-            set => _selectGroup = value;
+            set
+            {
+                _selectGroup = value;
+                RaisePropertyChanged(() => SelectGroup);
+            }
         }
         /// <summary>
         /// The active group is held apart from SelectGroup and raises no change notice, so bindings
@@ -31,8 +39,6 @@ namespace MenuViewModels
             get => _colorName;
             set
             {
-                // Only ColorName notifies; replacing MenusGroup or SelectGroup leaves bound views
-                // showing the old value.
                 _colorName = value;
                 RaisePropertyChanged(() => ColorName);
             }

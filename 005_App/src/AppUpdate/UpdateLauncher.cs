@@ -14,18 +14,20 @@ namespace AppUpdate
 
         public static void RunUpdate(ShellCommand command)
         {
-            Start(JsonHandler.ToJsonString(command, false));
+            Start(ToArgument(command));
         }
 
         public static void DispatchMessage(CommandRequest request)
         {
-            Start(JsonHandler.ToJsonString(request, false));
+            Start(ToArgument(request));
         }
 
-        private static void Start(string arguments)
+        internal static string ToArgument(object request) => ArgumentEncoder.Encode(JsonHandler.ToJsonString(request, false));
+
+        private static void Start(string argument)
         {
             var folder = Path.GetDirectoryName(typeof(UpdateLauncher).Assembly.Location);
-            var startInfo = new ProcessStartInfo(Path.Combine(folder, MainProgram), ArgumentEncoder.Encode(arguments));
+            var startInfo = new ProcessStartInfo(Path.Combine(folder, MainProgram), argument);
             startInfo.WorkingDirectory = folder;
             Process.Start(startInfo);
         }

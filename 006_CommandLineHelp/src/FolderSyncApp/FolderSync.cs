@@ -34,14 +34,20 @@ namespace FolderSyncApp
         public static bool AddFoldersWithColor(List<string> drives, Color color)
         {
             bool result = true;
+            var styled = new List<ShellEntry>();
             foreach (string drive in drives)
             {
                 var item = new ColoredItem { Path = drive, Color = color };
                 item.SetKind(ItemType.Drive);
                 var effect = FolderIconManager.BuildFolderIcon(item);
-                result &= effect != null && SetDriveIcon(drive, effect.GetTitle());
+                bool applied = effect != null && SetDriveIcon(drive, effect.GetTitle());
+                if (applied)
+                {
+                    styled.Add(new ShellEntry { Path = drive, Style = ColorTranslator.ToHtml(color) });
+                }
+                result &= applied;
             }
-            store.AddEntries(drives.Select(drive => new ShellEntry { Path = drive, Style = ColorTranslator.ToHtml(color) }));
+            store.AddEntries(styled);
             return result;
         }
 

@@ -25,7 +25,8 @@ namespace ShellEntries
         private string Color => IsIcon ? null : Style;
 
         /// <summary>
-        /// For a colour the icon written for it (the description), which the shell extension shows.
+        /// For a coloured file the icon written for it (the description), which the shell extension
+        /// shows; coloured folders and drives are shown by their colour.
         /// </summary>
         [JsonProperty("IconPath")]
         private string IconPath => IsIcon ? Style : description;

@@ -27,6 +27,14 @@ namespace CyneBex.DriveBrowser.Views
             DataContext = viewModel;
         }
 
+        private void DriveList_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            if (driveList.SelectedItem is DriveItem drive)
+            {
+                viewModel.ItemClickCmdWithParameter.Execute(drive);
+            }
+        }
+
         /// <summary>
         /// The main window's messages, handed to the list's click-mode monitor.
         /// </summary>
