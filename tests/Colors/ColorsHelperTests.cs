@@ -121,6 +121,25 @@ namespace Tests.Colors
 		}
 
 		[Fact]
+		public void AResetKeepsAProgramThatGivesTheFolderItsIcon()
+		{
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "colors-" + Guid.NewGuid().ToString("N"))).FullName;
+			try
+			{
+				File.WriteAllText(Path.Combine(folder, "app.exe"), "");
+				File.WriteAllLines(Path.Combine(folder, "desktop.ini"), new[] { "[.ShellClassInfo]", "IconResource=app.exe,0" });
+
+				Assert.True(ContextMenuHandler.Execute(Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", folder, "--default" }))));
+
+				Assert.Equal(new[] { Path.Combine(folder, "app.exe") }, Directory.GetFileSystemEntries(folder));
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		[Fact]
 		public void AnOverlayAbove15IsRefused()
 		{
 			var options = Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", Path.GetTempPath(), "--overlay", "16" }));

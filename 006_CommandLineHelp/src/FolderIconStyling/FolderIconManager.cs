@@ -204,6 +204,12 @@ namespace FolderIconStyling
                         iconName = FileCopier.GeIcoNameExByColor(itemModel.IconPath, Color.Red, ItemType.Folder, false);
                         defaultIconPath = Path.Combine(result, iconName);
                     }
+                    // A generated icon written before was hidden with the folder's desktop.ini, and a
+                    // hidden file cannot be copied over.
+                    if (File.Exists(defaultIconPath))
+                    {
+                        File.SetAttributes(defaultIconPath, FileAttributes.Normal);
+                    }
                     File.Copy(iconPath, defaultIconPath, true);
                     // A copied read-only source would stay read-only, which could block later
                     // overwrites or deletes.
@@ -281,7 +287,9 @@ namespace FolderIconStyling
                     newPath = SystemConst.DOT;
                 }
             }
-            return newPath;
+            // The icon path is written into shortcuts and records that other processes read, so
+            // the current directory is resolved here.
+            return Path.GetFullPath(newPath);
         }
 
         internal static bool ApplyStyleToFolders(IEnumerable<string> paths, string style, string styleName = null)

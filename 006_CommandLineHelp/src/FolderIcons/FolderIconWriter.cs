@@ -103,6 +103,6 @@ namespace FolderIcons
             return true;
         }
 
-        public static bool ResetFolderIcon(string path) => ResetFolder(path, false);
+        public static bool ResetFolderIcon(string path) => ResetFolder(path, true);
     }
 }

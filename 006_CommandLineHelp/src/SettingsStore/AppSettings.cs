@@ -23,7 +23,8 @@ namespace SettingsStore
         public string GetHideLocalDir() => config.OwnerIconCachePath;
         public bool GetVipEffectEnabled() => config.VipEffect;
 
-        // No setting of the main program holds this check, so it stays off.
-        public bool GetCheckExtensions() => false;
+        // No setting of the main program holds this check, so it stays on: a reset deletes only an
+        // .ico that desktop.ini names inside the folder, never a program file that gives the icon.
+        public bool GetCheckExtensions() => true;
     }
 }
