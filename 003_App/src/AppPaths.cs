@@ -24,7 +24,7 @@ public static class AppPaths
 
 	public static string IconCacheFile => "IconCache.json";
 
-	public static string IconCacheDirectory => Path.Combine(CachesPathName, "Icons");
+	public static string IconCacheDirectory => Directory.CreateDirectory(Path.Combine(CachesPathName, "Icons")).FullName;
 
 	public static string IconCacheFolder => IconCacheDirectory;
 

@@ -1,8 +1,10 @@
 using System.IO;
+using CyneBex.Common.Models;
 using DbTJXspSkYRBeJicB2n;
 using DYFLxgCEtOE3kBqjeCi;
 using nIi4PlFjaGT5hFRQvtM;
 using wpTjfOayaLnWXqdsoqM;
+using ColorsSettings = SettingsStore.AppSettings;
 using Xunit;
 
 namespace Tests.Start
@@ -19,6 +21,7 @@ namespace Tests.Start
 			SettingsModel edited = ObjectCloner.Copy<SettingsModel>(AppContext.GetCurrent().GetSettings());
 			edited.RightMenu = false;
 			edited.AutoRun = true;
+			edited.IconLocaltype = IconLocalType.Local;
 			edited.IconLocalPath = "icons";
 			// A language the settings page lists from LanguageOthers (SettingsViewModel.AddOtherLang).
 			edited.SelectedLanguage = new ModelSnapshot { Title = "Other", Values = "2" };
@@ -32,6 +35,9 @@ namespace Tests.Start
 			Assert.False(Stored.BtLNZJNwPxO());
 			Assert.True(Stored.VRKNZxJFwZp());
 			Assert.Equal("icons", Stored.IconLocalPath);
+			// Colors.exe keeps icons in the folder the user chose.
+			Assert.Equal(IconLocalType.Hide, ColorsSettings.GetInstance().GetSaveMode());
+			Assert.Equal("icons", ColorsSettings.GetInstance().GetHideLocalDir());
 			Assert.Equal("Other", Stored.SelectedLanguage.Title);
 
 			// Default restores and saves the defaults.
@@ -39,6 +45,7 @@ namespace Tests.Start
 			Assert.True(AppContext.GetCurrent().GetSettings().BtLNZJNwPxO());
 			Assert.False(Stored.VRKNZxJFwZp());
 			Assert.Null(Stored.IconLocalPath);
+			Assert.Equal(IconLocalType.Owner, ColorsSettings.GetInstance().GetSaveMode());
 			// The defaults select the built-in language, whose dictionary FindResource reads.
 			Assert.Equal(ColorLanguageHelper.List()[0].Title, Stored.SelectedLanguage.Title);
 			Assert.Equal(ColorLanguageHelper.List()[0].ResourceName, Stored.SelectedLanguage.ResourceName);

@@ -54,7 +54,22 @@ namespace DYFLxgCEtOE3kBqjeCi
 
         public void SetSettings(SettingsModel value) => AppSettingModel = value;
 
-        public static void Save() => FileSerializer.Save(GetInstance().AppSettingModel, SettingsPath, true);
+        /// <summary>
+        /// Saves the settings, and hands where icons are kept to Colors.exe, which reads it from the
+        /// config: the folder the user chose (Local) is the config's Hide folder.
+        /// </summary>
+        public static void Save()
+        {
+            SettingsModel settings = GetInstance().AppSettingModel;
+            FileSerializer.Save(settings, SettingsPath, true);
+            var config = GetInstance().GetConfig();
+            config.IconLocalType = settings.IconLocaltype == CyneBex.Common.Models.IconLocalType.Local ? CyneBex.Common.Models.IconLocalType.Hide : settings.IconLocaltype;
+            if (settings.IconLocaltype == CyneBex.Common.Models.IconLocalType.Local)
+            {
+                config.OwnerIconCachePath = settings.IconLocalPath;
+            }
+            SaveConfig();
+        }
 
         public static void ResetToDefaults()
         {
