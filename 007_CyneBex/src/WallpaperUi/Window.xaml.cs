@@ -73,7 +73,9 @@ namespace WallpaperUi
             // ParseCommand in OnSourceInitialized and for the relaunch arguments in SelfDelete.
             data = args[1];
 
-            Visibility = Visibility;
+            // A window whose Visibility was set is not shown by the start-up, so its handle is made
+            // here: OnSourceInitialized then attaches it to the desktop and shows it.
+            new WindowInteropHelper(this).EnsureHandle();
         }
 
         private void myPlayer_MediaEnded(object sender, RoutedEventArgs e)
