@@ -10,7 +10,7 @@ namespace Bootstrap
 {
     /// <summary>
     /// Switches the parts of the shell integration on and off: one DWORD per part under the
-    /// program's key in HKLM (no reader of these switches is in the sources).
+    /// program's key in HKLM (only the overlay-scope switch is read, here; the shell extension reads none).
     /// </summary>
     public class Installer
     {
