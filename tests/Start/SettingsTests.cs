@@ -37,7 +37,7 @@ namespace Tests.Start
 			Assert.Equal("icons", Stored.IconLocalPath);
 			// Colors.exe keeps icons in the folder the user chose.
 			Assert.Equal(IconLocalType.Hide, ColorsSettings.GetInstance().GetSaveMode());
-			Assert.Equal("icons", ColorsSettings.GetInstance().GetHideLocalDir());
+			Assert.Equal(Path.GetFullPath("icons"), ColorsSettings.GetInstance().GetHideLocalDir());
 			Assert.Equal("Other", Stored.SelectedLanguage.Title);
 
 			// Default restores and saves the defaults.

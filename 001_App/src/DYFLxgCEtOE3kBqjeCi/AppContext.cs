@@ -66,7 +66,7 @@ namespace DYFLxgCEtOE3kBqjeCi
             config.IconLocalType = settings.IconLocaltype == CyneBex.Common.Models.IconLocalType.Local ? CyneBex.Common.Models.IconLocalType.Hide : settings.IconLocaltype;
             if (settings.IconLocaltype == CyneBex.Common.Models.IconLocalType.Local)
             {
-                config.OwnerIconCachePath = settings.IconLocalPath;
+                config.OwnerIconCachePath = Path.GetFullPath(settings.IconLocalPath);
             }
             SaveConfig();
         }

@@ -287,9 +287,9 @@ namespace FolderIconStyling
                     newPath = SystemConst.DOT;
                 }
             }
-            // The icon path is written into shortcuts and records that other processes read, so
-            // the current directory is resolved here.
-            return Path.GetFullPath(newPath);
+            // The icon path is written into shortcuts and records that other processes read, so it
+            // is a full path; the current-directory fallback is the program's cache folder.
+            return newPath == SystemConst.DOT ? DbTJXspSkYRBeJicB2n.SettingsStore.CacheFolder() : Path.GetFullPath(newPath);
         }
 
         internal static bool ApplyStyleToFolders(IEnumerable<string> paths, string style, string styleName = null)

@@ -22,9 +22,6 @@ namespace CyneBex.Cmd
         public static void Main(string[] args)
         {
             GlobalExceptionHandler.RegisterHandlers();
-            // The icon engine keeps the icons it makes for files in the current directory ("."):
-            // the program's cache folder, wherever the helper was started from.
-            Environment.CurrentDirectory = DbTJXspSkYRBeJicB2n.SettingsStore.CacheFolder();
             var result = ArgumentReader.ReadOptions(args, out RegistryCommandBuilder command);
             result.WithNotParsed(errors => Console.WriteLine(HelpTextBuilder.GetHelpText(result)));
             result.WithParsed(options =>
