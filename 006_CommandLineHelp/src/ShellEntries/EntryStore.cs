@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Newtonsoft.Json;
 
 namespace ShellEntries
@@ -21,7 +22,32 @@ namespace ShellEntries
 
         public List<T> Load()
         {
-            return File.Exists(file) ? JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(file)) : new List<T>();
+            return File.Exists(file) ? JsonConvert.DeserializeObject<List<T>>(Retry(() => File.ReadAllText(file))) : new List<T>();
+        }
+
+        private void Save(List<T> list)
+        {
+            string text = JsonConvert.SerializeObject(list, Formatting.Indented);
+            Retry(() => { File.WriteAllText(file, text); return true; });
+        }
+
+        /// <summary>
+        /// The main program and the shell extension read the file when it changes; a moment in
+        /// which one of them holds it is waited out.
+        /// </summary>
+        private static TResult Retry<TResult>(Func<TResult> access)
+        {
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return access();
+                }
+                catch (IOException) when (i < 50)
+                {
+                    Thread.Sleep(20);
+                }
+            }
         }
 
         public void AddEntries(IEnumerable<T> entries)
@@ -32,7 +58,7 @@ namespace ShellEntries
                 var list = Load();
                 list.RemoveAll(item => added.Any(entry => string.Equals(entry.Path, item.Path, StringComparison.OrdinalIgnoreCase)));
                 list.InsertRange(0, added);
-                File.WriteAllText(file, JsonConvert.SerializeObject(list, Formatting.Indented));
+                Save(list);
             }
         }
 
@@ -45,7 +71,7 @@ namespace ShellEntries
             {
                 var list = Load();
                 int removed = list.RemoveAll(item => paths.Any(path => string.Equals(path, item.Path, StringComparison.OrdinalIgnoreCase)));
-                File.WriteAllText(file, JsonConvert.SerializeObject(list, Formatting.Indented));
+                Save(list);
                 return removed > 0;
             }
         }
