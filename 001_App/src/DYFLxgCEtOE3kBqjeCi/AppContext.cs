@@ -1,4 +1,5 @@
 using System.IO;
+using CyneBex.Common.Models;
 using DbTJXspSkYRBeJicB2n;
 using Diagnostics2;
 using nIi4PlFjaGT5hFRQvtM;
@@ -63,9 +64,10 @@ namespace DYFLxgCEtOE3kBqjeCi
             SettingsModel settings = GetInstance().AppSettingModel;
             FileSerializer.Save(settings, SettingsPath, true);
             var config = GetInstance().GetConfig();
-            config.IconLocalType = settings.IconLocaltype == CyneBex.Common.Models.IconLocalType.Local ? CyneBex.Common.Models.IconLocalType.Hide : settings.IconLocaltype;
-            if (settings.IconLocaltype == CyneBex.Common.Models.IconLocalType.Local)
+            config.IconLocalType = settings.IconLocaltype;
+            if (settings.IconLocaltype == IconLocalType.Local)
             {
+                config.IconLocalType = IconLocalType.Hide;
                 config.OwnerIconCachePath = Path.GetFullPath(settings.IconLocalPath);
             }
             SaveConfig();

@@ -1,12 +1,15 @@
 using System.Diagnostics;
 using System.IO;
 using CyneBex.Common;
+using Newtonsoft.Json.Linq;
 
 namespace AppUpdate
 {
     /// <summary>
     /// Hands a menu command or request to the main program, which is started beside this
-    /// library with the JSON text encoded as its start argument (Program.GetCommandLineTail).
+    /// library with the JSON text encoded as its start argument (Program.GetCommandLineTail). The
+    /// program reads it as its start settings (EffectSettings): ShowWindow makes it open its window
+    /// with the request's paths.
     /// </summary>
     public static class UpdateLauncher
     {
@@ -22,7 +25,12 @@ namespace AppUpdate
             Start(ToArgument(request));
         }
 
-        internal static string ToArgument(object request) => ArgumentEncoder.Encode(JsonHandler.ToJsonString(request, false));
+        internal static string ToArgument(object request)
+        {
+            JObject settings = JObject.FromObject(request);
+            settings["ShowWindow"] = true;
+            return ArgumentEncoder.Encode(JsonHandler.ToJsonString(settings, false));
+        }
 
         private static void Start(string argument)
         {

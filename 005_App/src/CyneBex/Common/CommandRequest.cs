@@ -9,13 +9,6 @@ namespace CyneBex.Common
     [JsonObject(MemberSerialization.OptIn)]
     public class CommandRequest
     {
-        /// <summary>
-        /// The main program reads the request as its start settings (EffectSettings): it opens its
-        /// window with the request's paths.
-        /// </summary>
-        [JsonProperty("ShowWindow")]
-        private bool ShowWindow => true;
-
         [JsonProperty("Task")]
         private MessageKind task;
 

@@ -10,13 +10,6 @@ namespace CyneBex.Common
     [JsonObject(MemberSerialization.OptIn)]
     public class ShellCommand
     {
-        /// <summary>
-        /// The main program reads the request as its start settings (EffectSettings): it opens its
-        /// window with the request's paths.
-        /// </summary>
-        [JsonProperty("ShowWindow")]
-        private bool ShowWindow => true;
-
         [JsonProperty("Command")]
         public string Command { get; set; }
 
