@@ -168,6 +168,11 @@ namespace DesktopShell
             WindowState = WindowState.Minimized;
         }
 
+        private void BtnClose_Click(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
         private void BtnMaximized_Click(object sender, RoutedEventArgs e)
         {
             WindowState = (WindowState != WindowState.Maximized) ? WindowState.Maximized : WindowState.Normal;

@@ -15,6 +15,9 @@ namespace bbhJkeD8b3wNjkEBljK
         private const int WM_COPYGLOBALDATA = 0x0049;
         private const uint MSGFLT_ALLOW = 1;
 
+        [DllImport("ole32.dll")]
+        private static extern int RevokeDragDrop(IntPtr hWnd);
+
         [DllImport("shell32.dll")]
         private static extern void DragAcceptFiles(IntPtr hWnd, bool fAccept);
 
@@ -45,6 +48,8 @@ namespace bbhJkeD8b3wNjkEBljK
             {
                 ChangeWindowMessageFilterEx(source.Handle, (uint)message, MSGFLT_ALLOW, IntPtr.Zero);
             }
+            // WPF registered an OLE drop target for the window, which would take Explorer's drag.
+            RevokeDragDrop(source.Handle);
             DragAcceptFiles(source.Handle, true);
         }
 
