@@ -161,6 +161,16 @@ namespace Tests.Colors
 		}
 
 		[Fact]
+		public void AStrayWordGivesTheHelpText()
+		{
+			var result = ArgumentReader.ReadOptions(new[] { "foo" }, out RegistryCommandBuilder command);
+
+			Assert.Null(command);
+			Assert.IsType<NotParsed<CyneBexOption>>(result);
+			Assert.Contains("--paths", HelpTextBuilder.GetHelpText(result));
+		}
+
+		[Fact]
 		public void TheReplyReachesTheWaitingSubscriberWithItsRequestId()
 		{
 			ServerResponse reply = null;

@@ -23,7 +23,8 @@ namespace Arguments
         /// Plain options are parsed as they are. Anything else is an encoded request: the JSON of
         /// a RegistryCommandBuilder from the main program (its names are the option names; its
         /// CmdType is one more item to install, with CmdLine as its data), or that text encoded
-        /// once more with "&amp;pid=" by RestartHelper's elevated relaunch.
+        /// once more with "&amp;pid=" by RestartHelper's elevated relaunch. A word that is neither
+        /// is answered like an unknown option, with the help text.
         /// </summary>
         public static ParserResult<CyneBexOption> ReadOptions(string[] args, out RegistryCommandBuilder command)
         {
@@ -35,7 +36,14 @@ namespace Arguments
             }
             while (text[0] != '-' && text[0] != '{')
             {
-                text = Regex.Replace(ArgumentEncoder.Decode(text), "&pid=-?\\d+$", "");
+                try
+                {
+                    text = Regex.Replace(ArgumentEncoder.Decode(text), "&pid=-?\\d+$", "");
+                }
+                catch (FormatException)
+                {
+                    return ContextMenuHandler.ParseOptions(new[] { "--help" });
+                }
             }
             if (text[0] == '-')
             {
