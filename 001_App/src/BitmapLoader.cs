@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using LaunchModes;
 
 /// <summary>
@@ -44,28 +43,11 @@ public static class BitmapLoader
     }
 
     /// <summary>
-    /// Whether a VIP effect can be offered for the folder: it already has an icon of its own
-    /// (desktop.ini IconResource or IconFile) whose file exists. Only folders have one.
+    /// Whether a VIP effect can be offered for the folder: the one rule,
+    /// IconResolver.IconLoader.VipEffect.
     /// </summary>
     public static bool VipEffect(string path, LaunchMode mode)
     {
-        string desktopIni = Path.Combine(path, "desktop.ini");
-        if (mode != LaunchMode.Folder || !File.Exists(desktopIni))
-        {
-            return false;
-        }
-        string line = File.ReadAllLines(desktopIni).FirstOrDefault(text => text.StartsWith("IconResource=") || text.StartsWith("IconFile="));
-        if (line == null)
-        {
-            return false;
-        }
-        string iconPath = line.Substring(line.IndexOf('=') + 1).Trim();
-        IconLocation? location = ParseIconLocation(iconPath);
-        if (location.HasValue)
-        {
-            iconPath = location.Value.FilePath;
-        }
-        // A relative icon path is read against the folder.
-        return File.Exists(iconPath) || File.Exists(Path.Combine(path, iconPath));
+        return mode == LaunchMode.Folder && IconResolver.IconLoader.VipEffect(path);
     }
 }

@@ -11,6 +11,7 @@ using CommandLine;
 using CommandLineHelp;
 using CyneBex.Cmd;
 using CyneBex.Icons;
+using EffectAvailability;
 using Newtonsoft.Json;
 using ReportingApp;
 using ResourceStrings;
@@ -168,6 +169,34 @@ namespace Tests.Colors
 			Assert.Null(command);
 			Assert.IsType<NotParsed<CyneBexOption>>(result);
 			Assert.Contains("--paths", HelpTextBuilder.GetHelpText(result));
+		}
+
+		[Fact]
+		public void TheVipEffectNeedsAFolderIconOfItsOwnWhoseFileExists()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "colors-" + Guid.NewGuid().ToString("N"));
+			string own = Directory.CreateDirectory(Path.Combine(root, "own")).FullName;
+			string plain = Directory.CreateDirectory(Path.Combine(root, "plain")).FullName;
+			string gone = Directory.CreateDirectory(Path.Combine(root, "gone")).FullName;
+			try
+			{
+				new IconImage(new Bitmap(16, 16)).SaveToFile(Path.Combine(own, "own.ico"));
+				foreach (string folder in new[] { own, gone })
+				{
+					File.WriteAllLines(Path.Combine(folder, "desktop.ini"), new[] { "[.ShellClassInfo]", "IconResource=own.ico,0" });
+				}
+
+				Assert.True(EffectChecker.VipEffect(own, RBIASwnXBVBV0Qwno7q.ItemType.BasePad));
+				Assert.False(EffectChecker.VipEffect(plain, RBIASwnXBVBV0Qwno7q.ItemType.BasePad));
+				Assert.False(EffectChecker.VipEffect(gone, RBIASwnXBVBV0Qwno7q.ItemType.BasePad));
+				// The colour is drawn over the folder's own icon (the Windows icons are not there under Mono).
+				Assert.True(ContextMenuHandler.Execute(Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", own, "--style", "#FF0000" }))));
+				Assert.DoesNotContain("IconResource=own.ico,0", File.ReadAllLines(Path.Combine(own, "desktop.ini")));
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
 		}
 
 		[Fact]

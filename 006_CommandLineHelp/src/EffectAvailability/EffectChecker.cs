@@ -1,4 +1,4 @@
-using System.IO;
+using IconResolver;
 using RBIASwnXBVBV0Qwno7q;
 
 namespace EffectAvailability
@@ -6,11 +6,11 @@ namespace EffectAvailability
     public class EffectChecker
     {
         /// <summary>
-        /// The VIP effect draws on the item itself, so it needs a folder (or drive) that exists.
+        /// The VIP effect draws on the folder's own icon: the one rule, IconLoader.VipEffect.
         /// </summary>
         public static bool VipEffect(string path, ItemType kind)
         {
-            return kind != ItemType.File && Directory.Exists(path);
+            return kind == ItemType.Folder && IconLoader.VipEffect(path);
         }
     }
 }

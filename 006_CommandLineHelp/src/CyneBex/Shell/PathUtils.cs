@@ -1,10 +1,12 @@
+using System.IO;
 using CyneBex.Icons;
+using IconResolver;
 
 namespace CyneBex.Shell
 {
     /// <summary>
-    /// The Windows icons that folder and drive styles start from: the classic shell32 ones, and
-    /// the newer imageres ones for the VIP effect.
+    /// The icons that folder and drive styles start from: the classic shell32 ones, and for the VIP
+    /// effect the item's own icon.
     /// </summary>
     public class PathUtils
     {
@@ -20,12 +22,13 @@ namespace CyneBex.Shell
 
         public static IconPathEntry UpsideDownPath(string path)
         {
-            return new IconPathEntry(@"%SystemRoot%\System32\imageres.dll", 3);
+            DesktopIconInfo icon = ShellHelper.GetSetSystemDesktopIconInfo(path);
+            return new IconPathEntry(Path.Combine(path, icon.IconPath), icon.IconIndex);
         }
 
         public static IconPathEntry UpsideDownLiterally(string path)
         {
-            return new IconPathEntry(@"%SystemRoot%\System32\imageres.dll", 27);
+            return FromLiterally(path[0]);
         }
     }
 }

@@ -1,0 +1,10 @@
+namespace IconResolver
+{
+    /// <summary>
+    /// The kind of shell item whose icon is asked.
+    /// </summary>
+    public enum ShellType
+    {
+        Directory
+    }
+}
