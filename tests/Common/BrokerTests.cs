@@ -9,15 +9,20 @@ namespace Tests.Common
 {
 	public class BrokerTests
 	{
-		internal static void SendFromOtherProcess(string channel, string message)
+		static Process StartOtherProcess(string arguments)
 		{
 			string exe = new Uri(typeof(ChannelProcess).Assembly.CodeBase).LocalPath;
 			var info = new ProcessStartInfo(Type.GetType("Mono.Runtime") != null ? "mono" : exe)
 			{
-				Arguments = (Type.GetType("Mono.Runtime") != null ? "\"" + exe + "\" " : "") + "send " + channel + " \"" + message + "\"",
-				UseShellExecute = false, RedirectStandardError = true
+				Arguments = (Type.GetType("Mono.Runtime") != null ? "\"" + exe + "\" " : "") + arguments,
+				UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true
 			};
-			using (Process p = Process.Start(info))
+			return Process.Start(info);
+		}
+
+		internal static void SendFromOtherProcess(string channel, string message)
+		{
+			using (Process p = StartOtherProcess("send " + channel + " \"" + message + "\""))
 			{
 				string err = p.StandardError.ReadToEnd();
 				p.WaitForExit();
@@ -43,6 +48,24 @@ namespace Tests.Common
 			Assert.Equal("second", Broker.ReadMessage(name));
 			Broker.CloseChannel(name, false);
 			Assert.False(Channel.Exists(name));
+		}
+
+		[Fact]
+		public void WhenOneListenerClosesTheOtherStillHearsTheChannel()
+		{
+			string name = "test-" + Guid.NewGuid().ToString("N");
+			using (Process other = StartOtherProcess("listen " + name))
+			{
+				Assert.Equal("listening", other.StandardOutput.ReadLine());
+				Broker.Subscribe(name, _ => { });
+				Broker.CloseChannel(name, false);
+				Assert.True(Channel.Exists(name));
+
+				Assert.True(Broker.SendMessage(name, "after"));
+				Assert.Equal("after", other.StandardOutput.ReadLine());
+				other.WaitForExit();
+				Assert.False(Channel.Exists(name));
+			}
 		}
 
 		[Fact]

@@ -9,7 +9,8 @@ namespace Channels
 	/// <summary>
 	/// A named channel shared by every process of the user: the channel is a file in the temp
 	/// folder that keeps the last message sent; a listening channel polls it and hands each new
-	/// message to its handler. The file exists while a listener holds it or until it is closed.
+	/// message to its handler. Each listener holds a file of its own beside it (deleted when it
+	/// closes or its process ends), so the channel is there while any one of them is.
 	/// </summary>
 	public class Channel
 	{
@@ -48,7 +49,8 @@ namespace Channels
 
 		public static bool Exists(string name)
 		{
-			return File.Exists(GetPath(name));
+			string listeners = GetPath(name) + ".listeners";
+			return Directory.Exists(listeners) && Directory.GetFiles(listeners).Length != 0;
 		}
 
 		public void SetHandler(Action<string> handler, bool flag)
@@ -74,8 +76,11 @@ namespace Channels
 			{
 				return;
 			}
-			// Held open until Close: the file, and so the channel, goes when the last listener does.
-			holder = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete, 4096, FileOptions.DeleteOnClose);
+			// This listener's own file, held open until Close: delete-on-close belongs to a handle, so
+			// the shared message file is held by none and stays open to every other listener.
+			string listeners = path + ".listeners";
+			Directory.CreateDirectory(listeners);
+			holder = new FileStream(Path.Combine(listeners, Guid.NewGuid().ToString("N")), FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
 			string kept;
 			lastId = Read(out kept);
 			if (sendKept && kept != null)
