@@ -12,6 +12,7 @@ namespace ComRegistration
     private const string DEFAULT_LOCAL_SERVER = "mscoree.dll";
     private const string RESERVED_KEY_PREFIX = ".";
     private const string REGCONFIG_APPIDS = @"SOFTWARE\Classes\AppID";
+    private const string REGPATH_OVERLAY_IDENTIFIERS = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\ShellIconOverlayIdentifiers\";
 
     private const string VALUE_ASSEMBLY = "Assembly";
     private const string VALUE_CLASS = "Class";

@@ -410,6 +410,23 @@ namespace ComRegistration
       }
     }
 
+    // Explorer finds the overlay handlers under this machine-wide key: one sub-key per handler,
+    // whose default value is the handler's CLSID.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void RegisterOverlayIdentifier(Guid clsid, string name, RegistrationCategory bitness)
+    {
+      using (IRegistryKeyHandle root = OpenBaseKey(RegistryHive.LocalMachine, bitness))
+      using (IRegistryKeyHandle overlayKey = root.CreateSubKey(REGPATH_OVERLAY_IDENTIFIERS + name))
+        overlayKey.SetValue(null, GuidConverter.ToFormattedString(clsid));
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    internal static void UnregisterOverlayIdentifier(string name, RegistrationCategory bitness)
+    {
+      using (IRegistryKeyHandle root = OpenBaseKey(RegistryHive.LocalMachine, bitness))
+        root.DeleteSubKey(REGPATH_OVERLAY_IDENTIFIERS + name, false);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static IEnumerable<string> GetRegistrationKeys(ShellItemKind scheme, IEnumerable<string> values, RegistrationCategory bitness)
     {
@@ -499,12 +516,18 @@ namespace ComRegistration
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static IRegistryKeyHandle OpenClassesRoot(RegistrationCategory bitness)
     {
+      return OpenBaseKey(RegistryHive.ClassesRoot, bitness);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static IRegistryKeyHandle OpenBaseKey(RegistryHive hive, RegistrationCategory bitness)
+    {
       var platfom = ServiceLocator.Resolve<IRegistryAccessor>();
       // Any category other than Bitness64 uses the 32-bit view.
       if (bitness == RegistrationCategory.Bitness64)
-        return platfom.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Registry64);
+        return platfom.OpenBaseKey(hive, RegistryView.Registry64);
       else
-        return platfom.OpenBaseKey(RegistryHive.ClassesRoot, RegistryView.Registry32);
+        return platfom.OpenBaseKey(hive, RegistryView.Registry32);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

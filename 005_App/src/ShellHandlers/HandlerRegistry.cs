@@ -12,6 +12,7 @@ using RegistryHelpers;
 using BbVG1wtDeJYHaq0lQQe;
 using CyneBex.Common;
 using ShellHandlerBase = ShellMenuBase.ShellMenuExtension;
+using ActionKind = NA5B69pu0XaHgH4Uh6H.IconId;
 
 namespace ShellHandlers
 {

@@ -1,3 +1,4 @@
+using NA5B69pu0XaHgH4Uh6H;
 using Newtonsoft.Json;
 
 namespace CyneBex.Common
@@ -9,13 +10,13 @@ namespace CyneBex.Common
     public class IconOverlayEntry
     {
         [JsonProperty("Type")]
-        private ActionKind iconOverlayType;
+        private IconId iconOverlayType;
 
         [JsonProperty("Active")]
         private bool active;
 
-        public ActionKind GetIconOverlayType() => iconOverlayType;
-        public void SetIconOverlayType(ActionKind value) => iconOverlayType = value;
+        public IconId GetIconOverlayType() => iconOverlayType;
+        public void SetIconOverlayType(IconId value) => iconOverlayType = value;
         public bool IsEnabled() => active;
         public void SetActive(bool value) => active = value;
     }
