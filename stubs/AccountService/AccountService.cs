@@ -72,7 +72,8 @@ namespace Stubs
 
 		private ResponseBase Answer(RequestEnvelope request)
 		{
-			JObject model = string.IsNullOrEmpty(request.Data) ? new JObject() : JObject.Parse(request.Data);
+			// A model that is not a JSON object (null, a plain string) names no account.
+			JObject model = string.IsNullOrEmpty(request.Data) ? new JObject() : JToken.Parse(request.Data) as JObject ?? new JObject();
 			string account = (string)(model["UserName"] ?? model["Email"]);
 			switch (request.Name)
 			{

@@ -2,6 +2,7 @@ using Arxsl7VktFMOJJxrHwN;
 using Configuration;
 using Session;
 using Stubs;
+using UpdateService;
 using Xunit;
 
 namespace Tests.Account
@@ -25,6 +26,22 @@ namespace Tests.Account
 				Assert.False(result.IsSuccess());
 				Assert.Equal("refused by the stand-in service", result.GetError());
 				Assert.Null(result.GetData());
+			}
+		}
+
+		[Fact]
+		public void ACallWithoutAModelIsRefusedAndTheServiceStillAnswersASignIn()
+		{
+			using (var service = new AccountService())
+			{
+				ServerConfig.ApiBaseUrl = service.BaseUrl;
+				UserSession.Singleton = new UserSession { Token = "token" };
+
+				Assert.Null(FallbackUpdateSource.cyDN2KrDV7X());
+
+				ApiResult result = ApiClient.Post2Api("/api/Auth/login", new LoginRequest());
+				Assert.False(result.IsSuccess());
+				Assert.Equal("refused by the stand-in service", result.GetError());
 			}
 		}
 

@@ -31,7 +31,7 @@ namespace Arxsl7VktFMOJJxrHwN
 
         public string GetError() => GetMessage();
 
-        public string xHXW0Ae29x() => GetMessage();
+        public string xHXW0Ae29x() => IsSuccess() ? null : GetMessage();
 
         public string GetToken() => token;
     }

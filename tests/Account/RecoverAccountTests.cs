@@ -1,0 +1,30 @@
+using System.Threading.Tasks;
+using Arxsl7VktFMOJJxrHwN;
+using Configuration;
+using ResourceStrings;
+using Session;
+using Stubs;
+using Xunit;
+
+namespace Tests.Account
+{
+	public class RecoverAccountTests
+	{
+		[Fact]
+		public async Task TheRecoveryStepReadsAnErrorFromARefusedCallOnly()
+		{
+			using (var service = new AccountService())
+			{
+				ServerConfig.ApiBaseUrl = service.BaseUrl;
+				UserSession.Singleton = new UserSession { Token = "token" };
+
+				ApiResult refused = await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(StringTable.dlkG5CVw4QA(42694), (object)"ann");
+				Assert.Equal("refused by the stand-in service", refused.xHXW0Ae29x());
+
+				ApiResult accepted = await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs("Account/IsRepeatAccount", new { UserName = "ann" });
+				Assert.True(accepted.IsSuccess());
+				Assert.Null(accepted.xHXW0Ae29x());
+			}
+		}
+	}
+}
