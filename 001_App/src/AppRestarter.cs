@@ -1,16 +1,11 @@
 using System.Diagnostics;
-using System.Windows;
 
 /// <summary>
-/// Restarts this program or Windows Explorer.
+/// Restarts Windows Explorer (Restart is its callers' other name for it).
 /// </summary>
 public static class AppRestarter
 {
-    public static void Restart()
-    {
-        Process.Start(Process.GetCurrentProcess().MainModule.FileName);
-        Application.Current.Shutdown();
-    }
+    public static void Restart() => RestartExplorer();
 
     public static void RestartExplorer()
     {
