@@ -15,7 +15,8 @@ namespace SessionHub
         /// <summary>
         /// Sends the registration with this machine's code to the licence server. An accepted
         /// one becomes the licence record; a refused one leaves the server's reason in
-        /// ConfigReader.Message.
+        /// ConfigReader.Message. Either way the record is announced (the main window's title
+        /// shows its state).
         /// </summary>
         public static void WriteUserInfo(ILicenseRequest model)
         {
@@ -29,10 +30,12 @@ namespace SessionHub
                 granted.IsRegSave = request.IsRegSave;
                 granted.Message = null;
                 ConfigReader = granted;
+                MessengerHub.Instance().Send<ILicenseRequest>(granted, EventNames.LoginStatusChange);
                 return;
             }
             request.Message = string.IsNullOrEmpty(response?.GetMessage()) ? UiStrings.messRegFormatError : response.GetMessage();
             ConfigReader = request;
+            MessengerHub.Instance().Send<ILicenseRequest>(request, EventNames.LoginStatusChange);
         }
     }
 }

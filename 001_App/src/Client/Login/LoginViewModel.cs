@@ -55,6 +55,7 @@ namespace Client.Login
             // Any listener for LoginStatusChange that passes a bool is routed here, so the same
             // path serves both a sign-in and a sign-out.
             MessengerHub.Instance().RegisterListener<bool>(this, EventNames.LoginStatusChange, success => UpdateLoginState(success));
+            MessengerHub.Instance().RegisterListener<ILicenseRequest>(this, EventNames.LoginStatusChange, OnLoginStatusChange);
             // Cleanup and the install prompt run on a thread-pool thread so that construction does
             // not wait for them; they can still be running after the constructor returns.
             Task.Run(() => RunStartupTasks());
