@@ -376,6 +376,14 @@ public class RegisterViewModel : LoginSettings
         set;
     }
 
+    /// <summary>
+    /// Keys of the user name and of the e-mail / phone field: what CheckRepetitionCommand takes and
+    /// what the validation registry holds their messages under.
+    /// </summary>
+    public static string UserNameTag => StringTable.Get(5024);
+
+    public static string EmailTag => StringTable.Get(5030);
+
     public string Email
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -324,6 +324,11 @@ namespace UserInfoEditor
             set;
         }
 
+        /// <summary>
+        /// The update command's parameter for the e-mail address (any other edits the phone).
+        /// </summary>
+        public static string EmailUpdateTag => StringTable.Get(5024);
+
         private string verifyCode;
 
         /// <summary>

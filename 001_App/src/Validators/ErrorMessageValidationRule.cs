@@ -12,9 +12,9 @@ namespace Validators
 		{
 			string key = ErrorTag;
 			string strToRet = null;
-			// A null ErrorTag makes ContainsKey throw; a tag present in the map makes the field
-			// invalid, with that entry as the message.
-			bool isvalid = ValidationRegistry.GetMessages().ContainsKey(key);
+			// A null ErrorTag makes ContainsKey throw; a tag present in the map with a message makes
+			// the field invalid, with that entry as the message (a null or empty one is cleared).
+			bool isvalid = ValidationRegistry.GetMessages().ContainsKey(key) && !string.IsNullOrEmpty(ValidationRegistry.GetMessages()[key]);
 			if (isvalid)
 			{
 				strToRet = ValidationRegistry.GetMessages()[key];

@@ -15,6 +15,8 @@ namespace Auth.Verification
             InitializeComponent();
             Loaded+=Window_Loaded;
             DataContext=viewModel=new ();
+            // The account name is checked when the user leaves its field.
+            txtUserName.LostFocus+=(s,e)=>viewModel.CheckRepetitionCommand.Execute(global::RegisterViewModel.UserNameTag);
         }
 
         private void Window_Loaded(object? sender,System.Windows.RoutedEventArgs e)
