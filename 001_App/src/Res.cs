@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using ResourceStrings;
 
 /// <summary>
@@ -13,9 +11,10 @@ public static class Res
     public static string AppName => typeof(Res).Assembly.GetName().Name;
 
     /// <summary>
-    /// The system's default account picture.
+    /// The account picture: the program's own is not part of these sources, a blank placeholder shipped
+    /// in CyneBex.exe stands in for it.
     /// </summary>
-    public static string LoginUserImage => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Microsoft\User Account Pictures\user.png");
+    public static string LoginUserImage => "pack://application:,,,/Resources/user.png";
 
     /// <summary>
     /// The website that the about page's website command opens.
