@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using App.Interop.Sequential;
+using AppUpdate;
 using System.Windows.Forms;
 using CyneBex.Common;
 using DirectoryMenu;
@@ -74,10 +75,37 @@ namespace Tests.Shell
             var cached = (ToolStripMenuItem)builder.BuildContextMenu(handler, TargetKind.Mixed).Items[1];
             Assert.Equal(new[] { "Table" }, Sub(Sub(cached)[0]).Select(i => i.Text));
 
-            MenuState.ClearMenuItems();
+            Sub(cached).Single(i => i.Text == "Refresh").PerformClick();
             var fresh = (ToolStripMenuItem)builder.BuildContextMenu(handler, TargetKind.Mixed).Items[1];
             Assert.Equal("New Blank File Here", fresh.Text);
             Assert.Equal(new[] { "Budget", "Table" }, Sub(Sub(fresh)[0]).Select(i => i.Text));
+        }
+
+        [Fact]
+        public void BlankFileAndTemplatesAreCreatedUnderFreeNames()
+        {
+            var target = Directory.CreateDirectory(Path.Combine(folder, "target")).FullName;
+            var note = Path.Combine(ItemFactory.GetFolderPath(), "Text", "Note.txt");
+            File.WriteAllText(note, "hello");
+            // The commands RunAction and RunTemplate build for a selected folder, each twice.
+            for (int i = 0; i < 2; i++)
+            {
+                UpdateLauncher.RunUpdate(CommandFactory.CreateActionCommand(new[] { target }, ActionKind.ShellOption, "Blank File"));
+                UpdateLauncher.RunUpdate(CommandFactory.CreateActionCommand(new[] { target }, ActionKind.Template, "Letter"));
+                UpdateLauncher.RunUpdate(CommandFactory.CreateTemplateCommand(new[] { target }, note, "Note"));
+            }
+
+            Assert.Equal(new[] { "Blank File", "Blank File (2)", "Letter (2).rtf", "Letter.rtf", "Note (2).txt", "Note.txt" },
+                Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal("hello", File.ReadAllText(Path.Combine(target, "Note (2).txt")));
+        }
+
+        [Fact]
+        public void OpenFolderTargetsTheFolderOfTheSelectedFiles()
+        {
+            var command = CommandFactory.CreateOpenFolderCommand(new[] { Path.Combine(folder, "custom.png"), Path.Combine(folder, "b.txt") });
+
+            Assert.Equal(folder, UpdateLauncher.TargetFolder(command));
         }
 
         [Theory]

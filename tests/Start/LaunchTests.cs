@@ -64,6 +64,17 @@ namespace Tests.Start
 		}
 
 		[Fact]
+		public void TheShellMenuAboutRequestAsksForTheAboutWindow()
+		{
+			// As ShellContextMenu2.ShowAbout builds the request; Main then shows the about window.
+			var request = new ShellAsm::CyneBex.Common.CommandRequest();
+			request.SetShowAbout(true);
+			string argument = ShellAsm::AppUpdate.UpdateLauncher.ToArgument(request);
+
+			Assert.True(JsonHelper.FromArgument<EffectSettings>(ArgumentEncoder.Decode(" " + argument)).GetShowAbout());
+		}
+
+		[Fact]
 		public void SaveSettingsReachesTheRunningInstanceOnlyWhenItsChannelExists()
 		{
 			string channel = "test-" + Guid.NewGuid().ToString("N");

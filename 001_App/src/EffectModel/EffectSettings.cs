@@ -16,6 +16,8 @@ namespace EffectModel
 
         public bool ShowWindow { get; set; }
 
+        public bool ShowAbout { get; set; }
+
         public bool OnlyUpdateBoot { get; set; }
 
         public bool BatchMode { get; set; }
@@ -43,6 +45,8 @@ namespace EffectModel
         public string GetArgument() => Argument;
 
         public bool GetShowWindow() => ShowWindow;
+
+        public bool GetShowAbout() => ShowAbout;
 
         public void Hi1GVI8KNq(bool value) => ShowWindow = value;
 

@@ -83,6 +83,12 @@ namespace Launcher
 					return 1;
 				}
 				LoginManager.Load();
+				// The shell extension's About entry asks for the about window only.
+				if (EffectState.GetEffectSettings().GetShowAbout())
+				{
+					Kv9l6FsSEO2nGfevSsr.WindowManager.ShowAbout();
+					return 1;
+				}
 
 				if (EffectState.GetEffectSettings().GetShowWindow())
 				{

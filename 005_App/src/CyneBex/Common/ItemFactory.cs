@@ -1,16 +1,15 @@
-using System;
 using System.IO;
 using System.Linq;
 
 namespace CyneBex.Common
 {
     /// <summary>
-    /// Builds the template tree from the template folder: each sub-folder is a template type and
-    /// the files in it are its templates.
+    /// Builds the template tree from the template folder (in the program's data folder, created
+    /// when missing): each sub-folder is a template type and the files in it are its templates.
     /// </summary>
     public static class ItemFactory
     {
-        private static string folderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "CyneBex", "Templates");
+        private static string folderPath = Directory.CreateDirectory(Path.Combine(AppPaths.DataDirectory, "Templates")).FullName;
 
         public static string DefaultIconsPath => AppPaths.IconSaveFolder;
 
