@@ -111,7 +111,7 @@ public class CacheService
 
         try
         {
-            ItemNode root = ItemFactory.GetRootItem();
+            ItemNode root = BuildCategories();
             var temp = new List<FolderItemNode>();
             foreach (ItemNode item in root.GetChildren())
             {
@@ -136,7 +136,7 @@ public class CacheService
 
     internal static FolderItemNode FindCachedItem(int id)
     {
-        if (cachedItems == null)
+        if (GetCachedItems() == null)
         { return null; }
 
 
@@ -149,6 +149,37 @@ public class CacheService
             return new FolderItemNode(target.ShellFolder);
         }
         return target;
+    }
+
+    /// <summary>
+    /// The categories with the ids BuildListing reads: 1 the recent records, 2 the overlays, then
+    /// one per colour the file, folder and drive records use, and one per icon of those without one.
+    /// </summary>
+    internal static ItemNode BuildCategories()
+    {
+        var root = new ItemNode();
+        root.GetChildren().Add(Category(1, "Recent", null, null));
+        root.GetChildren().Add(Category(2, "Overlays", null, null));
+        var records = MergeRecords(MergeRecords(fileRecords, folderRecords), driveRecords)?.Cast<IStyledRecord>() ?? Enumerable.Empty<IStyledRecord>();
+        foreach (var color in records.Select(a => a.GetColor()).Where(a => !string.IsNullOrEmpty(a)).Distinct())
+        {
+            root.GetChildren().Add(Category(root.GetChildren().Count + 1, color, color, null));
+        }
+        foreach (var icon in records.Where(a => string.IsNullOrEmpty(a.GetColor())).Select(a => a.GetIconPath()).Where(a => !string.IsNullOrEmpty(a)).Distinct())
+        {
+            root.GetChildren().Add(Category(root.GetChildren().Count + 1, Path.GetFileNameWithoutExtension(icon), null, icon));
+        }
+        return root;
+    }
+
+    static ItemNode Category(int id, string name, string color, string iconPath)
+    {
+        var node = new ItemNode();
+        node.SetId(id);
+        node.SetName(name);
+        node.SetColor(color);
+        node.SetIconPath(iconPath);
+        return node;
     }
 
     /// <summary>
@@ -408,6 +439,7 @@ public class CacheService
 
     internal static void RefreshActiveItems()
     {
+        cachedItems = null;
         foreach (var item in CacheService.activeItems)
         {
             item.RedrawAllRecords();

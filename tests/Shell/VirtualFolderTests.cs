@@ -90,6 +90,21 @@ namespace Tests.Shell
         }
 
         [Fact]
+        public void CategoriesAreRecentOverlaysAndEachStyleAndTheirIdsReadBack()
+        {
+            var categories = CacheService.GetCachedItems().ToList();
+
+            Assert.Equal(new[] { "Recent", "Overlays", "blue", "red", "green", "i" }, categories.Select(c => c.GetDisplayName()));
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, categories.Select(c => c.ShellFolder.GetId()));
+            // The byte a category writes, read back as RootShellItem.DeserializeItem does (its
+            // type initializer needs a GUID from the hidden strings, so it is not created here).
+            var stream = new MemoryStream();
+            categories[3].SerializeItem(new BinaryWriter(stream));
+            stream.Position = 0;
+            Assert.Equal("red", CacheService.FindCachedItem(new BinaryReader(stream).ReadByte()).GetDisplayName());
+        }
+
+        [Fact]
         public void ColourComesBeforeIcon()
         {
             Assert.Equal(new[] { "a.txt", "dir" }, Paths(CacheService.BuildStyledListing(Category(7, "red", "i.ico"))));

@@ -43,8 +43,6 @@ namespace CyneBex.Common
             return root;
         }
 
-        public static ItemNode GetRootItem() => CreateRoot();
-
         public static ItemKindFlags ToItemKind(TargetKind kind)
         {
             switch (kind)

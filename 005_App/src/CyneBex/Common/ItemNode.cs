@@ -16,7 +16,6 @@ namespace CyneBex.Common
         private ItemKindFlags kindFlags = ItemKindFlags.All;
         private List<ItemNode> children = new List<ItemNode>();
         private int id;
-        private int index;
         private int appType;
         private string color;
         private string iconPath;
@@ -45,8 +44,8 @@ namespace CyneBex.Common
         public List<ItemNode> GetChildren() => children;
         public int GetId() => id;
         public void SetId(int value) => id = value;
-        public int GetIndex() => index;
-        public void SetIndex(int value) => index = value;
+        public int GetIndex() => id;
+        public void SetIndex(int value) => id = value;
         public int GetAppType() => appType;
         public void SetAppType(int value) => appType = value;
         public string GetColor() => color;
