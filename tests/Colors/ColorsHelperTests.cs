@@ -161,10 +161,13 @@ namespace Tests.Colors
 			Assert.Contains("--overlay", help);
 		}
 
-		[Fact]
-		public void AStrayWordGivesTheHelpText()
+		[Theory]
+		[InlineData("foo")]
+		[InlineData("exit")]
+		[InlineData("IA==")]
+		public void AStrayWordGivesTheHelpText(string word)
 		{
-			var result = ArgumentReader.ReadOptions(new[] { "foo" }, out RegistryCommandBuilder command);
+			var result = ArgumentReader.ReadOptions(new[] { word }, out RegistryCommandBuilder command);
 
 			Assert.Null(command);
 			Assert.IsType<NotParsed<CyneBexOption>>(result);

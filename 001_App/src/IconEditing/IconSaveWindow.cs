@@ -23,7 +23,7 @@ namespace IconEditing
             Width = 360;
             Height = 400;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            Button save = new Button { Content = "OK", Width = 80, Margin = new Thickness(8), HorizontalAlignment = HorizontalAlignment.Right };
+            Button save = new Button { Content = Localization2.UiStrings.sysBtnOk, Width = 80, Margin = new Thickness(8), HorizontalAlignment = HorizontalAlignment.Right };
             save.Click += (sender, e) => Save();
             DockPanel panel = new DockPanel();
             DockPanel.SetDock(save, Dock.Bottom);

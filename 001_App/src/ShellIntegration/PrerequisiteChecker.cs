@@ -12,7 +12,7 @@ namespace ShellIntegration
         {
             if (Process.GetProcessesByName("explorer").Length == 0)
             {
-                return "Windows Explorer is not running.";
+                return Localization2.UiStrings.sysResatExplorer;
             }
             return null;
         }

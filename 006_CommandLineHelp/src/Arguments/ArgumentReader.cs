@@ -23,8 +23,8 @@ namespace Arguments
         /// Plain options are parsed as they are. Anything else is an encoded request: the JSON of
         /// a RegistryCommandBuilder from the main program (its names are the option names; its
         /// CmdType is one more item to install, with CmdLine as its data), or that text encoded
-        /// once more with "&amp;pid=" by RestartHelper's elevated relaunch. A word that is neither
-        /// is answered like an unknown option, with the help text.
+        /// once more with "&amp;pid=" by RestartHelper's elevated relaunch. A word that does not decode
+        /// to either is answered like an unknown option, with the help text.
         /// </summary>
         public static ParserResult<CyneBexOption> ReadOptions(string[] args, out RegistryCommandBuilder command)
         {
@@ -34,23 +34,25 @@ namespace Arguments
             {
                 return ContextMenuHandler.ParseOptions(args);
             }
-            while (text[0] != '-' && text[0] != '{')
+            RegistryCommandBuilder request;
+            try
             {
-                try
+                while (text[0] != '-' && text[0] != '{')
                 {
                     text = Regex.Replace(ArgumentEncoder.Decode(text), "&pid=-?\\d+$", "");
                 }
-                catch (FormatException)
-                {
-                    return ContextMenuHandler.ParseOptions(new[] { "--help" });
-                }
+                request = text[0] == '{' ? JsonConvert.DeserializeObject<RegistryCommandBuilder>(text) : null;
+            }
+            catch (Exception e) when (e is FormatException || e is JsonException || e is IndexOutOfRangeException)
+            {
+                return ContextMenuHandler.ParseOptions(new[] { "--help" });
             }
             if (text[0] == '-')
             {
                 return ContextMenuHandler.ParseOptions(Regex.Matches(text, "\"[^\"]*\"|\\S+").Cast<Match>().Select(match => match.Value.Trim('"')).ToArray());
             }
             string json = text;
-            RegistryCommandBuilder request = command = JsonConvert.DeserializeObject<RegistryCommandBuilder>(json);
+            command = request;
             return ContextMenuHandler.ParseOptions(new string[0]).WithParsed(options =>
             {
                 JsonConvert.PopulateObject(json, options, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
