@@ -19,6 +19,7 @@ namespace ColorManagement
 			_vm.LoadStyles();
 			currentListBox.SelectionChanged += CurrentListBox_SelectionChanged;
 			this.DataContext = _vm;
+			System.Windows.Data.BindingOperations.SetBinding(this, WindowDialog.CloseWindowBehavior.CloseWindowProperty, new System.Windows.Data.Binding("Closed"));
 		}
 
 		private void CurrentListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -10,6 +10,7 @@ namespace ViewModelWindows
 			InitializeComponent();
 			// Each window gets its own new view model as its binding source.
 			base.DataContext = new ChangePasswordViewModel();
+			System.Windows.Data.BindingOperations.SetBinding(this, WindowDialog.CloseWindowBehavior.CloseWindowProperty, new System.Windows.Data.Binding("Closed"));
 		}
 	}
 }

@@ -17,5 +17,6 @@ public partial class UserInfoWindow : Window
         // The view model is assigned after InitializeComponent, so bindings resolve against a
         // fresh editor per window.
         this.DataContext = new UserInfoEditViewModel();
+        System.Windows.Data.BindingOperations.SetBinding(this, WindowDialog.CloseWindowBehavior.CloseWindowProperty, new System.Windows.Data.Binding("Closed"));
     }
 }

@@ -14,6 +14,7 @@ namespace Auth.Login
             InitializeComponent();
             loginSettings.Closed = null;
             DataContext = loginSettings;
+            System.Windows.Data.BindingOperations.SetBinding(this, WindowDialog.CloseWindowBehavior.CloseWindowProperty, new System.Windows.Data.Binding("Closed"));
         }
         private void Window_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {

@@ -15,6 +15,7 @@ namespace Auth.Verification
             InitializeComponent();
             Loaded+=Window_Loaded;
             DataContext=viewModel=new ();
+            System.Windows.Data.BindingOperations.SetBinding(this, WindowDialog.CloseWindowBehavior.CloseWindowProperty, new System.Windows.Data.Binding("Closed"));
             // The account name is checked when the user leaves its field.
             txtUserName.LostFocus+=(s,e)=>viewModel.CheckRepetitionCommand.Execute(global::RegisterViewModel.UserNameTag);
         }
