@@ -10,12 +10,10 @@ namespace Tests.Common
 	public class AppIconsTests
 	{
 		[Fact]
-		public void SavedIconReadsBackUntilRemoved()
+		public void FirstStartCopiesTheBuiltInThemeAndSavedIconReadsBackUntilRemoved()
 		{
-			// The built-in icon theme is not in the sources: start from an empty library and retry the start-up.
 			File.Delete(AppIcons.DataFilePath);
-			new IconLibrary().Save(AppIcons.DataFilePath, StorageFormat.Zip);
-			AppIcons.Initialize();
+			AppIcons.LoadLibrary();
 
 			Bitmap bitmap = new Bitmap(32, 32);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
@@ -29,7 +27,21 @@ namespace Tests.Common
 			Assert.Equal(Color.Red.ToArgb(), icon.ToBitmap().GetPixel(16, 16).ToArgb());
 
 			AppIcons.RemoveIcon((IconId)3);
-			Assert.Null(AppIcons.GetIcon((IconId)3));
+			IconLibrary library = new IconLibrary();
+			library.LoadFromFile(AppIcons.DataFilePath);
+			Assert.DoesNotContain(library, item => item.GetName() == AppIcons.GetIconName((IconId)3));
+		}
+
+		[Fact]
+		public void IconNeverSetIsTheBuiltInBlankPlaceholder()
+		{
+			File.Delete(AppIcons.DataFilePath);
+			AppIcons.LoadLibrary();
+
+			Icon icon = AppIcons.GetIcon((IconId)7);
+			Assert.NotNull(icon);
+			Assert.Equal(16, icon.Width);
+			Assert.Equal(0, icon.ToBitmap().GetPixel(8, 8).A);
 		}
 
 		[Theory]
