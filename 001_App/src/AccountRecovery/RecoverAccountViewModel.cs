@@ -72,6 +72,7 @@ namespace AccountRecovery
             else
             {
                 this.CheckPhone = true;
+                this.CheckEmail = false;
                 this.EmailVisibility = System.Windows.Visibility.Collapsed;
                 this.PhoneVisibility = System.Windows.Visibility.Visible;
             }
