@@ -142,7 +142,7 @@ namespace App.DesktopIcons
                     }
                     System.Drawing.Icon newIcon = null;
                     System.Drawing.Bitmap temImg = model.GetIcon();
-                    string old = FileTypeRegistry.GetIconPath(tempItem.Name);
+                    string old = FileTypeRegistry.GetIconPath(model.GetName());
                     if (!string.IsNullOrEmpty(tempItem.IconPath))
                     {
                         var Icon = IconExtractor.Extract(tempItem.IconPath);
