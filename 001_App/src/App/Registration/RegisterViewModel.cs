@@ -144,7 +144,7 @@ namespace App.Registration
             }
             else
             {
-                MessageTips.ShowError(result.GetMessage());
+                MessageTips.ShowError(result?.GetMessage() ?? "注册失败");
             }
         }
 
@@ -364,6 +364,7 @@ namespace App.Registration
             };
 
             this.VerifyCodeTip = total.ToString() + "秒后重发";
+            this.isCountingDown = true;
             valueTimer.Start();
         }
 
