@@ -84,8 +84,9 @@ namespace App.Startup
             string currentThemePath = GetThemePath(VisualEffects.EffectState.GetEffectSettings().GetLaunchMode());
 
             WpfHost.MainApplication application = WpfHost.MainApplication.Singleton;
-            // The theme path and the window path are joined into one relative URI.
-            application.StartupUri = new Uri(currentThemePath + "/Resources/ThemeTypes/MainWindow.xaml", UriKind.Relative);
+            // The theme is merged into the application resources and the window path is the startup URI.
+            application.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri(currentThemePath, UriKind.Relative) });
+            application.StartupUri = new Uri("/Resources/ThemeTypes/MainWindow.xaml", UriKind.Relative);
             application.Run();
         }
     }
