@@ -63,6 +63,7 @@ namespace App.Styles.Dialogs
             var defaultItems = combinedStyle.Children;
             // The single & evaluates CanUseVipEffect even when the account is not VIP. The
             // combined group is only built when both checks are true.
+            combinedItems = null;
             if (AppContext.GetDefault().GetAccount().IsVip() & CanUseVipEffect())
             {
                 combinedItems = new MenuGroup() { Children = new ObservableCollection<MenuGroup>(), GroupStyleType = FlagSet.All, Name = "组合风格" };
