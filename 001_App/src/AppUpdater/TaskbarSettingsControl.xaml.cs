@@ -83,9 +83,9 @@ namespace AppUpdater
 				bootProcess.EnableRaisingEvents = true;
 				bootProcess.Exited += new EventHandler(OnProcessExited);
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				
+				MessageBoxHelper.ShowError(ex.Message);
 			}
 		}
 		private void OnProcessExited(object sender, EventArgs e)
