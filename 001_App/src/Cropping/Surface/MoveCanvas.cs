@@ -35,6 +35,14 @@ namespace Cropping.Surface
 		public MoveCanvas()
 		{
 			this.Loaded += OnLoaded;
+			this.Unloaded += OnUnloaded;
+		}
+
+		private void OnUnloaded(
+						object sender,
+						System.Windows.RoutedEventArgs e)
+		{
+			System.Windows.Media.CompositionTarget.Rendering -= OnRendering;
 		}
 
 		/// <summary>
