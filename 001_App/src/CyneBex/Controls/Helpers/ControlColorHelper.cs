@@ -119,7 +119,7 @@ namespace CyneBex.Controls.Helpers
         /// transparent brush, so a template bound to it draws nothing instead of getting null.
         /// </summary>
         public static readonly DependencyProperty BackgroundBrushProperty =
-            DependencyProperty.RegisterAttached("Foreground", typeof(SolidColorBrush), typeof(ControlColorHelper),
+            DependencyProperty.RegisterAttached("BackgroundBrush", typeof(SolidColorBrush), typeof(ControlColorHelper),
                 new FrameworkPropertyMetadata(new SolidColorBrush(Colors.Transparent), FrameworkPropertyMetadataOptions.AffectsRender | FrameworkPropertyMetadataOptions.Inherits));
 
         public static readonly DependencyProperty PressedForegroundBrushProperty =
