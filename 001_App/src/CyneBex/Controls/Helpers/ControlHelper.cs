@@ -120,33 +120,39 @@ namespace CyneBex.Controls.Helpers
 		public static void OnCanMaxChanged(DependencyObject arg1, DependencyPropertyChangedEventArgs arg2)
 		{
 			Button btn = arg1 as Button;
-			if (btn != null && btn.Command == null)
+			if (btn != null)
 			{
-				btn.Click += delegate
+				btn.Click -= OnMaxButtonClick;
+			}
+			if (btn != null && btn.Command == null && (bool)arg2.NewValue)
+			{
+				btn.Click += OnMaxButtonClick;
+			}
+		}
+
+		private static void OnMaxButtonClick(object sender, RoutedEventArgs e)
+		{
+			Window window = Window.GetWindow((DependencyObject)sender);
+			if (window != null)
+			{
+				if (window.WindowState != WindowState.Maximized)
 				{
-					Window window = Window.GetWindow(btn);
-					if (window != null)
-					{
-						if (window.WindowState != WindowState.Maximized)
-						{
-							window.WindowState = WindowState.Maximized;
-						}
-						else
-						{
-							window.WindowState = WindowState.Normal;
-						}
-						// This reads the state just assigned, so the padding follows the new
-						// state: 0 when maximized, 15 on every side otherwise.
-						if (window.WindowState == WindowState.Maximized)
-						{
-							window.Padding = default(Thickness);
-						}
-						else
-						{
-							window.Padding = new Thickness(15.0);
-						}
-					}
-				};
+					window.WindowState = WindowState.Maximized;
+				}
+				else
+				{
+					window.WindowState = WindowState.Normal;
+				}
+				// This reads the state just assigned, so the padding follows the new
+				// state: 0 when maximized, 15 on every side otherwise.
+				if (window.WindowState == WindowState.Maximized)
+				{
+					window.Padding = default(Thickness);
+				}
+				else
+				{
+					window.Padding = new Thickness(15.0);
+				}
 			}
 		}
 
