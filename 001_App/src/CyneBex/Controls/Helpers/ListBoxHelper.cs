@@ -246,7 +246,7 @@ namespace CyneBex.Controls.Helpers
 
             // An item template holding PART_ItemButton gets the handler. Any other item is
             // searched for a nested ListBox, and the command is passed down to it.
-            var grid = contentPresenter.ContentTemplate.FindName(PART_ItemButton, contentPresenter) as Grid;
+            var grid = contentPresenter.ContentTemplate?.FindName(PART_ItemButton, contentPresenter) as Grid;
             if (grid == null)
             {
                 var childListBox = VisualTreeHelpers.VisualTreeSearch.FindChildOfType<ListBox>(p);
@@ -334,7 +334,7 @@ namespace CyneBex.Controls.Helpers
 
             // An item template holding PART_GridContainer gets the release and hover handlers. Any
             // other item is searched for a nested ListBox, which inherits the command.
-            var gridContainer = contentPresenter.ContentTemplate.FindName(ItemHoverPartName, contentPresenter) as FrameworkElement;
+            var gridContainer = contentPresenter.ContentTemplate?.FindName(ItemHoverPartName, contentPresenter) as FrameworkElement;
             if (gridContainer == null)
             {
                 var childListBox = VisualTreeHelpers.VisualTreeSearch.FindChildOfType<ListBox>(p);
