@@ -257,6 +257,7 @@ namespace CyneBex.IconEditor
                     if (info.GetParent() != viewModel.SelectGroup)
                     {
                         info.GetParent().Children.Remove(info);
+                        info.SetParent(viewModel.SelectGroup);
                         viewModel.SelectGroup.Children.Add(info);
                     }
                 }
