@@ -6,6 +6,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 namespace DisplayExtensions
 {
@@ -65,16 +66,27 @@ namespace DisplayExtensions
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static BitmapSource ToBitmapSource(this Bitmap bitmap)
         {
+            IntPtr hBitmap = IntPtr.Zero;
             try
             {
                 // Any failure in the conversion yields null rather than an exception.
-                return Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                hBitmap = bitmap.GetHbitmap();
+                return Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
             }
             catch
             {
                 return null;
             }
+            finally
+            {
+                if (hBitmap != IntPtr.Zero)
+                    DeleteObject(hBitmap);
+            }
         }
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T FindAncestor<T>(this DependencyObject element)
