@@ -127,6 +127,10 @@ namespace FileBrowser.Models
             {
                 Marshal.FreeCoTaskMem(this.GetItemIdList());
             }
+            if (this.GetParentIdList() != IntPtr.Zero)
+            {
+                Marshal.FreeCoTaskMem(this.GetParentIdList());
+            }
             GC.SuppressFinalize(this);
         }
 
@@ -186,9 +190,13 @@ namespace FileBrowser.Models
                     {
                     }
                     shellItems.Add(item);
-                    // The enumerator's PIDL is freed once InitializeFrom has run; the absolute
-                    // PIDL that CombineIdLists returns belongs to the child.
-                    Marshal.FreeCoTaskMem(pidl);
+                    // The enumerator's PIDL is kept by the child as its relative PIDL and freed
+                    // when the child is disposed; the absolute PIDL that CombineIdLists returns
+                    // also belongs to the child.
+                    if (item.GetParentIdList() != pidl)
+                    {
+                        Marshal.FreeCoTaskMem(pidl);
+                    }
                     // Next
                     enumerator.Next(1, out pidl, out fetched);
                 }
