@@ -139,6 +139,7 @@ namespace FileBrowser.TreeViews
         public void LoadChildren(FolderTreeItem curItem)
         {
             // clean all nodes
+            UnregisterItems(curItem.Items);
             curItem.Items.Clear();
             // get path
             ShellItem curPath = dict_[curItem];
@@ -168,6 +169,18 @@ namespace FileBrowser.TreeViews
                 {
                     throw;
                 }
+            }
+        }
+
+        private void UnregisterItems(ItemCollection items)
+        {
+            foreach (object o in items)
+            {
+                FolderTreeItem child = o as FolderTreeItem;
+                if (child == null)
+                    continue;
+                UnregisterItems(child.Items);
+                dict_.Remove(child);
             }
         }
 
