@@ -128,6 +128,7 @@ namespace IconEditorDialogs
                 }
 
                 menuGroup.IconPath = styleNameTmp;
+                this.styleName = Path.GetFileName(this.iconFilePath);
             }
 
             return true;
