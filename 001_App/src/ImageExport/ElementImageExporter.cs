@@ -63,8 +63,11 @@ namespace ImageExport
                 // finds no image.
                 ms.Seek(0, SeekOrigin.Begin);
                 // Read from memory!
-                System.Drawing.Image newImage = new System.Drawing.Bitmap(ms);
-                rs = (System.Drawing.Bitmap)newImage;
+                // The copy holds its own pixels, so it stays usable after the stream is disposed.
+                using (System.Drawing.Image newImage = new System.Drawing.Bitmap(ms))
+                {
+                    rs = new System.Drawing.Bitmap(newImage);
+                }
             }
             return rs;
         }
