@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using App.Imaging2;
 
@@ -65,7 +66,15 @@ namespace ListViewExtensions
 				// Icon.FromHandle does not take ownership of that handle.
 				IntPtr intPtr = ImageListNative.ImageList_GetIcon(imageListHandle, i, 0u);
 				Icon icon = Icon.FromHandle(intPtr);
-				imageList.Images.Add(icon);
+				try
+				{
+					imageList.Images.Add(icon);
+				}
+				finally
+				{
+					icon.Dispose();
+					DestroyIcon(intPtr);
+				}
 			}
 			// The kind values match the list view's own image list numbering, so the same enum
 			// serves both this switch and the wParam of the message.
@@ -94,6 +103,10 @@ namespace ListViewExtensions
 				}
 			}
 		}
+
+		[DllImport("user32.dll", SetLastError = true)]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 
 		/// <summary>
 		/// The ListViewImageListKind enum describes the type of <see cref="T:System.Windows.Forms.ImageList" /> contained within
