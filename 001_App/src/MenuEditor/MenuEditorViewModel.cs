@@ -376,8 +376,7 @@ namespace MenuEditor
         /// <summary>
         /// This clears the selection flags in order until a match is found. It stops at the first
         /// preset whose non-empty colour, or else non-empty path, equals the entry's, so later
-        /// presets keep their earlier flags. If nothing matches, CurrentRigthMenu keeps its
-        /// previous value.
+        /// presets keep their earlier flags. If nothing matches, CurrentRigthMenu is cleared.
         /// </summary>
         private void ChangeRigthMenu(SystemMenuItem menu)
         {
@@ -400,6 +399,7 @@ namespace MenuEditor
                     }
                 }
             }
+            CurrentRigthMenu = null;
         }
 
         /// <summary>
