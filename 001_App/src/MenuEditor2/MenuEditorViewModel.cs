@@ -258,6 +258,10 @@ namespace MenuEditor2
             }
             MenuGroup parentItem = selectedClickMenu.GetParent();
             var index = parentItem.Children.IndexOf(selectedClickMenu);
+            if (index < 0)
+            {
+                return;
+            }
 
             parentItem.Children.Remove(selectedClickMenu);
 
@@ -321,6 +325,10 @@ namespace MenuEditor2
         void AddMenu(bool isChild)
         {
             MenuGroup parentItem = selectedClickMenu.GetParent();
+            if (parentItem is null && !isChild)
+            {
+                return;
+            }
 
             var newItem = CurrentMenu.Clone();
             newItem.Name += StringTable.Get(26352);
@@ -360,6 +368,7 @@ namespace MenuEditor2
                 newItem.Children = new ObservableCollection<MenuGroup>();
             }
 
+            newItem.Id = 0;
             parentItem.Children.Insert(newItemIndex - 1, newItem);
 
             // Ids are the largest sibling Id plus one; when every sibling has Id 0, numbering
