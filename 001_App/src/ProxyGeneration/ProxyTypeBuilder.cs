@@ -25,6 +25,8 @@ namespace ProxyGeneration
 
         private static ModuleBuilder moduleBuilder;
 
+        private static bool assemblySaved;
+
         private Type interfaceType;
 
         private TypeBuilder typeBuilder;
@@ -54,11 +56,12 @@ namespace ProxyGeneration
             typeBuilder = moduleBuilder.DefineType(assemblyBuilder.GetName().Name + "." + interfaceType.Name + ".guid", TypeAttributes.Public, typeof(ControllerBase), new Type[1] { interfaceType });
             ImplementMethods();
             Type result = typeBuilder.CreateType();
-            // The module is written to disk only when this mode check is true, after CreateType
+            // The module is written to disk once, when this mode check is true, after CreateType
             // has finished the type.
-            if (RuntimeMode.edYNhWJ99Yn())
+            if (!assemblySaved && RuntimeMode.edYNhWJ99Yn())
             {
                 assemblyBuilder.Save("colors.ximmy");
+                assemblySaved = true;
             }
             return result;
         }
