@@ -19,6 +19,16 @@ namespace Tests.Licence
 			}
 		}
 
+		// Without a colour the modules are drawn black.
+		[Fact]
+		public void DefaultColourDrawsBlackModules()
+		{
+			using (Bitmap code = QrCodeHelper.CreateTextQrCode("x"))
+			{
+				Assert.Equal(Color.Black.ToArgb(), code.GetPixel(22, 22).ToArgb());
+			}
+		}
+
 		// An empty text is not refused: it gives the smallest code (21 modules and the quiet zone).
 		[Fact]
 		public void EmptyTextGivesTheSmallestCode()

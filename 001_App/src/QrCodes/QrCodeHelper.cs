@@ -11,8 +11,12 @@ internal class QrCodeHelper
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static Bitmap CreateTextQrCode(string content, Color foreground = default)
 	{
-		// The default foreground is Color.Empty unless the caller passes a colour.
-		var qR = new QrCodeImage { Foreground = foreground };
+		// The image's own foreground is kept unless the caller passes a colour.
+		var qR = new QrCodeImage();
+		if (!foreground.IsEmpty)
+		{
+			qR.Foreground = foreground;
+		}
 		qR.Image = CyneBex.Properties.Resources.msRhH8feaF();
 		// The width of this size, 10, is passed on to the renderer as a size value.
 		qR.Size = new Size(10, 10);
