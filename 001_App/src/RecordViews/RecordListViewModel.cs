@@ -16,6 +16,7 @@ using Kv9l6FsSEO2nGfevSsr;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -63,11 +64,22 @@ namespace RecordViews
         private static void OpenHyperlink(object selectModel)
         {
             var record = selectModel as RecordItem;
+            if (record == null)
+            {
+                return;
+            }
 
             var path = record.Path;
             if (!string.IsNullOrEmpty(path) && !ShellHelper.PathIsVirtualPath(path))
             {
-                MessageBoxHelper.Show(ThemeLoader.FindResource(StringTable.GetLocalization(19626)), MessageIcon.Warning);
+                if (File.Exists(path) || Directory.Exists(path))
+                {
+                    Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+                }
+                else
+                {
+                    MessageBoxHelper.Show(ThemeLoader.FindResource(StringTable.GetLocalization(19626)), MessageIcon.Warning);
+                }
             }
         }
 
