@@ -48,8 +48,8 @@ namespace RectAnimations
 
         protected override Rect GetCurrentValueCore(Rect defaultOriginValue, Rect defaultDestinationValue, AnimationClock animationClock)
         {
-            Rect f = From ?? defaultDestinationValue;
-            Rect t = To ?? defaultOriginValue;
+            Rect f = From ?? defaultOriginValue;
+            Rect t = To ?? defaultDestinationValue;
             double dl = t.Left - f.Left;
             double dt = t.Top - f.Top;
             double dw = t.Width - f.Width;
