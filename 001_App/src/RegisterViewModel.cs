@@ -168,7 +168,7 @@ public class RegisterViewModel : LoginSettings
         }
         else
         {
-            MessageBoxHelper.ShowError(restData.GetMessage());
+            MessageBoxHelper.ShowError(restData?.GetMessage());
         }
     }
 
