@@ -49,8 +49,8 @@ namespace RepairTool.Views
             RegistryKey baseKey = RegistryHelper.OpenBaseKey(RegistryRoot.CurrentUser);
             using (var root = baseKey.OpenSubKey(p, RegistryKeyPermissionCheck.ReadSubTree, System.Security.AccessControl.RegistryRights.EnumerateSubKeys | System.Security.AccessControl.RegistryRights.QueryValues))
             {
-                // If the subkey is missing, OpenSubKey returns null and this line throws.
-                namespaces = root.GetSubKeyNames();
+                // If the subkey is missing, OpenSubKey returns null and the list is empty.
+                namespaces = root?.GetSubKeyNames() ?? new string[0];
             }
             baseKey.Close();
             remarkListBox.ItemsSource = namespaces;
