@@ -89,7 +89,11 @@ public class ListBoxBehavior
 
 		// The item template must contain an element with this name; FindName looks it up in the
 		// template as applied to this presenter.
-		var part = presenter.ContentTemplate.FindName(HoverImageName, presenter) as FrameworkElement;
+		var part = presenter.ContentTemplate?.FindName(HoverImageName, presenter) as FrameworkElement;
+		if (part == null)
+		{
+			return;
+		}
 		part.MouseEnter -= OnImageMouseEnter;
 		part.MouseEnter += OnImageMouseEnter;
 		part.MouseLeave -= OnImageMouseLeave;
@@ -126,18 +130,21 @@ public class ListBoxBehavior
 		var image = sender as Image;
 		var expression = image.GetBindingExpression(Image.SourceProperty);
 		var path = "TabItem.IsSelected";
+		RelativeSource source;
 		if (isHovered)
 		{
-			path += ", RelativeSource={RelativeSource AncestorType=TabItem}";
+			source = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(TabItem), 1);
 		} else
 		{
-			path += ", RelativeSource={RelativeSource AncestorType=ListBox Mode=FindAncestor,AncestorLevel=2}";
+			source = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(ListBox), 2);
 		};
-		// The extra settings are appended to the path string itself, not set on the binding's
-		// RelativeSource.
-		expression.ParentBinding.Path.Path = path;
+		// The extra settings are set on the binding's RelativeSource, not appended to the path.
+		var binding = new Binding(path);
+		binding.Converter = expression.ParentBinding.Converter;
+		binding.ConverterParameter = expression.ParentBinding.ConverterParameter;
+		binding.RelativeSource = source;
 		// The image must already have a Source binding, or the expression here is null.
-		image.SetBinding(Image.SourceProperty, expression.ParentBinding);
+		image.SetBinding(Image.SourceProperty, binding);
 		return;
 	}
 	static void ResetImageBinding(Image image)
