@@ -146,7 +146,7 @@ namespace UpdateService
                 }
                 else
                 {
-                    result = Dialogs2.MessageBoxHelper.GbWGa5UQklS(message + StringExtensions.ResolveText(UiStrings.messAskOpenVersionUrl));
+                    result = Dialogs2.MessageBoxHelper.KMkGaFMAQVJ(message + StringExtensions.ResolveText(UiStrings.messAskOpenVersionUrl), MessageBoxButton.YesNo);
                 }
                 openUrl = result == MessageBoxResult.Yes;
             }
