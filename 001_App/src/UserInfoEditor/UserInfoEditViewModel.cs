@@ -669,10 +669,10 @@ namespace UserInfoEditor
                 request.SetNickName(UserInfo.NickName);
                 request.SetSignature(UserInfo.Signature);
                 request.SetUserName(UserInfo.UserName);
-                // The values from the edit fields are sent along with the profile, and they match
-                // the stored ones after a successful verified update.
-                request.SetTelPhone(TelPhone);
-                request.SetEmail(Email);
+                // The stored contact values are sent along with the profile, so unverified edit
+                // field values are never saved here.
+                request.SetTelPhone(UserInfo.TelPhone);
+                request.SetEmail(UserInfo.Email);
                 var res = ApiClient.Post(StringTable.Get(29494), request);
                 if (res.IsSuccess())
                 {
