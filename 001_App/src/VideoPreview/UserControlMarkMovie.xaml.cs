@@ -26,6 +26,7 @@ namespace VideoPreview
         WallpaperViewModel viewModel;
         DownloadableWallpaper selectedItem;
         DownloadableWallpaper addedItem;
+        Queue<DownloadableWallpaper> pendingPreviews = new Queue<DownloadableWallpaper>();
         string[] videoExtensions;
         /// <summary>
         /// Shared by all instances through the static Volume property.
@@ -105,12 +106,17 @@ namespace VideoPreview
                 // are skipped silently.
                 if (videoExtensions.Contains(ext, StringComparer.OrdinalIgnoreCase))
                 {
-                    addedItem = new DownloadableWallpaper { Id = Guid.NewGuid().ToString(), Name = Path.GetFileNameWithoutExtension(file), WallpaperPath = file };
-                    viewModel.Images.Add(addedItem);
+                    DownloadableWallpaper item = new DownloadableWallpaper { Id = Guid.NewGuid().ToString(), Name = Path.GetFileNameWithoutExtension(file), WallpaperPath = file };
+                    viewModel.Images.Add(item);
                     // The list is saved after each added file, not once at the end.
                     viewModel.SaveImages();
-                    LoadPreview(file);
+                    pendingPreviews.Enqueue(item);
                 }
+            }
+            if (pendingPreviews.Count > 0)
+            {
+                addedItem = pendingPreviews.Dequeue();
+                LoadPreview(addedItem.WallpaperPath);
             }
         }
 
@@ -235,6 +241,11 @@ namespace VideoPreview
                     addedItem.RaiseStateChanged();
                     viewModel.SaveImages();
                     previewPlayer.Stop();
+                    if (pendingPreviews.Count > 0)
+                    {
+                        addedItem = pendingPreviews.Dequeue();
+                        LoadPreview(addedItem.WallpaperPath);
+                    }
                 });
             });
         }
