@@ -175,6 +175,7 @@ namespace WallpaperApp
             {
                 Diagnostics2.ErrorReporter.Report(b.Error, ResourceStrings.StringTable.GetString(26642));
                 d.DownLoadInfo = b.Error.Message;
+                d.DownloadVisibility = System.Windows.Visibility.Collapsed;
             }
             else
             {
