@@ -782,6 +782,8 @@ namespace WindowAnimations
             Storyboard.SetTargetProperty(topAnimation, new PropertyPath(Window.TopProperty));
             storyboard.Children.Add(leftAnimation);
             storyboard.Children.Add(topAnimation);
+            storyboard.Children.Add(widthAnimation);
+            storyboard.Children.Add(heightAnimation);
             return storyboard;
         }
 
