@@ -135,6 +135,7 @@ namespace WindowHosting
             // tree built on the overlay thread be hosted by an element on this thread.
             HostVisual hostVisual = new HostVisual();
             UIElement content = new VisualHostElement(hostVisual);
+            Size contentSize = content.RenderSize;
             Thread thread = new Thread(() =>
             {
                 new VisualTarget(hostVisual);
@@ -142,10 +143,11 @@ namespace WindowHosting
                 try
                 {
                     PlaceWindow(window);
-                    window.Arrange(new Rect(default(Point), content.RenderSize));
+                    window.Arrange(new Rect(default(Point), contentSize));
                     // Registered before Show so CloseOnOwnThread can find it; a later window of
                     // the same type replaces the entry.
                     threadWindows[key] = window;
+                    window.Closed += (s, e) => window.Dispatcher.BeginInvokeShutdown(DispatcherPriority.Background);
                     window.Show();
                     if (windowShown != null)
                     {
