@@ -126,7 +126,7 @@ namespace WpfHost
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void StartApplication()
 		{
-			MainApplication app = new MainApplication();
+			MainApplication app = Singleton;
 			app.InitializeComponent();
 			app.Run();
 		}
