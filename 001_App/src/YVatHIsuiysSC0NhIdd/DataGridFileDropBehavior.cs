@@ -25,7 +25,7 @@ namespace YVatHIsuiysSC0NhIdd
         public static void Attach(DataGrid a, Action<string> b, Action<List<String>> c = null)
         {
             // The instance is not stored anywhere; it stays alive only through the event handlers
-            // it registers on the grid and the header class.
+            // it registers on the grid.
             new DataGridFileDropBehavior(a, b, c);
         }
 
@@ -46,10 +46,9 @@ namespace YVatHIsuiysSC0NhIdd
             a.LoadingRow += new EventHandler<DataGridRowEventArgs>(OnLoadingRow);
             a.UnloadingRow += new EventHandler<DataGridRowEventArgs>(OnUnloadingRow);
 
-            // This is a class handler for every DataGridColumnHeader in the application and is
-            // never removed, so each Attach adds another; the column check in OnColumnHeaderClick
-            // keeps each instance to its own grid.
-            EventManager.RegisterClassHandler(typeof(DataGridColumnHeader), ButtonBase.ClickEvent, new RoutedEventHandler(OnColumnHeaderClick));
+            // Header clicks bubble up to this grid; the column check in OnColumnHeaderClick
+            // keeps each instance to its own grid's columns.
+            a.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnColumnHeaderClick));
 
             Kv9l6FsSEO2nGfevSsr.WindowManager.ENUV1KWWtB(a);
 
