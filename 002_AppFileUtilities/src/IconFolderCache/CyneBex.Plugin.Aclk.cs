@@ -343,8 +343,8 @@ namespace IconFolderCache
 			bool flag2 = list != null;
 			if (flag2)
 			{
-				// If files were given but none pass the check, the method returns false at once.
-				// Folder work may already be running by then and is not awaited.
+				// If files were given but none pass the check, the method returns false once any
+				// folder work already started has finished.
 				FileStyleCheckResult checkResult = FileStyleChecker.Check(list);
 				bool flag3 = checkResult.IsValid();
 				if (flag3)
@@ -378,6 +378,7 @@ namespace IconFolderCache
 					{
 						MessageCenter.AddLog(StringResources.NoValidFilesMessage);
 					}
+					Task.WaitAll(list2.ToArray());
 					return false;
 				}
 			}
