@@ -89,7 +89,7 @@ namespace FileDownloads
         private async Task DownloadFile(string url, CancellationToken ct, IProgress<int> progress)
         {
             string filePath = this.downloadInfo.GetInfo().FilePath;
-            FileStream outputFileStream = new FileStream(filePath, FileMode.OpenOrCreate);
+            FileStream outputFileStream = new FileStream(filePath, this.startingPosition == 0 ? FileMode.Create : FileMode.OpenOrCreate);
             // Writing resumes at the saved offset so bytes already on disk are kept rather than
             // overwritten.
             outputFileStream.Seek((long)this.startingPosition, SeekOrigin.Begin);
@@ -107,6 +107,7 @@ namespace FileDownloads
                     this.GetFileSizeFromURL();
                 }
 
+                this.downloadInfo.SetStarted(DateTime.Now);
                 request = (HttpWebRequest)WebRequest.Create(url);
                 // A Range header is sent only when resuming; offset 0 asks for the whole file.
                 if (this.startingPosition != 0)
@@ -141,16 +142,18 @@ namespace FileDownloads
                     int percentCompleted = (int)((float)this.startingPosition / (float)this.maxFileLength * 100f);
 
                     await outputFileStream.WriteAsync(buffer, 0, count);
-                    this.downloadInfo.SetStarted(DateTime.Now);
                     this.downloadInfo.SetCanContinue(true);
                     this.downloadInfo.FileSize = this.maxFileLength;
                     this.downloadInfo.SetBytesTransferred(percentCompleted);
-                    // Elapsed time is measured from GetStartDateTime, reset by SetStarted just
-                    // above, so it stays near zero.
+                    // Elapsed time is measured from GetStartDateTime, set once by SetStarted
+                    // before the request is sent.
                     double elapsedSecs = (DateTime.Now - this.downloadInfo.GetStartDateTime()).TotalSeconds;
                     // Bytes per second rounded to two places; the division is by raw bytes even
                     // though the label says KB.
-                    this.downloadInfo.SetTransferRate(Formatting.NumberFormatter.Round(Convert.ToDecimal(this.startingPosition / elapsedSecs), 2) + "KB/sec");
+                    if (elapsedSecs > 0)
+                    {
+                        this.downloadInfo.SetTransferRate(Formatting.NumberFormatter.Round(Convert.ToDecimal(this.startingPosition / elapsedSecs), 2) + "KB/sec");
+                    }
 
                     progress.Report(percentCompleted);
                 }
@@ -164,6 +167,10 @@ namespace FileDownloads
                 // Only AggregateExceptions are caught, and only cancellation inside them is
                 // swallowed; any other inner exception is rethrown.
                 ex.Handle(e => e is OperationCanceledException);
+            }
+            finally
+            {
+                outputFileStream.Dispose();
             }
         }
 
