@@ -46,6 +46,10 @@ namespace Tests.Common
 			Assert.Equal("second", got);
 
 			Assert.Equal("second", Broker.ReadMessage(name));
+			// Reading the kept message leaves the subscriber in place.
+			SendFromOtherProcess(name, "third");
+			Assert.True(received.TryTake(out got, 5000));
+			Assert.Equal("third", got);
 			Broker.CloseChannel(name, false);
 			Assert.False(Channel.Exists(name));
 		}

@@ -33,15 +33,21 @@ namespace MessageBus
 
 		public static string ReadMessage(string channelName)
 		{
-			// Passing a null handler here replaces any handler a previous Subscribe set on this
-			// channel.
-			EnsureChannel(channelName, null);
+			// A null handler is passed only for a new channel, so a handler a previous Subscribe
+			// set on this channel stays in place.
+			if (!channels.ContainsKey(channelName))
+			{
+				EnsureChannel(channelName, null);
+			}
 			return channels[channelName].ReadMessage();
 		}
 
 		public static bool SendMessage(string channelName, string message)
 		{
-			EnsureChannel(channelName, null);
+			if (!channels.ContainsKey(channelName))
+			{
+				EnsureChannel(channelName, null);
+			}
 			return channels[channelName].SendMessage(message);
 		}
 
