@@ -30,6 +30,11 @@ namespace Tests.Common
 			IconLibrary library = new IconLibrary();
 			library.LoadFromFile(AppIcons.DataFilePath);
 			Assert.DoesNotContain(library, item => item.GetName() == AppIcons.GetIconName((IconId)3));
+
+			// A lookup that misses the user's library does not stop later ones from reading it.
+			AppIcons.GetIcon((IconId)3);
+			AppIcons.SetIcon((IconId)3, Icon.FromHandle(bitmap.GetHicon()));
+			Assert.Equal(Color.Red.ToArgb(), AppIcons.GetIcon((IconId)3).ToBitmap().GetPixel(16, 16).ToArgb());
 		}
 
 		[Fact]

@@ -96,8 +96,9 @@ namespace NA5B69pu0XaHgH4Uh6H
             {
                 ExtractDefaultLibrary(DataFilePath);
             }
-            iconLibrary = new IconLibrary();
-            iconLibrary.LoadFromFile(@string);
+            IconLibrary library = new IconLibrary();
+            library.LoadFromFile(@string);
+            iconLibrary = library;
         }
 
         private static void ExtractDefaultLibrary(string path)
@@ -289,18 +290,19 @@ namespace NA5B69pu0XaHgH4Uh6H
             {
                 string path = ResolveDataPath();
                 string iconKey = GetIconName(itc);
+                bool fallBack = useBuiltIn;
                 if (!useBuiltIn)
                 {
-                    // A missing icon in the user library switches this and every later lookup to
-                    // the built-in archive for the rest of the process.
+                    // A missing icon in the user library switches this lookup to the built-in
+                    // archive.
                     result = ReadIcon(path, iconKey);
                     if (result == null)
                     {
                         isArchive = true;
-                        useBuiltIn = true;
+                        fallBack = true;
                     }
                 }
-                if (useBuiltIn)
+                if (fallBack)
                 {
                     result = GetBuiltInIcon(iconKey);
                 }
