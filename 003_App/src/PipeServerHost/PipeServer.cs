@@ -11,6 +11,7 @@ namespace PipeServerHost
     class PipeServer
     {
         List<NamedPipeServerStream> listPipes;
+        bool listenerPending;
         string pipeServerPipeName;
         Action<string> onCommandReceived;
 
@@ -27,22 +28,41 @@ namespace PipeServerHost
             // At most 10 instances of this pipe name may exist at once; creating an eleventh
             // throws.
             NamedPipeServerStream server = new NamedPipeServerStream(pipeServerPipeName, PipeDirection.InOut, 10);
-            listPipes.Add(server);
+            lock (listPipes) listPipes.Add(server);
             Logger.Debug("ID: " + pipeServerPipeName + " - NamedPipeServerStream " + server.GetHashCode().ToString() + " added");
             return server;
+        }
+
+        private NamedPipeServerStream TryCreateServerInstance()
+        {
+            lock (listPipes)
+            {
+                try
+                {
+                    return CreateServerInstance();
+                }
+                catch (IOException e)
+                {
+                    // No free instance; the next connection that ends starts a new listener.
+                    Logger.Debug("ID: " + pipeServerPipeName + " - NamedPipeServerStream not created: " + e.Message);
+                    listenerPending = true;
+                    return null;
+                }
+            }
         }
 
         protected void RemoveServerInstance(NamedPipeServerStream instance)
         {
             instance.Close();
-            if (listPipes.Contains(instance)) listPipes.Remove(instance);
+            lock (listPipes) { if (listPipes.Contains(instance)) listPipes.Remove(instance); }
             Logger.Debug("ID: " + pipeServerPipeName + " - NamedPipeServerStream " + instance.GetHashCode().ToString() + " removed");
         }
 
         public void Start()
         {
-            using (NamedPipeServerStream serverInstance = CreateServerInstance())
+            using (NamedPipeServerStream serverInstance = TryCreateServerInstance())
             {
+                if (serverInstance == null) return;
                 // Blocks this thread until a client connects.
                 serverInstance.WaitForConnection();
                 Logger.Debug("ID: " + pipeServerPipeName + " - Client connected to NamedPipeServerStream " + serverInstance.GetHashCode().ToString());
@@ -53,12 +73,13 @@ namespace PipeServerHost
                 try
                 {
                     bool cont = true;
+                    StreamReader reader = new StreamReader(serverInstance);
 
                     while (cont)
                     {
                         // Returns null when the client disconnects; the null is still passed to
                         // the handler before the connection check ends the loop.
-                        string data = (new StreamReader(serverInstance)).ReadLine();
+                        string data = reader.ReadLine();
                         onCommandReceived?.Invoke(data);
                         // Disposing the response writer also closes the pipe, so with responses
                         // enabled each connection handles one command.
@@ -79,6 +100,9 @@ namespace PipeServerHost
                     // Runs on normal exit and after a broken pipe, so the list never keeps a dead
                     // instance.
                     RemoveServerInstance(serverInstance);
+                    bool restart;
+                    lock (listPipes) { restart = listenerPending; listenerPending = false; }
+                    if (restart) Task.Factory.StartNew(Start);
                 }
             }
         }
@@ -97,10 +121,14 @@ namespace PipeServerHost
         {
             // Walks backwards because RemoveServerInstance removes entries from the list being
             // walked.
-            for(int i = listPipes.Count - 1; i >= 0; i--)
+            lock (listPipes)
             {
-                NamedPipeServerStream instance = listPipes[i];
-                RemoveServerInstance(instance);
+                listenerPending = false;
+                for(int i = listPipes.Count - 1; i >= 0; i--)
+                {
+                    NamedPipeServerStream instance = listPipes[i];
+                    RemoveServerInstance(instance);
+                }
             }
         }
     }
