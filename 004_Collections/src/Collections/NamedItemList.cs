@@ -115,13 +115,19 @@ namespace Collections {
 
             Int32 i = IndexOfName(name);
 
-            // Removing a name that is not present does nothing. The selected index is not adjusted
-            // after a removal.
+            // Removing a name that is not present does nothing. After a removal the selected index
+            // follows its entry, or is cleared when the selected entry itself is removed.
             if (i == -1) {
                 return;
             }
 
             RemoveAt(i);
+
+            if (i < selectedIndex) {
+                selectedIndex--;
+            } else if (i == selectedIndex) {
+                selectedIndex = -1;
+            }
         }
 
         public Boolean ContainsName(String name) {
