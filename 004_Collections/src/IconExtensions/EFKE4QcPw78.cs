@@ -184,7 +184,7 @@ namespace IconExtensions
                     if (((IIconFormat) new PEFormat())
                         .IsRecognizedFormat(stream))
                     {
-                        IconCollection libraryIcons = format.Load(stream);
+                        IconCollection libraryIcons = ((IIconFormat) new PEFormat()).Load(stream);
                         if (libraryIcons.Count > 0)
                         {
                             return libraryIcons[0];
