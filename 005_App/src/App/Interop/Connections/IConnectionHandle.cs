@@ -23,9 +23,9 @@ namespace App.Interop.Connections
         /// Passing the stream by ref lets native code swap the instance, and the marshaller adjusts
         /// the reference counts on both sides.
         /// </summary>
-        [PreserveSig] int Seek(long p0, ref System.Runtime.InteropServices.ComTypes.IStream p1);
+        [PreserveSig] int Seek(uint p0, ref System.Runtime.InteropServices.ComTypes.IStream p1);
         [PreserveSig] int Lookup(uint p0, ref IntPtr p1);
-        [PreserveSig] int SendControlMessage(uint p0, uint p1, short p2, long p3, ref long p4);
+        [PreserveSig] int SendControlMessage(uint p0, uint p1, short p2, IntPtr p3, ref long p4);
         [PreserveSig] int GetInfo(ref IWindowSite p0);
         [PreserveSig] int SetInfo(IWindowSite p0);
         [PreserveSig] int SetToolbarItems(IntPtr p0, uint p1, uint p2);
