@@ -130,7 +130,7 @@ namespace ComVariantInterop
 		public void SetUInt32(uint value)
 		{
 			VarType = OleAutomation.VarEnum.VT_UI4;
-			PayloadLow = (IntPtr)value;
+			PayloadLow = (IntPtr)unchecked((int)value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -270,7 +270,7 @@ namespace ShellMenus2
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void CopyToClipboard(IEnumerable<string> paths)
 		{
-			Clipboard.SetDataObject(paths);
+			Clipboard.SetDataObject(string.Join(Environment.NewLine, paths), true);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
