@@ -805,7 +805,7 @@ namespace DragDropWrapper
 		{
 			// uint.MaxValue marks an effect that was never reported, so a reported preferred
 			// effect or any nonzero pending effect counts as pending.
-			return PreferredEffect != uint.MaxValue || PendingEffect != 0u;
+			return PreferredEffect != uint.MaxValue || (PendingEffect != uint.MaxValue && PendingEffect != 0u);
 		}
 
 		public bool IsMoveOperation()
