@@ -163,7 +163,7 @@ namespace IconCache
                 // Only a cached entry whose source path and icon index both match the registry one
                 // skips extraction. When they differ, the cache is updated and saved before the
                 // icon is extracted again.
-                if (entries.ContainsKey(extension))
+                if (entry != null && entries.ContainsKey(extension))
                 {
                     var stored = entries[extension];
                     if (stored.GetSourcePath() == entry.GetSourcePath() && stored.GetIconIndex() ==entry.GetIconIndex())
