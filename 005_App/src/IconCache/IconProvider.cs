@@ -396,6 +396,7 @@ namespace IconCache
                     location = ContentDecoder.Decode(location);
                     string iconFile = GetCacheFilePath(source.GetName());
                     ThumbnailService.WriteIconData(location, iconFile);
+                    location = iconFile;
                 }
             }
             else
