@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Text;
 using Interop.Win32Macros;
 using Logging;
@@ -21,6 +22,9 @@ namespace IconShellExtension
 
 
 		private Icon _icon;
+
+		[DllImport("user32.dll")]
+		private static extern IntPtr CopyIcon(IntPtr hIcon);
 
 
 
@@ -101,11 +105,15 @@ namespace IconShellExtension
 
 			{
 
-				// Handles come from Icon objects that are not disposed here, so they stay valid
+				// Handles are copies independent of the Icon objects, so they stay valid
 				// after return.
-				largeIcon = CreateIcon(largeSize).Handle;
+				using Icon large = CreateIcon(largeSize);
 
-				smallIcon = CreateIcon(smallSize).Handle;
+				largeIcon = CopyIcon(large.Handle);
+
+				using Icon small = CreateIcon(smallSize);
+
+				smallIcon = CopyIcon(small.Handle);
 
 			}
 
