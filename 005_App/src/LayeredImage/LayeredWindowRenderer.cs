@@ -210,7 +210,7 @@ namespace LayeredImage
             var pbmi2 = new IntPtr(pbmi);
 
             // Pixels are changed only when all rows were copied.
-            if (GdiNative.GetDIBits(dc, hMask, 0, (uint)dib.Header.Top, ref pbmi2, ref dib, 0) == dib.Header.Top)
+            if (GdiNative.GetDIBits(dc, hMask, 0, (uint)dib.Header.Top, ref *(IntPtr*)pbmi2.ToPointer(), ref dib, 0) == dib.Header.Top)
             {
                 var len = (uint)(stride - dib.Header.Left);
                 var i2 = (uint*)pbmi;
