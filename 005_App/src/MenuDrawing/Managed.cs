@@ -123,6 +123,7 @@ namespace MenuDragDrop
             }
             else
             {
+                _data = null;
                 return S_FALSE;
             }
 
