@@ -102,6 +102,7 @@ namespace RegistryHelpers
                         // are passed over.
                         OpenMachineHive(registration).OpenSubKey(name, true)?.SetValue(null, StringLookup.Get(38688));
                     }
+                    continue;
                 }
 
                 using (var hive = OpenMachineHive(registration))
