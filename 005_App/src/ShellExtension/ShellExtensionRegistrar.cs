@@ -60,6 +60,7 @@ namespace ShellExtension
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 		}
 
@@ -122,10 +123,10 @@ namespace ShellExtension
 					}
 				}
 				// The handler value is written only for ControlPanel targets with a non-None
-				// handler, and it is stored as uint.
+				// handler, and it is stored as a DWORD.
 				if (this.attribute.Source == RegistrationTarget.ControlPanel && this.attribute.Handler != WindowFlags.None)
 				{
-					registryKey.SetValue(StringLookup.GetString(2972), (uint)this.attribute.Handler);
+					registryKey.SetValue(StringLookup.GetString(2972), unchecked((int)(uint)this.attribute.Handler));
 				}
 			}
 		}
@@ -205,8 +206,8 @@ namespace ShellExtension
 				DirectoryInfo directoryInfo = new DirectoryInfo(this.attribute.Label);
 				string text = Path.Combine(directoryInfo.FullName, StringLookup.GetString(3106));
 				// A failure writing the marker is ignored. The hidden attribute below is still
-				// applied, and it throws if the file was never created, which ends Register at its
-				// outer catch.
+				// applied, and it throws if the file was never created, which Register passes on to
+				// its caller.
 				try
 				{
 					using (StreamWriter streamWriter = File.CreateText(text))
@@ -260,7 +261,7 @@ namespace ShellExtension
 		private RegistryKey OpenNamespaceKey()
 		{
 			// Only LocalMachine writes under HKLM, and every other scope falls back to HKCU.
-			// Writing to HKLM normally needs elevated rights, and the failure is swallowed by
+			// Writing to HKLM normally needs elevated rights, and the failure is passed on by
 			// Register.
 			if (this.attribute.Flags == FolderFlags.LocalMachine)
 			{
