@@ -473,6 +473,7 @@ namespace ShellIntegration {
                 Marshal.WriteIntPtr(bitmapOut, hBmp);
             }
             catch {
+                return NativeMethods.ErrFail;
             }
             return 0;
         }
