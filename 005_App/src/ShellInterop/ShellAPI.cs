@@ -133,12 +133,12 @@ namespace ShellInterop
 
         /// <summary>
         /// Every info getter returns ProcessSnapshotEntry.Flags and ignores the handle that SHGetFileInfo
-        /// returns. Requesting SHGFI_ICON also creates an icon handle in the structure that these
-        /// methods never destroy.
+        /// returns. They request only the system icon index, so no icon handle is created in the
+        /// structure.
         /// </summary>
         public static int GetPathFileInfo(string path)
         {
-            const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_LINKOVERLAY;
+            const FileInfoFlags flags = FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_LINKOVERLAY;
             ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             FileAttributes2 attributes = 0;
@@ -151,7 +151,7 @@ namespace ShellInterop
 
         public static int GetPidlFileInfo(IntPtr pidl)
         {
-            const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_PIDL;
+            const FileInfoFlags flags = FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_PIDL;
             ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             SHGetFileInfo(pidl, 0, ref info, Marshal.SizeOf(info), flags);
@@ -161,7 +161,7 @@ namespace ShellInterop
 
         public static int GetPathDisplayInfo(string path)
         {
-            const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_SMALLICON;
+            const FileInfoFlags flags = FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_SMALLICON;
             ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             SHGetFileInfo(path, 0, out info, Marshal.SizeOf(info), flags);
@@ -171,7 +171,7 @@ namespace ShellInterop
 
         public static int GetPidlSmallIconIndex(IntPtr pidl)
         {
-            const FileInfoFlags flags = FileInfoFlags.SHGFI_ICON | FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_PIDL | FileInfoFlags.SHGFI_SMALLICON;
+            const FileInfoFlags flags = FileInfoFlags.SHGFI_SYSICONINDEX | FileInfoFlags.SHGFI_PIDL | FileInfoFlags.SHGFI_SMALLICON;
             ProcessSnapshotEntry info = new ProcessSnapshotEntry();
 
             SHGetFileInfo(pidl, 0, ref info, Marshal.SizeOf(info), flags);
