@@ -34,7 +34,7 @@ namespace ShellNotifications
                 {
                     // Any conversion failure, including a non-IConvertible item, is swallowed and
                     // the item is skipped.
-                    ptr = (IntPtr)((IConvertible)obj).ToType(typeof(IntPtr), null);
+                    ptr = obj is IntPtr ? (IntPtr)obj : new IntPtr(Convert.ToInt64(obj));
                 }
                 catch { ptr = IntPtr.Zero; }
 
