@@ -23,7 +23,7 @@ public class AutoRun
     }
 
     /// <summary>
-    /// True when the machine-wide Run key can be opened at all; no value under it is read.
+    /// True when the machine-wide Run key holds the "Colors.Desktop" subkey.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     private static bool IsAutoRunGlobalEnabled()
@@ -37,7 +37,14 @@ public class AutoRun
                 "Software\\Microsoft\\Windows\\CurrentVersion\\Run"
             );
 
-        return runKey is not null;
+        if (runKey is null)
+        {
+            return false;
+        }
+
+        using var entry = runKey.OpenSubKey("Colors.Desktop");
+
+        return entry is not null;
     }
 
     /// <summary>
@@ -150,7 +157,7 @@ public class AutoRun
                 RegistryKeyPermissionCheck.ReadWriteSubTree
             );
 
-            key.DeleteSubKeyTree("AutoRun");
+            key.DeleteValue("AutoRun");
         }
     }
 
