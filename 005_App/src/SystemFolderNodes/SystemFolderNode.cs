@@ -133,7 +133,7 @@ namespace SystemFolderNodes
             // Tag 2 marks this node in the stream; FolderItemNode.DeserializeItem maps 2 back to a
             // SystemFolderNode built from the name, so both sides must keep the same tag.
             writer.Write((byte)2);
-            writer.Write(itemName);
+            writer.Write(itemName ?? string.Empty);
         }
 
         /// <summary>
