@@ -250,9 +250,9 @@ namespace Thumbnails
                                 {
                                     foreach (var groupItem in groupByExtension)
                                     {
-                                        // The group key is the extension, so it is passed on as a
-                                        // path made only of that extension.
-                                        bitmap = GetThumbnailByExtension(groupItem.Key);
+                                        // The first path of the group is passed on, so shortcuts
+                                        // can be read as files.
+                                        bitmap = GetThumbnailByExtension(groupItem.First());
                                     }
                                 }
                             }
