@@ -132,8 +132,11 @@ namespace WallpaperUi
             if (!string.IsNullOrEmpty(data))
             {
                 var contents = wallpaper.ParseCommand(data);
-                wallpaper.ActivateDisplay(contents);
-                DebugLog.Notice("Player ID: " + ((CommandPayload)contents).GetPlayerID().ToString());
+                if (contents != null)
+                {
+                    wallpaper.ActivateDisplay(contents);
+                    DebugLog.Notice("Player ID: " + ((CommandPayload)contents).GetPlayerID().ToString());
+                }
             }
 
             // The window becomes visible only if attaching to the worker window succeeds;
