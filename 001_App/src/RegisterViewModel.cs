@@ -359,6 +359,7 @@ public class RegisterViewModel : LoginSettings
             }
         };
         VerifyCodeTip = total.ToString() + timeRetry;
+        sended = true;
         valueTimer.Start();
     }
 

@@ -592,11 +592,12 @@ namespace UserInfoEditor
                     return;
                 }
                 this.VerifyCodeTip = string.Concat(total.ToString(), timeRetry);
-                // The guard flag is set from the first tick onward and cleared only when the
+                // The guard flag is set from the start onward and cleared only when the
                 // countdown ends.
                 this.isCountingDown = true;
             };
             VerifyCodeTip = total.ToString() + timeRetry;
+            this.isCountingDown = true;
             valueTimer.Start();
         }
 
