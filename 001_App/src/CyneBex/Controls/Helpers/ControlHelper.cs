@@ -169,17 +169,23 @@ namespace CyneBex.Controls.Helpers
 		public static void OnCanClocedChanged(DependencyObject arg1, DependencyPropertyChangedEventArgs arg2)
 		{
 			Button btn = arg1 as Button;
-			if (btn != null && btn.Command == null)
+			if (btn != null)
 			{
-				btn.Click += delegate
-				{
-					Window window = Window.GetWindow(btn);
-					if (window != null)
-					{
-						// The window's Closing handlers can still cancel this.
-						window.Close();
-					}
-				};
+				btn.Click -= OnCloseButtonClick;
+			}
+			if (btn != null && btn.Command == null && (bool)arg2.NewValue)
+			{
+				btn.Click += OnCloseButtonClick;
+			}
+		}
+
+		private static void OnCloseButtonClick(object sender, RoutedEventArgs e)
+		{
+			Window window = Window.GetWindow((DependencyObject)sender);
+			if (window != null)
+			{
+				// The window's Closing handlers can still cancel this.
+				window.Close();
 			}
 		}
 
