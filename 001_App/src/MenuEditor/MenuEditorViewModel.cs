@@ -177,7 +177,7 @@ namespace MenuEditor
 
             SystemMenuItem parentMenu = _currentSelectedMenu.GetParent();
 
-            if (updateIndex)
+            if (updateIndex && parentMenu != null)
             {
                 // Index is 1-based while the collection is 0-based, so the requested value is
                 // mapped down by one before use. Example: with 4 children, Index 3 targets slot 2;
@@ -198,7 +198,7 @@ namespace MenuEditor
                 // The entry moves by swapping with the one already at the target slot, not by
                 // shifting the others. Both swapped entries get their 1-based Index back, and the
                 // edit copy is synced so the form shows the stored position.
-                if (oldIndex != index)
+                if (oldIndex >= 0 && oldIndex != index)
                 {
                     SystemMenuItem swapMenu = parentMenu.Children[index];
                     parentMenu.Children[index] = _currentSelectedMenu;
@@ -220,7 +220,11 @@ namespace MenuEditor
                 return;
             }
             SystemMenuItem parentMenu = _currentSelectedMenu.GetParent();
-            int index = parentMenu.Children.IndexOf(_currentSelectedMenu);
+            int index = parentMenu?.Children.IndexOf(_currentSelectedMenu) ?? -1;
+            if (index < 0)
+            {
+                return;
+            }
             parentMenu.Children.Remove(_currentSelectedMenu);
             // Only entries after the removed slot change position, so renumbering starts there to
             // keep Index equal to the slot plus one.
@@ -297,6 +301,10 @@ namespace MenuEditor
             else
             {
                 parentMenu = _currentSelectedMenu.GetParent();
+                if (parentMenu == null)
+                {
+                    return;
+                }
             }
             int index = addMenu.Index;
             // Unlike Update, an index past the end maps to Count, so the new entry is appended

@@ -210,7 +210,7 @@ namespace MenuEditor2
 
             MenuGroup parentItem = selectedClickMenu.GetParent();
 
-            if(indexChangedChange)
+            if(indexChangedChange && parentItem != null)
             {
                 // Index is 1-based while the collection position is 0-based; a requested Index
                 // below 1 goes to the first slot and one beyond the count goes to the last slot.
@@ -229,7 +229,7 @@ namespace MenuEditor2
                 }
                 // The move is a swap, not a shift: the entry at the target slot takes the old
                 // slot, so only these two entries need their Index rewritten.
-                if (oldIndex != newIndex)
+                if (oldIndex >= 0 && oldIndex != newIndex)
                 {
                     var swapItem = parentItem.Children[newIndex];
 
@@ -257,7 +257,7 @@ namespace MenuEditor2
                 return;
             }
             MenuGroup parentItem = selectedClickMenu.GetParent();
-            var index = parentItem.Children.IndexOf(selectedClickMenu);
+            var index = parentItem?.Children.IndexOf(selectedClickMenu) ?? -1;
             if (index < 0)
             {
                 return;
