@@ -392,8 +392,9 @@ namespace FolderIconStyling
                     {
                         Reporter.AddError($"没有定位到文件，无法修改：");
                     }
-                    // When no file could be selected the whole batch returns false, even though a
-                    // folder task may already be running; it is not waited for.
+                    // When no file could be selected the whole batch returns false once any folder
+                    // task already started has finished.
+                    Task.WaitAll(tasks.ToArray());
                     return false;
                 }
             }
