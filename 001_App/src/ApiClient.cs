@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
-using Arxsl7VktFMOJJxrHwN;
+using ApiResults;
 using Newtonsoft.Json.Linq;
 using Responses;
 using Services;
-using YY0PdVSxM4g7VRtlJWr;
+using ServiceResponseCore;
 
 /// <summary>
 /// The main program's name for Common's web client (Services.ServiceInvoker): posts a model to a

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ResourceStrings;
-using wpTjfOayaLnWXqdsoqM;
+using LanguageChoices;
 
 /// <summary>
 /// The languages built into the program. Its texts are the built-in dictionary of the default code, the one

@@ -1,5 +1,5 @@
 using System.IO;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 
 public static partial class FileHelper
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using App.Overlays;
-using gMUsJ8FBpH6Xu0KDiQi;
+using OverlayIconItems;
 
 /// <summary>
 /// The overlay items of the overlay list, kept by Common's OverlayCache (toolbar.json).

@@ -1,8 +1,8 @@
 using System;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 using ExtendedFiles;
 using FileRecords;
-using MZZAMktj9WiCQ0SMfIm;
+using OverlayPathRecords;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows;

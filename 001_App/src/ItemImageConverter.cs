@@ -1,9 +1,9 @@
 using System;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 using ExtendedFiles;
 using FileRecords;
-using MZZAMktj9WiCQ0SMfIm;
-using GY64WOsDgYL3hlFIIZm;
+using OverlayPathRecords;
+using ColorStringHelpers;
 using System.Globalization;
 using System.IO;
 using System.Runtime.CompilerServices;

@@ -1,9 +1,9 @@
 using ResourceStrings;
 using AccountLogin;
 using Dialogs2;
-using Arxsl7VktFMOJJxrHwN;
-using gnTgmHaBjhUNPOT04gQ;
-using PYErTeVnvDZHCftaUs7;
+using ApiResults;
+using VerifyCodeRequests;
+using ActivityRecords;
 using UUkSCeV3yp0IsxXtbNE;
 using App.Text;
 using Localization2;

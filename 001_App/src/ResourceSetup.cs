@@ -1,6 +1,6 @@
 using System.Linq;
 using Bootstrap;
-using wpTjfOayaLnWXqdsoqM;
+using LanguageChoices;
 
 /// <summary>
 /// The text resources of the settings page: the string table and the built-in language its texts fall back to.

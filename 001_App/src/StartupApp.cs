@@ -5,5 +5,5 @@ extern alias shell;
 /// </summary>
 public static class StartupApp
 {
-    public static bool CheckService(IconType2 type) => shell::ShellHandlers.HandlerRegistry.IsOverlayRegistered((NA5B69pu0XaHgH4Uh6H.IconId)(int)type);
+    public static bool CheckService(IconType2 type) => shell::ShellHandlers.HandlerRegistry.IsOverlayRegistered((OverlayIconLibrary.IconId)(int)type);
 }

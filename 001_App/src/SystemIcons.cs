@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using NA5B69pu0XaHgH4Uh6H;
+using OverlayIconLibrary;
 
 /// <summary>
 /// The overlay icons of the icon library, kept by Common's AppIcons under the icon type's number.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Arxsl7VktFMOJJxrHwN;
+using ApiResults;
 
 /// <summary>
 /// The main program's name for Common's FileTransferClient upload.

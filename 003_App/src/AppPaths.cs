@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using DbTJXspSkYRBeJicB2n;
+using SettingsPersistence;
 
 /// <summary>
 /// The folders and files the programs keep their data in: all under the settings data folder of

@@ -6,7 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using YDIZGIse1lkB9mwpGpa;
+using WebTransfer;
 
 public class FileTransferClient
 {
@@ -114,7 +114,7 @@ public class FileTransferClient
                     HttpContent httpContent = null;
                     if (progress != null)
                     {
-                        httpContent = new qcvTAksPgrWUAZDSyZv(keyValuePair.Value, progress);
+                        httpContent = new ProgressStreamContent(keyValuePair.Value, progress);
                     }
                     else
                     {

@@ -66,7 +66,7 @@ public class CacheService
     /// </summary>
     static void ResetLoadedIcons()
     {
-        g8CaKXQNvM10VGOQ061.ShellIcon.ClearSearchFolderPathIcons();
+        ShellItemIcons.ShellIcon.ClearSearchFolderPathIcons();
         cachedItems = null;
     }
 

@@ -9,11 +9,11 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using AfeyNHK4CrkpRLd03UK;
+using RequestEnvelopes;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Security;
-using YY0PdVSxM4g7VRtlJWr;
+using ServiceResponseCore;
 
 namespace Stubs
 {

@@ -15,7 +15,7 @@ using ComNativeInterop;
 using ComVariantInterop;
 using DragDropEvents;
 using DragDropWrapper;
-using Iyx4X6nehUErq7YkZcc;
+using MenuMergeStructs;
 using MenuOwnerDraw;
 using Shell.Metrics;
 using FileSystem;
@@ -281,7 +281,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// The folder's entries for the menu the view merges into the browser, built the same
         /// way as its context menu.
         /// </summary>
-        internal unsafe void loo2WvqCDi6(ekaZG0nuPU53tqS4QCv* menu)
+        internal unsafe void loo2WvqCDi6(MenuMergeInfo* menu)
         {
             viewMenu = new OwnerDrawMenuHost(this, null);
             viewMenu.MeasureMenuLayout(menu->R8oiSgp5t0, (int)menu->htSinQQLPi, (int)menu->ymRiwE9IgZ, (int)menu->mjoiprcMxt, 0);

@@ -1,7 +1,7 @@
 // Part of the stand-in for the vendor's namespace-extension framework (see AutomationHost.cs):
 // the state of the view that shows a folder, as the framework keeps it for the view host.
 using System;
-using BQl3Px6ber7OIqTXrmr;
+using ViewHostKinds;
 
 namespace zr3ZjXTUhMG6UaR0MoJ
 {

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using Arxsl7VktFMOJJxrHwN;
+using ApiResults;
 using Configuration;
 using ResourceStrings;
 using Session;
@@ -18,10 +18,10 @@ namespace Tests.Account
 				ServerConfig.ApiBaseUrl = service.BaseUrl;
 				UserSession.Singleton = new UserSession { Token = "token" };
 
-				ApiResult refused = await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(StringTable.dlkG5CVw4QA(42694), (object)"ann");
+				ApiResult refused = await AsyncApiCalls.ApiClient.sGMgpOSTTs(StringTable.dlkG5CVw4QA(42694), (object)"ann");
 				Assert.Equal("refused by the stand-in service", refused.xHXW0Ae29x());
 
-				ApiResult accepted = await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs("Account/IsRepeatAccount", new { UserName = "ann" });
+				ApiResult accepted = await AsyncApiCalls.ApiClient.sGMgpOSTTs("Account/IsRepeatAccount", new { UserName = "ann" });
 				Assert.True(accepted.IsSuccess());
 				Assert.Null(accepted.xHXW0Ae29x());
 			}

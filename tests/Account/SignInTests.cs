@@ -1,4 +1,4 @@
-using Arxsl7VktFMOJJxrHwN;
+using ApiResults;
 using Configuration;
 using Session;
 using Stubs;

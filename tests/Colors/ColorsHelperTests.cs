@@ -189,9 +189,9 @@ namespace Tests.Colors
 					File.WriteAllLines(Path.Combine(folder, "desktop.ini"), new[] { "[.ShellClassInfo]", "IconResource=own.ico,0" });
 				}
 
-				Assert.True(EffectChecker.VipEffect(own, RBIASwnXBVBV0Qwno7q.ItemType.BasePad));
-				Assert.False(EffectChecker.VipEffect(plain, RBIASwnXBVBV0Qwno7q.ItemType.BasePad));
-				Assert.False(EffectChecker.VipEffect(gone, RBIASwnXBVBV0Qwno7q.ItemType.BasePad));
+				Assert.True(EffectChecker.VipEffect(own, StyleTargetKinds.ItemType.BasePad));
+				Assert.False(EffectChecker.VipEffect(plain, StyleTargetKinds.ItemType.BasePad));
+				Assert.False(EffectChecker.VipEffect(gone, StyleTargetKinds.ItemType.BasePad));
 				// The colour is drawn over the folder's own icon (the Windows icons are not there under Mono).
 				Assert.True(ContextMenuHandler.Execute(Parsed(ContextMenuHandler.ParseOptions(new[] { "--paths", own, "--style", "#FF0000" }))));
 				Assert.DoesNotContain("IconResource=own.ico,0", File.ReadAllLines(Path.Combine(own, "desktop.ini")));

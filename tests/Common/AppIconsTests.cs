@@ -2,7 +2,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using IconStorage;
-using NA5B69pu0XaHgH4Uh6H;
+using OverlayIconLibrary;
 using Xunit;
 
 namespace Tests.Common

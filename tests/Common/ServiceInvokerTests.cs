@@ -5,7 +5,7 @@ using Services;
 using Session;
 using Stubs;
 using Xunit;
-using YDIZGIse1lkB9mwpGpa;
+using WebTransfer;
 
 namespace Tests.Common
 {

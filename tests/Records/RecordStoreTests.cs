@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CyneBex.Common.Managers;
-using DbTJXspSkYRBeJicB2n;
+using SettingsPersistence;
 using ExtendedFiles;
 using FolderRecordSources;
 using Xunit;

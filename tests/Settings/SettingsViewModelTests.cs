@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using CyneBex.Common.Models;
-using nIi4PlFjaGT5hFRQvtM;
+using SettingsEditing;
 using SettingsPanel;
 using Xunit;
 

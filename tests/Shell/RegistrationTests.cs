@@ -2,7 +2,7 @@ extern alias ShellAsm;
 using System;
 using App.Shell.Kinds;
 using AssociationSupport;
-using cj8Ak4iL4FGfa2R8U9d;
+using ShellExtensionCore;
 using ComRegistration;
 using DirectoryMenu;
 using DriveMenu;

@@ -7,7 +7,7 @@ using FileSystemChecks;
 using JsonConfigs;
 using LaunchModes;
 using MessageBus;
-using VuCS9OKDlQPBTX2KFWH;
+using MessageBusFacade;
 using Xunit;
 
 namespace Tests.Start

@@ -1,9 +1,9 @@
 using System.IO;
 using CyneBex.Common.Models;
-using DbTJXspSkYRBeJicB2n;
-using DYFLxgCEtOE3kBqjeCi;
-using nIi4PlFjaGT5hFRQvtM;
-using wpTjfOayaLnWXqdsoqM;
+using SettingsPersistence;
+using AppSettingsContext;
+using SettingsEditing;
+using LanguageChoices;
 using ColorsSettings = SettingsStore.AppSettings;
 using Xunit;
 

@@ -4,7 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using j5B1YpaklDnIuMRKTN4;
+using ScreenWallpaperData;
 using WallpaperApp;
 using WallpaperCore;
 using WallpaperModels;

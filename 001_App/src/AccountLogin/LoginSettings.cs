@@ -2,7 +2,7 @@ using App.Text;
 using Auth.Verification;
 using Diagnostics2;
 using Dialogs2;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using Localization2;
 using Newtonsoft.Json;
 using Startup;

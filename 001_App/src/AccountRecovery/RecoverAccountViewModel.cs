@@ -28,9 +28,9 @@ namespace AccountRecovery
             // The wizard starts on Account with an empty history, so Back starts hidden.
             this.backButtonVisibility = System.Windows.Visibility.Collapsed;
             this.pageHistory = new System.Collections.Generic.Stack<int>();
-            this.NextCommand = new vbu6tHGzA74SbiZE3KX.RelayCommand(new System.Func<System.Threading.Tasks.Task>(this.NextAsync));
-            this.NewVerifyCodeCommand = new vbu6tHGzA74SbiZE3KX.RelayCommand(new System.Action(this.RefreshRandomCode));
-            this.PreviewCommand = new vbu6tHGzA74SbiZE3KX.RelayCommand(new System.Action(this.GoBack));
+            this.NextCommand = new CommandWrappers.RelayCommand(new System.Func<System.Threading.Tasks.Task>(this.NextAsync));
+            this.NewVerifyCodeCommand = new CommandWrappers.RelayCommand(new System.Action(this.RefreshRandomCode));
+            this.PreviewCommand = new CommandWrappers.RelayCommand(new System.Action(this.GoBack));
             // A 4-character captcha in mixed style, generated once here and again after each
             // failed match or successful lookup.
             this.captcha = new Captcha.CaptchaImage(4, Captcha.CaptchaImage.CaptchaStyle.Mixed);
@@ -84,9 +84,9 @@ namespace AccountRecovery
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool ValidateCurrentStep()
         {
-            yVrD9616PLUJPysEpw4.RecoverStep step = (yVrD9616PLUJPysEpw4.RecoverStep)this.pageIndex;
+            RecoveryWizardSteps.RecoverStep step = (RecoveryWizardSteps.RecoverStep)this.pageIndex;
             string error = null;
-            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Account)
+            if (step == RecoveryWizardSteps.RecoverStep.Account)
             {
                 if (string.IsNullOrEmpty(this.UserName))
                 {
@@ -104,13 +104,13 @@ namespace AccountRecovery
                     this.RefreshRandomCode();
                 }
             }
-            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.ChooseMethod)
+            else if (step == RecoveryWizardSteps.RecoverStep.ChooseMethod)
             {
                 // ChooseMethod has no fields to check. It applies the chosen channel here so the
                 // Verify page shows the matching field.
                 this.ShowContactMethod(this.CheckEmail);
             }
-            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.Verify)
+            else if (step == RecoveryWizardSteps.RecoverStep.Verify)
             {
                 if (this.CheckEmail)
                 {
@@ -134,7 +134,7 @@ namespace AccountRecovery
                         App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotEmpty);
                 }
             }
-            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.ResetPassword)
+            else if (step == RecoveryWizardSteps.RecoverStep.ResetPassword)
             {
                 if (string.IsNullOrEmpty(this.PassWord))
                 {
@@ -165,9 +165,9 @@ namespace AccountRecovery
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private async System.Threading.Tasks.Task NextAsync()
         {
-            yVrD9616PLUJPysEpw4.RecoverStep step = (yVrD9616PLUJPysEpw4.RecoverStep)this.pageIndex;
+            RecoveryWizardSteps.RecoverStep step = (RecoveryWizardSteps.RecoverStep)this.pageIndex;
             // Completed needs no checks or server call. Pressing Next here only closes the wizard.
-            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Completed)
+            if (step == RecoveryWizardSteps.RecoverStep.Completed)
             {
                 this.Closed = true;
                 return;
@@ -184,13 +184,13 @@ namespace AccountRecovery
             // Pages advanced on success. It stays 1 unless only one contact channel is on file, in
             // which case it becomes 2 so the ChooseMethod page is skipped.
             int stepCount = 1;
-            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Account)
+            if (step == RecoveryWizardSteps.RecoverStep.Account)
             {
-                Arxsl7VktFMOJJxrHwN.ApiResult result = await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42694), (object)this.UserName);
+                ApiResults.ApiResult result = await AsyncApiCalls.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42694), (object)this.UserName);
                 error = result.xHXW0Ae29x();
-                if (!string.IsNullOrEmpty(((PYErTeVnvDZHCftaUs7.ActivityRecord)result).WXURRK9AIt()))
+                if (!string.IsNullOrEmpty(((ActivityRecords.ActivityRecord)result).WXURRK9AIt()))
                 {
-                    R8Dbo0VE5bPkhv84bXP.AccountInfo account = KEk2Y5e79fyqnl8o7iO.FInwhke6yswZNGASHaO.UBPNjmIpcbt<R8Dbo0VE5bPkhv84bXP.AccountInfo>(((PYErTeVnvDZHCftaUs7.ActivityRecord)result).WXURRK9AIt());
+                    RecoveredAccounts.AccountInfo account = JsonDecoding.JsonParseHelper.UBPNjmIpcbt<RecoveredAccounts.AccountInfo>(((ActivityRecords.ActivityRecord)result).WXURRK9AIt());
                     this.userId = account.iouL7kJXCB();
                     this.Email = account.mHbLdCYxvX();
                     this.TelPhone = account.QhLL4Qe1hi();
@@ -243,20 +243,20 @@ namespace AccountRecovery
                     this.userId = null;
                 }
             }
-            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.Verify)
+            else if (step == RecoveryWizardSteps.RecoverStep.Verify)
             {
-                gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest request = this.GetSendVerifyCodeModel();
+                VerifyCodeRequests.SendVerifyCodeRequest request = this.GetSendVerifyCodeModel();
                 // The entry is upper-cased the same way the captcha entry is compared. A null
                 // entry stays null.
                 request.S0KIiYjoE8(this.VerifyCode?.ToUpper());
-                error = (await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42758), (object)request)).xHXW0Ae29x();
+                error = (await AsyncApiCalls.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42758), (object)request)).xHXW0Ae29x();
             }
-            else if (step == yVrD9616PLUJPysEpw4.RecoverStep.ResetPassword)
+            else if (step == RecoveryWizardSteps.RecoverStep.ResetPassword)
             {
-                TUBZr4V4Gegjdu6JLxR.ResetPasswordRequest resetRequest = new TUBZr4V4Gegjdu6JLxR.ResetPasswordRequest();
-                ((EPeYWEaD3wfy4o4naCA.IUserRequest)resetRequest).BkyIgNxTLt(this.userId);
+                PasswordRequests.ResetPasswordRequest resetRequest = new PasswordRequests.ResetPasswordRequest();
+                ((UserRequestContracts.IUserRequest)resetRequest).BkyIgNxTLt(this.userId);
                 resetRequest.fCJLMFqnEQ(this.PassWord);
-                error = (await Iuo3bTVQLYwkfWxLOlN.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42804), (object)resetRequest)).xHXW0Ae29x();
+                error = (await AsyncApiCalls.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42804), (object)resetRequest)).xHXW0Ae29x();
             }
 
             // Any server error keeps the user on the current page, and the history is not changed.
@@ -270,10 +270,10 @@ namespace AccountRecovery
             // when stepCount skipped a page.
             this.pageHistory.Push(this.PageIndex);
             this.PageIndex = this.PageIndex + stepCount;
-            step = (yVrD9616PLUJPysEpw4.RecoverStep)this.pageIndex;
+            step = (RecoveryWizardSteps.RecoverStep)this.pageIndex;
             // Back is offered only on the middle pages. It stays hidden on Account, which has
             // nothing to return to, and on Completed, once the password has been reset.
-            if (step > yVrD9616PLUJPysEpw4.RecoverStep.Account && step < yVrD9616PLUJPysEpw4.RecoverStep.Completed)
+            if (step > RecoveryWizardSteps.RecoverStep.Account && step < RecoveryWizardSteps.RecoverStep.Completed)
             {
                 this.BackButtonVisibility = System.Windows.Visibility.Visible;
             }
@@ -284,7 +284,7 @@ namespace AccountRecovery
 
             // On the final page the button shows the done text, and the next press closes the
             // wizard instead of validating.
-            if (step == yVrD9616PLUJPysEpw4.RecoverStep.Completed)
+            if (step == RecoveryWizardSteps.RecoverStep.Completed)
             {
                 this.NextText = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.done);
             }
@@ -298,9 +298,9 @@ namespace AccountRecovery
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        protected override gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest GetSendVerifyCodeModel()
+        protected override VerifyCodeRequests.SendVerifyCodeRequest GetSendVerifyCodeModel()
         {
-            gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest request = new gnTgmHaBjhUNPOT04gQ.SendVerifyCodeRequest();
+            VerifyCodeRequests.SendVerifyCodeRequest request = new VerifyCodeRequests.SendVerifyCodeRequest();
             if (this.CheckEmail)
             {
                 request.TsPIaaNjrZ(this.Email);

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Windows;
 using App.Io;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using SessionHub;
 using LicenseHelper;
 using App.Text;

@@ -3,7 +3,7 @@ using SettingsPanel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using AppContext = AppSettingsContext.AppContext;
 
 namespace ColorEditor
 {

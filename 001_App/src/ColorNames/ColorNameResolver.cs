@@ -7,6 +7,6 @@ namespace ColorNames
     {
         private static readonly NearestColorFinder finder = new NearestColorFinder();
 
-        public static string GetName(System.Windows.Media.Color color) => finder.GetColorName(GY64WOsDgYL3hlFIIZm.ColorConverter2.ToDrawingColor(color));
+        public static string GetName(System.Windows.Media.Color color) => finder.GetColorName(ColorStringHelpers.ColorConverter2.ToDrawingColor(color));
     }
 }

@@ -19,13 +19,13 @@ using StylePlugin;
 using TimingHooks;
 using VisualEffects;
 using WindowAnimations;
-using bbhJkeD8b3wNjkEBljK;
-using KEk2Y5e79fyqnl8o7iO;
-using VuCS9OKDlQPBTX2KFWH;
-using Wkh7IDt7ArHgtRWn44e;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
-using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
-using MainWindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
+using ElevatedFileDrop;
+using JsonDecoding;
+using MessageBusFacade;
+using DisplayChangeTracking;
+using AppContext = AppSettingsContext.AppContext;
+using WindowManager = WindowManagement.WindowManager;
+using MainWindowManager = WindowManagement.WindowManager;
 
 namespace DesktopShell
 {

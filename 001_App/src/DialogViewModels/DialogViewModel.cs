@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
-using EIDVvBVeKCXYsd6FIaZ;
+using ViewModelSupport;
 using DialogViewModels;
 using System.Runtime.CompilerServices;
 

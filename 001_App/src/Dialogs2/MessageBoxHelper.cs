@@ -339,7 +339,7 @@ namespace Dialogs2
             // closes.
             window.DataContext = new MessageBoxViewModels.MessageBoxViewModel(window, caption, messageBoxText, button, icon,
                 defaultResult, options, errorInfo);
-            Kv9l6FsSEO2nGfevSsr.WindowManager.n3wVDN5CaM(window);
+            WindowManagement.WindowManager.n3wVDN5CaM(window);
             // Reads the outcome from the view model attached above, so DataContext must be set
             // before this line.
             return window.ViewModel.bH9GgCMwitl();
@@ -387,10 +387,10 @@ namespace Dialogs2
         {
             // The toast gets its display time in seconds when it is created. The caption and
             // waitTillClosed values passed in are not used here.
-            var window = new hi7qWgWfFZ4P8yKt5yq.ToastWindow(durationSeconds);
+            var window = new ToastWindows.ToastWindow(durationSeconds);
             if (setOwner != null)
             { setOwner(window, owner); }
-            window.DataContext = new yPrZ8XW84HAtDZ6HAph.ToastViewModel(text, icon);
+            window.DataContext = new ToastModels.ToastViewModel(text, icon);
             // ShowDialog blocks until the toast closes, so every ShowToast overload holds its
             // caller, and the UI thread through Dispatcher.Invoke, for about durationSeconds.
             window.ShowDialog();
@@ -450,9 +450,9 @@ namespace Dialogs2
             donateWazWin.Title = caption;
             // The view model gets the window so it can close it and report the result read back
             // below. There is no errorInfo on this path.
-            donateWazWin.DataContext = new tLv0KuW3in7k0FYx4hQ.g19wkIWii360rkeuept(donateWazWin, caption, messageBoxText,
+            donateWazWin.DataContext = new SimpleMessageModels.SimpleMessageViewModel(donateWazWin, caption, messageBoxText,
               button, icon, defaultResult, options);
-            Kv9l6FsSEO2nGfevSsr.WindowManager.n3wVDN5CaM(donateWazWin);
+            WindowManagement.WindowManager.n3wVDN5CaM(donateWazWin);
             return donateWazWin.ViewModel.bH9GgCMwitl();
         }
 
@@ -503,11 +503,11 @@ namespace Dialogs2
                 }
                 if (owner != null)
                 {
-                    IntPtr hOwner = Kv9l6FsSEO2nGfevSsr.WindowManager.DelVvLRwb0(owner);
+                    IntPtr hOwner = WindowManagement.WindowManager.DelVvLRwb0(owner);
                     // If the owner has no window handle yet, return before the Owner is assigned,
                     // so the box keeps no owner and opens centred on the screen.
                     if (hOwner == IntPtr.Zero) return;
-                    x9RcgMflCO4EhUtkMpU.ForegroundHelper.OaBkw6BPJc(hOwner);
+                    ForegroundWindowing.ForegroundHelper.OaBkw6BPJc(hOwner);
                 }
             }
             // Reached only when the handle check passed or no owner was found. A null owner leaves

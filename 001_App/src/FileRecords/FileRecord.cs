@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 
 namespace FileRecords
 {

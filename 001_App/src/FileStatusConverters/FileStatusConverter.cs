@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Controls;
 using System.Windows;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 using ExtendedFiles;
 using App.Text;
 using Localization2;

@@ -8,7 +8,7 @@ using ImageLoading;
 using LaunchModes;
 using LicenseNotices;
 using Localization2;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 using RecordViews;
 using System.Collections.Generic;
 using System.Drawing;

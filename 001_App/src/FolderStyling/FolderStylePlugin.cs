@@ -3,7 +3,7 @@ using ExtendedFiles;
 using FileDialogs;
 using FolderRecordSources;
 using LaunchModes;
-using O2mVOyFVFqopseZW0Hi;
+using StyledPathRecords;
 using RecordViews;
 using System.Collections.Generic;
 using UpdateChecks;

@@ -1,6 +1,6 @@
 using CyneBex.Common.Models;
 using IconEditorDialogs;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using ResourceStrings;
 using ShellIntegration;
 using VisualEffects;

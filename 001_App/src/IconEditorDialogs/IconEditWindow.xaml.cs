@@ -9,7 +9,7 @@ using GroupItems;
 using System.Windows.Controls;
 using ColorNames;
 using VisualEffects;
-using GY64WOsDgYL3hlFIIZm;
+using ColorStringHelpers;
 using System.IO;
 using Localization2;
 using ImageModels;

@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using CyneBex.Common.Models;
-using gMUsJ8FBpH6Xu0KDiQi;
+using OverlayIconItems;
 using ShellIntegration;
 
 namespace ImageOverlayDialogs

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ZoomableImageControls;
 using FileDialogs;
-using UwDDGNWJtTq3c57tOLT;
+using CropSelectionNotifiers;
 using System.Runtime.CompilerServices;
 
 namespace ImagePreview
@@ -15,7 +15,7 @@ namespace ImagePreview
         /// <summary>
         /// One notifier per window; its subscribed handler updates both thumbnails.
         /// </summary>
-        private readonly UwDDGNWJtTq3c57tOLT.ImageSelectionNotifier imageSelectionNotifier = new ImageSelectionNotifier();
+        private readonly CropSelectionNotifiers.ImageSelectionNotifier imageSelectionNotifier = new ImageSelectionNotifier();
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ImagePreviewWindow()
@@ -26,7 +26,7 @@ namespace ImagePreview
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnImageReady(object sender, O8YLI8WxKQOGFQ8ntkQ.ImageReadyEventArgs e)
+        private void OnImageReady(object sender, CroppedImageEvents.ImageReadyEventArgs e)
         {
             System.Windows.Media.Imaging.BitmapSource source = e.G0lGGghgpCY();
             // Both thumbnails share the same BitmapSource instance.

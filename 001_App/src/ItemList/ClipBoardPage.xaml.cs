@@ -1,4 +1,4 @@
-using EIDVvBVeKCXYsd6FIaZ;
+using ViewModelSupport;
 using ListModels;
 using System.Collections.ObjectModel;
 using System.Windows.Input;

@@ -86,7 +86,7 @@ namespace Launcher
 				// The shell extension's About entry asks for the about window only.
 				if (EffectState.GetEffectSettings().GetShowAbout())
 				{
-					Kv9l6FsSEO2nGfevSsr.WindowManager.ShowAbout();
+					WindowManagement.WindowManager.ShowAbout();
 					return 1;
 				}
 

@@ -4,7 +4,7 @@ using App.Io;
 using Authorization;
 using Display;
 using LicenseHelper;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using Registration;
 using SessionHub;
 

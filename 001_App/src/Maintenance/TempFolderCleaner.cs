@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using ShellIntegration;
-using iwV34l5WNkOPoR4Hgy7;
+using InstallStateChecks;
 using Permissions2;
 using VisualEffects;
 
@@ -14,7 +14,7 @@ internal class TempFolderCleaner
 	public static void DeleteTempFolder()
 	{
 		// Either source of the flag is enough to run the registrar call below.
-		bool flag = zLLcPl5vUen5qyn5DAW.vvFNhQGeNWa();
+		bool flag = ContextMenuInstallCheck.vvFNhQGeNWa();
 		if (PermissionChecks.IsTrialAllowed())
 		{
 			flag = true;

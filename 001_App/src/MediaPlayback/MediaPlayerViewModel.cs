@@ -1,4 +1,4 @@
-using EIDVvBVeKCXYsd6FIaZ;
+using ViewModelSupport;
 using MediaPlayerWindow;
 using System;
 using System.Windows;

@@ -11,7 +11,7 @@ using Dialogs2;
 using FileDialogs;
 using GroupItems;
 using IconEditing;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using Localization2;
 using MenuIcons;
 using MessageEnums;

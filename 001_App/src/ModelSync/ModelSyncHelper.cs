@@ -6,13 +6,13 @@ using System.Windows;
 using Comparison;
 using CyneBex.Common.Models;
 using Dialogs2;
-using nIi4PlFjaGT5hFRQvtM;
+using SettingsEditing;
 using ResourceHelper;
 using ResourceStrings;
 using ShellIntegration;
 using ShortcutCommands;
-using VuCS9OKDlQPBTX2KFWH;
-using wpTjfOayaLnWXqdsoqM;
+using MessageBusFacade;
+using LanguageChoices;
 
 namespace ModelSync
 {
@@ -131,6 +131,6 @@ namespace ModelSync
             AppRestarter.RestartExplorer();
         }
 
-        internal static void ShowNotice() => VuCS9OKDlQPBTX2KFWH.ConfigStore.zmlUGCxQTM(StringTable.dlkG5CVw4QA(14476), "");
+        internal static void ShowNotice() => MessageBusFacade.ConfigStore.zmlUGCxQTM(StringTable.dlkG5CVw4QA(14476), "");
     }
 }

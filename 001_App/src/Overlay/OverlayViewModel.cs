@@ -1,6 +1,6 @@
-using BbVG1wtDeJYHaq0lQQe;
+using DebugSupport;
 using DialogViewModels;
-using gMUsJ8FBpH6Xu0KDiQi;
+using OverlayIconItems;
 using System.Collections.Generic;
 using System.Windows.Input;
 using System.Windows.Media;

@@ -1,7 +1,7 @@
 using App.Text;
 using Dialogs2;
-using gMUsJ8FBpH6Xu0KDiQi;
-using Kv9l6FsSEO2nGfevSsr;
+using OverlayIconItems;
+using WindowManagement;
 using Icons.Editing;
 using Localization2;
 using ShellIntegration;

@@ -4,8 +4,8 @@ using System.Windows.Input;
 using DialogViewModels;
 using Dialogs2;
 using MessageEnums;
-using EPeYWEaD3wfy4o4naCA;
-using TUBZr4V4Gegjdu6JLxR;
+using UserRequestContracts;
+using PasswordRequests;
 
 namespace PasswordManagement
 {

@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Collections.Generic;
 using System.IO;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using ShellSelection2;
 
 namespace PathSelection

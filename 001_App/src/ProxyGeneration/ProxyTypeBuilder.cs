@@ -5,8 +5,8 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using HtNCyc5tCJlpZfXKUxr;
-using rDlQjmVOsgUAGdt3ufp;
+using DebuggerDetection;
+using ControllerLookup;
 using ViewBase;
 
 namespace ProxyGeneration

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Controls;
-using YVatHIsuiysSC0NhIdd;
+using DataGridBehaviors;
 using FileStyling;
 
 namespace RecordFileView

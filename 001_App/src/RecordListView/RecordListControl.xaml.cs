@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using YVatHIsuiysSC0NhIdd;
+using DataGridBehaviors;
 using FolderStyling;
 
 namespace RecordListView

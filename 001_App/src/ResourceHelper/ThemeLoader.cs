@@ -3,8 +3,8 @@ using System.Linq;
 using System.Windows;
 using ResourceStrings;
 using ThemeManagement;
-using wpTjfOayaLnWXqdsoqM;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using LanguageChoices;
+using AppContext = AppSettingsContext.AppContext;
 
 namespace ResourceHelper
 {

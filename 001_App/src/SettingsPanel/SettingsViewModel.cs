@@ -10,7 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using AppContext = AppSettingsContext.AppContext;
 
 namespace SettingsPanel
 {

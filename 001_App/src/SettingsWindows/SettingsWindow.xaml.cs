@@ -1,12 +1,12 @@
 using System.Windows;
 using ColorEditor;
 using SettingsPanel;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using AppContext = AppSettingsContext.AppContext;
 using ModelSync;
 using Dialogs2;
 using App.Text;
 using Localization2;
-using nIi4PlFjaGT5hFRQvtM;
+using SettingsEditing;
 using System.Threading;
 
 namespace SettingsWindows

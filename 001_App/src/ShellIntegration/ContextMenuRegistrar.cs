@@ -8,7 +8,7 @@ using Authorization;
 using Diagnostics2;
 using Dialogs2;
 using ResourceStrings;
-using VuCS9OKDlQPBTX2KFWH;
+using MessageBusFacade;
 
 namespace ShellIntegration
 {

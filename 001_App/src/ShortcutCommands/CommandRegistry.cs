@@ -6,15 +6,15 @@ using System.Reflection;
 using System.Windows.Forms;
 using App.Text;
 using CyneBex.Common.Models;
-using GY64WOsDgYL3hlFIIZm;
-using jxUhKFtUWAE5WQ7MZaY;
+using ColorStringHelpers;
+using ShortcutOverlayKinds;
 using Localization2;
 using ResourceStrings;
 using ShellIntegration;
 using ShellSelection;
-using Kv9l6FsSEO2nGfevSsr;
-using w3YH1mPxowv4tlev3KG;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using WindowManagement;
+using GlobalHotkeys;
+using AppContext = AppSettingsContext.AppContext;
 
 namespace ShortcutCommands
 {

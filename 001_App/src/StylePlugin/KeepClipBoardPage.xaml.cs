@@ -1,13 +1,13 @@
 using CyneBex.Common.Managers;
 using ImageOverlayDialogs;
-using Kv9l6FsSEO2nGfevSsr;
-using MZZAMktj9WiCQ0SMfIm;
-using O2mVOyFVFqopseZW0Hi;
+using WindowManagement;
+using OverlayPathRecords;
+using StyledPathRecords;
 using PathSelection;
 using RecordViews;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using YCxBRkFbYireBrDqrIf;
+using OverlayRecords;
 
 namespace StylePlugin {
     public class StyleChangePlugin : RecordListViewModel {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Windows;
-using HtNCyc5tCJlpZfXKUxr;
+using DebuggerDetection;
 
 namespace TextFileStorage;
 

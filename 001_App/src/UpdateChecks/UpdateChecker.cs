@@ -1,14 +1,14 @@
 using App.Io;
 using App.Launching;
 using Authorization;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using Lifetime;
 using Registration;
 using System;
 using System.ComponentModel;
 using System.Windows;
 using UpdateService;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
+using AppContext = AppSettingsContext.AppContext;
 
 namespace UpdateChecks
 {

@@ -1,6 +1,6 @@
 using App.Text;
 using AppUpdater;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using Localization2;
 using System;
 using System.Diagnostics;
@@ -52,7 +52,7 @@ namespace UpdateService
                     {
                         FileWriter.GCcNjBUq22W(Path.Combine(AppPaths.gbONFCtdVMj(), ResourceStrings.StringTable.dlkG5CVw4QA(25388)), json, false, (Encoding)null, false);
                         json = ContentReader.xxlND6E8rNx(json);
-                        response = KEk2Y5e79fyqnl8o7iO.FInwhke6yswZNGASHaO.UBPNjmIpcbt<UpdateResponse>(json);
+                        response = JsonDecoding.JsonParseHelper.UBPNjmIpcbt<UpdateResponse>(json);
                     }
                 }
                 else

@@ -6,7 +6,7 @@ namespace VideoPreview
     using System.Collections.Generic;
     using WallpaperApp;
     using MediaPlayer.Views;
-    using j5B1YpaklDnIuMRKTN4;
+    using ScreenWallpaperData;
     using System.IO;
     using System.Linq;
     using System.Windows;

@@ -18,7 +18,7 @@ namespace ViewBase
         /// 	exception：异常对象
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [rDlQjmVOsgUAGdt3ufp.LookupAttribute("WriteException")]
+        [ControllerLookup.LookupAttribute("WriteException")]
         public void WriteException(Exception exception)
         {
             // The exception is forwarded with no extra context.
@@ -32,7 +32,7 @@ namespace ViewBase
         /// 	title 抬头
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        [rDlQjmVOsgUAGdt3ufp.LookupAttribute("ShowMessage")]
+        [ControllerLookup.LookupAttribute("ShowMessage")]
         public void ShowMessage(string content, string title)
         {
             // Failures while showing the message are logged, not rethrown, so callers never see
@@ -75,7 +75,7 @@ namespace ViewBase
 
             // One runtime mode shows the text in a message box; otherwise it goes to the error
             // reporter.
-            if (HtNCyc5tCJlpZfXKUxr.RuntimeMode.edYNhWJ99Yn())
+            if (DebuggerDetection.RuntimeMode.edYNhWJ99Yn())
             {
                 Dialogs2.MessageBoxHelper.TydGasGMmWc(input);
             }

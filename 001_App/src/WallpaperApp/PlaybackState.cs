@@ -1,4 +1,4 @@
-using j5B1YpaklDnIuMRKTN4;
+using ScreenWallpaperData;
 using Newtonsoft.Json;
 
 namespace WallpaperApp

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using j5B1YpaklDnIuMRKTN4;
-using Wkh7IDt7ArHgtRWn44e;
+using ScreenWallpaperData;
+using DisplayChangeTracking;
 
 namespace WallpaperApp
 {

@@ -1,4 +1,4 @@
-using EIDVvBVeKCXYsd6FIaZ;
+using ViewModelSupport;
 using Newtonsoft.Json;
 using System;
 using System.Windows;

@@ -6,17 +6,17 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using CyneBex.Common.Models;
-using EIDVvBVeKCXYsd6FIaZ;
-using EmcGCot8p9tfxTJVLLp;
-using hOdISotyUxKutTuFn3L;
-using j5B1YpaklDnIuMRKTN4;
+using ViewModelSupport;
+using DisplayDeviceModels;
+using WallpaperCacheFiles;
+using ScreenWallpaperData;
 using Layout;
 using LayoutDemo;
 using VideoPreview;
 using WallpaperModels2;
 using WallpaperSync;
 using WallpaperViews;
-using Wkh7IDt7ArHgtRWn44e;
+using DisplayChangeTracking;
 
 
 namespace WallpaperPicker
@@ -82,7 +82,7 @@ namespace WallpaperPicker
         {
             // Rebuilds from scratch each time, so buttons of removed monitors do not remain.
             container.Children.Clear();
-            List<ovFrMGtoHPE9RwBMH0o> screens = DisplayChangeNotifier.OqXNolW0BTs();
+            List<ScreenDevice> screens = DisplayChangeNotifier.OqXNolW0BTs();
             // Before the first layout pass ActualWidth and ActualHeight are 0, so fixed sizes of
             // 590 by 290 are used for centering.
             double width = container.ActualWidth;
@@ -107,7 +107,7 @@ namespace WallpaperPicker
                 Width = 500.0
             };
             List<System.Windows.Rect> screenRects = new List<System.Windows.Rect>();
-            foreach (ovFrMGtoHPE9RwBMH0o item in screens)
+            foreach (ScreenDevice item in screens)
             {
                 screenRects.Add(RectangleLayoutHelper.ToWpfRect(item.DObNo5GDoQ5()));
             }
@@ -135,7 +135,7 @@ namespace WallpaperPicker
                 container.Children.Add(radioButton);
                 radioButton.SetValue(Canvas.LeftProperty, bounds.X + offsetX);
                 radioButton.SetValue(Canvas.TopProperty, bounds.Y + offsetY);
-                ovFrMGtoHPE9RwBMH0o screen = screens[i];
+                ScreenDevice screen = screens[i];
                 // The size label uses the screen's own pixel size, e.g. "1920*1080", not the
                 // scaled button size.
                 string size = screen.DObNo5GDoQ5().Width + "*" + screen.DObNo5GDoQ5().Height;

@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using WallpaperViews;
 using WallpaperModels;
-using j5B1YpaklDnIuMRKTN4;
+using ScreenWallpaperData;
 
 namespace WallpaperSync
 {

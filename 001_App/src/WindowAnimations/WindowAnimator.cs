@@ -13,7 +13,7 @@ namespace WindowAnimations
     using RectAnimations;
     using TrayIconInterop;
     using DoubleAnimation;
-    using Kv9l6FsSEO2nGfevSsr;
+    using WindowManagement;
 
     internal class WindowAnimator
     {

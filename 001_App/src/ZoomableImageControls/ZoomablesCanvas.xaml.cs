@@ -17,7 +17,7 @@ using PixelFormat = System.Drawing.Imaging.PixelFormat;
 using DisplayExtensions;
 using System.Windows.Data;
 using System.Runtime.CompilerServices;
-using UwDDGNWJtTq3c57tOLT;
+using CropSelectionNotifiers;
 using App.Masking;
 using Cropping.Thumbs;
 

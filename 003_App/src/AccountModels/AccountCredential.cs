@@ -4,7 +4,7 @@ namespace AccountModels
   /// 登录请求对象
   /// </summary>
   [Newtonsoft.Json.JsonObject]
-  public class AccountCredential : wyYh2RrmVRDboHjoNqV.ModelBase
+  public class AccountCredential : AccountRequestModels.ModelBase
   {
     /// <summary>
     /// 账号

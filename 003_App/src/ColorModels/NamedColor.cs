@@ -3,7 +3,7 @@ using Sys = global::System;
 using Runtime = global::System.Runtime;
 using System.Reflection;
 using ColorModels;
-using WpTXL09IvrMVCIGHKlp;
+using ColorBaseModels;
 
 namespace ColorModels;
 

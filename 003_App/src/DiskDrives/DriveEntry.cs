@@ -9,7 +9,7 @@ namespace DiskDrives
     /// The setters here only store values and raise no change notification. Bound text and colour
     /// refresh only when RaiseAllPropertiesChanged is called after the values are updated.
     /// </summary>
-    public class DriveEntry : b5muC8HrOSI7DBAiK7Y.NotifyingModel
+    public class DriveEntry : PropertyNotification.NotifyingModel
     {
         /// <summary>
         /// 磁盘名称

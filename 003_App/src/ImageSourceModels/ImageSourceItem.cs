@@ -6,7 +6,7 @@ namespace ImageSourceModels
   /// 菜单选择路径信息
   /// </summary>
   [JsonObject(MemberSerialization.OptIn)]
-  public class ImageSourceItem : wyhHrXSStbZmdkxHVw6.IconSourceBase
+  public class ImageSourceItem : IconFileSources.IconSourceBase
   {
     /// <summary>
     /// 原始图标

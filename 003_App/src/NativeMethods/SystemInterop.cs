@@ -11,13 +11,13 @@ namespace NativeMethods
     /// 获取系统信息
     /// </summary>
     [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "GetSystemInfo")]
-    public static extern void GetSystemInfo([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref aULRqJr0jXRML9Ft8CR.SystemInfo systemInfo);
+    public static extern void GetSystemInfo([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref NativeSystemInfo.SystemInfo systemInfo);
 
     /// <summary>
     /// 获取本机系统信息
     /// </summary>
     [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "GetNativeSystemInfo")]
-    public static extern void GetNativeSystemInfo([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref aULRqJr0jXRML9Ft8CR.SystemInfo systemInfo);
+    public static extern void GetNativeSystemInfo([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] ref NativeSystemInfo.SystemInfo systemInfo);
 
     /// <summary>
     /// 获取产品类型
@@ -29,7 +29,7 @@ namespace NativeMethods
     /// 获取系统版本
     /// </summary>
     [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "GetVersionEx")]
-    public static extern bool GetVersionEx(ref zW9N7FrSf7gR6an4MjA.OsVersionInfo versionInfo);
+    public static extern bool GetVersionEx(ref NativeOsVersion.OsVersionInfo versionInfo);
 
     /// <summary>
     /// 获取系统度量值

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Diagnostics;
 using System.Resources;
 using System.IO;
-using DbTJXspSkYRBeJicB2n;
+using SettingsPersistence;
 
 namespace ProcessHelpers
 {

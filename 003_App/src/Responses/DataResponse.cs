@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using YY0PdVSxM4g7VRtlJWr;
+using ServiceResponseCore;
 
 namespace Responses
 {

@@ -6,11 +6,11 @@ using Newtonsoft.Json;
 using System.Net.Http;
 using System.Web;
 using Responses;
-using YY0PdVSxM4g7VRtlJWr;
-using AfeyNHK4CrkpRLd03UK;
-using NfGQQ0JTISLxoOtfuYm;
-using a0UIedSqUDWeHh0MkpH;
-using htp0nC1VloOWqZSFPeM;
+using ServiceResponseCore;
+using RequestEnvelopes;
+using ClientRequestModels;
+using ClientInfoProviders;
+using ClientMachineInfo;
 
 namespace Services
 {
@@ -175,7 +175,7 @@ namespace Services
 				modelAppEncrypt.SysMAC = SystemInfoProvider.GetSystemInfo().GetMacAddress();
 				// Device id is the whole system info object serialized to JSON.
 				modelAppEncrypt.SysDeviceId = JsonHelper.Serialize(SystemInfoProvider.GetSystemInfo());
-				modelAppEncrypt.Language = DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings().SystemSetting?.SelectLanguageItem?.Name;
+				modelAppEncrypt.Language = SettingsPersistence.SettingsStore.LoadSettings().SystemSetting?.SelectLanguageItem?.Name;
 				// A user id already set by the caller is kept; otherwise the current session user
 				// is used, or null.
 				if (string.IsNullOrEmpty(modelAppEncrypt.AppUserId))

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using SystemSettings = A1HvAP9jr9DE4kCwGUx.AppConfig;
+using SystemSettings = AppPreferences.AppConfig;
 using OtherSettingModels;
 using DebugSettingModels;
 

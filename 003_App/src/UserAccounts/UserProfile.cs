@@ -12,7 +12,7 @@ namespace UserAccounts
 	/// stops existing data from loading into it. The private fields are not serialized themselves.
 	/// </summary>
 	[JsonObject]
-	public class UserProfile : EvP5w7PkZPjOhwBHDvm.EntityBase
+	public class UserProfile : ServiceEntities.EntityBase
 	{
 		/// <summary>
 		/// 唯一标识
@@ -67,12 +67,12 @@ namespace UserAccounts
 		/// <summary>
 		/// 机器列表
 		/// </summary>
-		private List<Ohbyn8H9qvJIfWnlt6Y.MachineInfo> machineList;
+		private List<AccountMachines.MachineInfo> machineList;
 
 		/// <summary>
 		/// 订单列表
 		/// </summary>
-		private List<oDwyUZHZNeSqO83j40b.OrderInfo> orderList;
+		private List<AccountOrders.OrderInfo> orderList;
 
 		/// <summary>
 		/// 唯一标识
@@ -138,13 +138,13 @@ namespace UserAccounts
 		/// 机器列表
 		/// </summary>
 		[JsonProperty(PropertyName = "MachineList")]
-		public List<Ohbyn8H9qvJIfWnlt6Y.MachineInfo> MachineList { [MethodImpl(MethodImplOptions.NoInlining)] get { return machineList; } [MethodImpl(MethodImplOptions.NoInlining)] set { machineList = value; } }
+		public List<AccountMachines.MachineInfo> MachineList { [MethodImpl(MethodImplOptions.NoInlining)] get { return machineList; } [MethodImpl(MethodImplOptions.NoInlining)] set { machineList = value; } }
 
 		/// <summary>
 		/// 订单列表
 		/// </summary>
 		[JsonProperty(PropertyName = "OrderList")]
-		public List<oDwyUZHZNeSqO83j40b.OrderInfo> OrderList { [MethodImpl(MethodImplOptions.NoInlining)] get { return orderList; } [MethodImpl(MethodImplOptions.NoInlining)] set { orderList = value; } }
+		public List<AccountOrders.OrderInfo> OrderList { [MethodImpl(MethodImplOptions.NoInlining)] get { return orderList; } [MethodImpl(MethodImplOptions.NoInlining)] set { orderList = value; } }
 		
 	}
 }

@@ -127,14 +127,14 @@ namespace ControlHost
         {
             // Buttons are added only for the Explorer element kind, and only when the first
             // TranslateKeys call with a null buffer and count zero returns 0.
-            if (this.Host.x9i292NKIXx.PCh2DyMWD2 == BQl3Px6ber7OIqTXrmr.ElementKind.Explorer && this.HostObject.TranslateKeys(IntPtr.Zero, 0, 1) == 0)
+            if (this.Host.x9i292NKIXx.PCh2DyMWD2 == ViewHostKinds.ElementKind.Explorer && this.HostObject.TranslateKeys(IntPtr.Zero, 0, 1) == 0)
             {
                 int n = this.Host.p7Q2Wd8meXE();
                 if (n > 0)
                 {
                     // The buffer lives on the stack and is valid only for this call; the host
                     // fills it and TranslateKeys must consume it before the method returns.
-                    QTowMInb8Gk27AvhXpX.NtbMWFnhELUxfdCrtiX* s = stackalloc QTowMInb8Gk27AvhXpX.NtbMWFnhELUxfdCrtiX[sizeof(QTowMInb8Gk27AvhXpX.NtbMWFnhELUxfdCrtiX) * n];
+                    ToolbarButtonStructs.ToolbarButtonInfo* s = stackalloc ToolbarButtonStructs.ToolbarButtonInfo[sizeof(ToolbarButtonStructs.ToolbarButtonInfo) * n];
                     this.Host.CNZ2WmQ6iBb((IntPtr)(void*)s, (IntPtr)DefaultCursorId);
 
                     this.HostObject.TranslateKeys((IntPtr)(void*)s, n, 1);
@@ -150,7 +150,7 @@ namespace ControlHost
         {
             // Menu merging applies only to the Explorer element kind; for other kinds neither the
             // create nor the remove branch runs.
-            if (this.Host.x9i292NKIXx.PCh2DyMWD2 != BQl3Px6ber7OIqTXrmr.ElementKind.Explorer)
+            if (this.Host.x9i292NKIXx.PCh2DyMWD2 != ViewHostKinds.ElementKind.Explorer)
             {
                 return;
             }
@@ -164,7 +164,7 @@ namespace ControlHost
                 {
                     DisplayMetricsData.DisplayMetrics widths = default(DisplayMetricsData.DisplayMetrics);
                     this.HostObject.SetSite(this.menuHandle, ref widths);
-                    Iyx4X6nehUErq7YkZcc.ekaZG0nuPU53tqS4QCv* item = stackalloc Iyx4X6nehUErq7YkZcc.ekaZG0nuPU53tqS4QCv[sizeof(Iyx4X6nehUErq7YkZcc.ekaZG0nuPU53tqS4QCv)];
+                    MenuMergeStructs.MenuMergeInfo* item = stackalloc MenuMergeStructs.MenuMergeInfo[sizeof(MenuMergeStructs.MenuMergeInfo)];
 
                     item->R8oiSgp5t0 = this.menuHandle;
                     item->ymRiwE9IgZ = (uint)DefaultCursorId;
@@ -227,7 +227,7 @@ namespace ControlHost
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        int ComNativeInterop.IShellCallback.Resolve(IntPtr previousView, ref Shell.Points.Coordinates settings, IntPtr browser, ref OuVc6jckLg9B5G5w5io.AttachOption bounds, ref IntPtr windowHandle)
+        int ComNativeInterop.IShellCallback.Resolve(IntPtr previousView, ref Shell.Points.Coordinates settings, IntPtr browser, ref RectStructs.AttachOption bounds, ref IntPtr windowHandle)
         {
             this.ClientArea.Horizontal = settings.Horizontal;
             this.ClientArea.Vertical = settings.Vertical;

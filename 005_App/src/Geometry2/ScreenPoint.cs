@@ -10,7 +10,7 @@ namespace Geometry2
         /// <summary>
         /// All edges are inclusive, so a point lying on Right or Bottom counts as inside.
         /// </summary>
-        internal bool IsInside(OuVc6jckLg9B5G5w5io.AttachOption bounds)
+        internal bool IsInside(RectStructs.AttachOption bounds)
         {
             if ((bounds.Left > X) || (X > bounds.Right) ||
                 (bounds.Top > Y) || (Y > bounds.Bottom))

@@ -45,7 +45,7 @@ namespace HostedControls
         }
 
         [Obsolete("Deprecated. Use NSEFolder.OnCommonDialogOKButtonClicked method instead", true)]
-        public virtual void OnOkButtonClicked(BQl3Px6ber7OIqTXrmr.ElementKind e)
+        public virtual void OnOkButtonClicked(ViewHostKinds.ElementKind e)
         {
 
         }

@@ -14,7 +14,7 @@ using ComRegistration;
 using ExtensionRegistry;
 using FileAssociations;
 using InstalledApps;
-using PLSDrngGijBJgedusBR;
+using DisplayLabels;
 using Overlays.TextFile;
 using RegistryHelpers;
 using ResourceStrings;

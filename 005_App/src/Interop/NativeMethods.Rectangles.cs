@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using OuVc6jckLg9B5G5w5io;
+using RectStructs;
 
 namespace Interop {
 	internal partial class NativeMethods {

@@ -91,7 +91,7 @@ namespace Interop {
 		/// or the collector may reclaim it while native code still calls it.
 		/// </summary>
 		[DllImport("user32.dll")]
-			internal static extern int EnumChildWindows(IntPtr parentHandle, ahx2JfJ6AtSC6aFOET.EnumChildCallback callback, IntPtr lParam);
+			internal static extern int EnumChildWindows(IntPtr parentHandle, ChildWindowEnumeration.EnumChildCallback callback, IntPtr lParam);
 		/// <summary>
 		/// The caller supplies the buffer; maxCount is in characters, so under Unicode the buffer
 		/// needs twice that many bytes.
@@ -181,7 +181,7 @@ namespace Interop {
 		/// with UnhookWindowsHookEx before the delegate is dropped.
 		/// </summary>
 		[DllImport("user32.dll")]
-			internal static extern IntPtr SetWindowsHookEx(int hookId, cuu26wUQIB45W3fEl0.HookCallback callback, IntPtr module, uint threadId);
+			internal static extern IntPtr SetWindowsHookEx(int hookId, HookDelegates.HookCallback callback, IntPtr module, uint threadId);
 		[DllImport("user32.dll")]
 			internal static extern bool UnhookWindowsHookEx(IntPtr hook);
 		[DllImport("user32.dll")]

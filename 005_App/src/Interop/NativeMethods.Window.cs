@@ -4,7 +4,7 @@ using System.ComponentModel.Design;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.InteropServices;
 using Geometry2;
-using OuVc6jckLg9B5G5w5io;
+using RectStructs;
 
 namespace Interop {
 	internal partial class NativeMethods {

@@ -6,7 +6,7 @@ using FeatureStateData;
 using Interop.Regions;
 using Native.Gdi;
 using Native.Kernel;
-using OuVc6jckLg9B5G5w5io;
+using RectStructs;
 using Rendering;
 
 namespace LayeredImage

@@ -1,6 +1,6 @@
 using System;
 using ComNativeInterop;
-using OuVc6jckLg9B5G5w5io;
+using RectStructs;
 using zr3ZjXTUhMG6UaR0MoJ;
 using Win32 = Interop.NativeMethods;
 

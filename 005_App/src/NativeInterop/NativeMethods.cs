@@ -15,7 +15,7 @@ using Interop.Attributes;
 using Interop.DataTransfer;
 using Interop.Formats;
 using NativeMemoryHelpers;
-using OuVc6jckLg9B5G5w5io;
+using RectStructs;
 using ShellIntegration;
 using zr3ZjXTUhMG6UaR0MoJ;
 using IBrowserWindow = ComShell.IBrowserWindow;

@@ -1,4 +1,4 @@
-using DPiFw6Tfggh1JcyixKk;
+using ActionAvailability;
 using ShellIntegration;
 using Shell.ViewState;
 using System;

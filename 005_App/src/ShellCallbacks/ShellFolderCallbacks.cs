@@ -1,8 +1,8 @@
 using System;
 using ColumnModel;
 using ShortcutStructs;
-using M1NULlGflxK5ofNCqWN;
-using Oy1SHCnZiWXFAJPT9lc;
+using CategoryInfoFlags;
+using CategorySortFlags;
 using Shell.Buffers;
 using ShellIntegration;
 using zr3ZjXTUhMG6UaR0MoJ;

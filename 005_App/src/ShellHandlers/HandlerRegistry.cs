@@ -9,10 +9,10 @@ using DirectoryMenu;
 using Model.Named;
 using Overlays.Core;
 using RegistryHelpers;
-using BbVG1wtDeJYHaq0lQQe;
+using DebugSupport;
 using CyneBex.Common;
 using ShellHandlerBase = ShellMenuBase.ShellMenuExtension;
-using ActionKind = NA5B69pu0XaHgH4Uh6H.IconId;
+using ActionKind = OverlayIconLibrary.IconId;
 
 namespace ShellHandlers
 {

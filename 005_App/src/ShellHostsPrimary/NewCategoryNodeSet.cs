@@ -9,7 +9,7 @@ using ColumnModel;
 using ComVariantInterop;
 using FileExplorer.Nodes;
 using CyneBex.Common;
-using g8CaKXQNvM10VGOQ061;
+using ShellItemIcons;
 using Interop.Visibility;
 using MenuDrawing;
 using Nodes2;

@@ -5,7 +5,7 @@ using App.TypeAliases;
 using AssociationSupport;
 using Bootstrap;
 using ShellMenus;
-using cj8Ak4iL4FGfa2R8U9d;
+using ShellExtensionCore;
 using CyneBex.Common;
 
 namespace ShellMenuBase
@@ -14,7 +14,7 @@ namespace ShellMenuBase
 	/// Base for the Explorer context menu extensions; each subclass only picks the kind of item its
 	/// menu is built for.
 	/// </summary>
-	public abstract class ShellMenuExtension : cj8Ak4iL4FGfa2R8U9d.ShellExtension
+	public abstract class ShellMenuExtension : ShellExtensionCore.ShellExtension
 	{
 		private ShellContextMenu2 manager;
 

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
-using CF6VfwpzEpsf6RpTbHi;
-using iSsnc8wY13DY8aILwZw;
+using OverlayScopes;
+using ShippedShellModules;
 using Localization;
 using Microsoft.Win32;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 
 namespace Bootstrap
 {
@@ -54,7 +54,7 @@ namespace Bootstrap
         /// </summary>
         public static void CopyBundledFiles()
         {
-            foreach (var module in qfvISowjL7LeFg0VCbU.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e())
+            foreach (var module in ShellModuleCatalog.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e())
             {
                 if (File.Exists(module.bqdWPV1udxt()))
                 {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
-using vRE5pK4UQquLwJVcF5r;
+using SequenceChecks;
 
 namespace CollectionHelpers
 {
     public static class EnumerableExtensions
     {
-        public static bool IsNullOrEmpty<T>(IEnumerable<T> items) => oNcsO64LdYRQ6jagHw4.N6WWoByFn1g(items);
+        public static bool IsNullOrEmpty<T>(IEnumerable<T> items) => EmptySequenceCheck.N6WWoByFn1g(items);
     }
 }

@@ -1,5 +1,5 @@
 using System.Drawing;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 
 namespace ColorItems
 {

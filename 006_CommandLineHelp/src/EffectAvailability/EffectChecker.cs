@@ -1,5 +1,5 @@
 using IconResolver;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 
 namespace EffectAvailability
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using r1SJAy0m7NIttsQCgJD;
+using IconFileTypes;
 
 namespace FileGroupingApp
 {

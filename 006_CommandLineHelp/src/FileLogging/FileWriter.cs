@@ -16,7 +16,7 @@ namespace FileLogging
 
         public static void WriteCrashReport(Exception exception, string message)
         {
-            File.AppendAllText(Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), "Colors.crash.log"), DateTime.Now.ToString("s") + " " + message + exception + Environment.NewLine);
+            File.AppendAllText(Path.Combine(SettingsPersistence.SettingsStore.DataFolder(), "Colors.crash.log"), DateTime.Now.ToString("s") + " " + message + exception + Environment.NewLine);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Bootstrap;
-using CF6VfwpzEpsf6RpTbHi;
+using OverlayScopes;
 using ColorItems;
 using CyneBex.Icons;
 using CyneBex.Shell;
@@ -20,8 +20,8 @@ using FolderSyncApp;
 using ItemArguments;
 using LoggingApp;
 using ProcessRelaunch;
-using r1SJAy0m7NIttsQCgJD;
-using RBIASwnXBVBV0Qwno7q;
+using IconFileTypes;
+using StyleTargetKinds;
 using ReportingApp;
 using ShortcutItems;
 
@@ -289,7 +289,7 @@ namespace FolderIconStyling
             }
             // The icon path is written into shortcuts and records that other processes read, so it
             // is a full path; the current-directory fallback is the program's cache folder.
-            return newPath == SystemConst.DOT ? DbTJXspSkYRBeJicB2n.SettingsStore.CacheFolder() : Path.GetFullPath(newPath);
+            return newPath == SystemConst.DOT ? SettingsPersistence.SettingsStore.CacheFolder() : Path.GetFullPath(newPath);
         }
 
         internal static bool ApplyStyleToFolders(IEnumerable<string> paths, string style, string styleName = null)

@@ -12,7 +12,7 @@ using FolderIcons;
 using FolderIconStyling;
 using ItemArguments;
 using ItemDescriptions;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 using Scheduling;
 using SettingsStore;
 using ShellLinks;

@@ -4,7 +4,7 @@ using System.Linq;
 using ColorItems;
 using FolderIconStyling;
 using Microsoft.Win32;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 using ShellEntries;
 using ShellNotifications;
 using ShortcutItems;

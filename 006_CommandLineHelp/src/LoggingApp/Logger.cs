@@ -8,7 +8,7 @@ namespace LoggingApp
     /// </summary>
     public class Logger
     {
-        private static readonly string logFile = Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), "Colors.log");
+        private static readonly string logFile = Path.Combine(SettingsPersistence.SettingsStore.DataFolder(), "Colors.log");
         private static readonly object sync = new object();
 
         public static void AppendToLogFile(string message)

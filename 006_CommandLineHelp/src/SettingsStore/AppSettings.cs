@@ -1,4 +1,4 @@
-using A1HvAP9jr9DE4kCwGUx;
+using AppPreferences;
 using CyneBex.Common.Models;
 
 namespace SettingsStore
@@ -16,7 +16,7 @@ namespace SettingsStore
             this.config = config;
         }
 
-        public static AppSettings GetInstance() => new AppSettings(DbTJXspSkYRBeJicB2n.SettingsStore.LoadSettings().SystemSetting);
+        public static AppSettings GetInstance() => new AppSettings(SettingsPersistence.SettingsStore.LoadSettings().SystemSetting);
         public AppSettings GetOptions() => this;
         public AppSettings GetLocalSetting() => this;
         public IconLocalType GetSaveMode() => config.IconLocalType;

@@ -17,7 +17,7 @@ namespace ShellEntries
 
         public EntryStore(string fileName)
         {
-            file = Path.Combine(DbTJXspSkYRBeJicB2n.SettingsStore.DataFolder(), fileName);
+            file = Path.Combine(SettingsPersistence.SettingsStore.DataFolder(), fileName);
         }
 
         public List<T> Load()

@@ -41,7 +41,7 @@ namespace ShellIntegration
         {
             ProcessRelaunch.RestartHelper.Restart(null, true);
 
-            d6MpFCPstEqS4q9BdSh.x9TEgSPEcmiF5lXr6DE.IQSy6cKBDF();
+            WindowsServiceControl.ServiceCommandRunner.IQSy6cKBDF();
 
             ApplyInstallOption(false, Localization.Messages.Q6ZWDgSF1v(5184), null);
 
@@ -52,11 +52,11 @@ namespace ShellIntegration
         {
             if (option)
             {
-                d6MpFCPstEqS4q9BdSh.x9TEgSPEcmiF5lXr6DE.OX9yBDStra();
+                WindowsServiceControl.ServiceCommandRunner.OX9yBDStra();
             }
             else
             {
-                d6MpFCPstEqS4q9BdSh.x9TEgSPEcmiF5lXr6DE.IQSy6cKBDF();
+                WindowsServiceControl.ServiceCommandRunner.IQSy6cKBDF();
             }
 
             return;
@@ -104,7 +104,7 @@ namespace ShellIntegration
 
             if (bVisible)
             {
-                RVFCtKN6LIj2Inc5bQm.lrKc7ONBov2icNSDUKn.rPlWuslQxAm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Localization.Messages.Q6ZWDgSF1v(5224)), options.AutoRun == 1);
+                RunKeySetup.AutoRunRegistrar.rPlWuslQxAm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Localization.Messages.Q6ZWDgSF1v(5224)), options.AutoRun == 1);
             }
 
             if (hasRegistry)
@@ -153,7 +153,7 @@ namespace ShellIntegration
                 LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5276) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), build));
                 foreach (var dllFile in build)
                 {
-                    dQQNQV0cg60eBCL3nxh.dKCfOa0GHno9CKErawq.eJ1JV5x2xmu(dllFile, true, true);
+                    ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(dllFile, true, true);
                 }
             }
 
@@ -163,13 +163,13 @@ namespace ShellIntegration
                 LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5300) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), unbuild));
                 foreach (var dllFile in unbuild)
                 {
-                    dQQNQV0cg60eBCL3nxh.dKCfOa0GHno9CKErawq.eJ1JV5x2xmu(dllFile, false, true);
+                    ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(dllFile, false, true);
                 }
             }
 
             Thread.Sleep(100);
 
-            KJddiBcKowewTU6rFP6.mwtsA7cZtqpNFhlLpFS.Vy0S3SkDB8();
+            ShellRefreshCalls.ShellRefresher.Vy0S3SkDB8();
 
             return true;
         }
@@ -187,7 +187,7 @@ namespace ShellIntegration
             {
                 if (memberFilter.ToList()[0] == Localization.Messages.Q6ZWDgSF1v(5322))
                 {
-                    memberFilter = r1SJAy0m7NIttsQCgJD.PathTypeChecker.VEqJsQfmKXm();
+                    memberFilter = IconFileTypes.PathTypeChecker.VEqJsQfmKXm();
                 }
 
                 LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5328) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), memberFilter));
@@ -195,7 +195,7 @@ namespace ShellIntegration
                 var changed = false;
                 foreach (var dllFile in memberFilter)
                 {
-                    bool exists = dQQNQV0cg60eBCL3nxh.dKCfOa0GHno9CKErawq.xXFJVDQ5lve(dllFile);
+                    bool exists = ShellModuleRegistration.ShellModuleRegistrar.xXFJVDQ5lve(dllFile);
                     if (!exists)
                     {
                         LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5350) + dllFile);
@@ -207,7 +207,7 @@ namespace ShellIntegration
 
                 if (changed)
                 {
-                    KJddiBcKowewTU6rFP6.mwtsA7cZtqpNFhlLpFS.Vy0S3SkDB8();
+                    ShellRefreshCalls.ShellRefresher.Vy0S3SkDB8();
                 }
             }
 
@@ -229,7 +229,7 @@ namespace ShellIntegration
             {
                 bSetting = Bootstrap.Installer.ApplyAll(option);
 
-                foreach (var value in iSsnc8wY13DY8aILwZw.qfvISowjL7LeFg0VCbU.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e())
+                foreach (var value in ShippedShellModules.ShellModuleCatalog.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e())
                 {
                     // When removing, the flag stays false for every item. When installing, each
                     // item is enabled only if its own check also passes.
@@ -239,14 +239,14 @@ namespace ShellIntegration
                         bLayoutOption &= value.LwNWPMxCxlB();
                     }
 
-                    dQQNQV0cg60eBCL3nxh.dKCfOa0GHno9CKErawq.eJ1JV5x2xmu(value.bqdWPV1udxt(), bLayoutOption, bLayoutOption);
+                    ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(value.bqdWPV1udxt(), bLayoutOption, bLayoutOption);
                 }
 
                 if (bSetting)
                 {
                     LoggingApp.Logger.LogSafely((option ? Localization.Messages.Q6ZWDgSF1v(5420) : Localization.Messages.Q6ZWDgSF1v(5408)) + Localization.Messages.Q6ZWDgSF1v(5432));
 
-                    oCVGEp4jUF1GRboTEeU.UPjdWj4pC2JtbaTgyLH.T0AJwfQvNAU();
+                    ExplorerRestart.ExplorerRestarter.T0AJwfQvNAU();
                 }
 
                 // The service follows the install state in both directions.
@@ -257,7 +257,7 @@ namespace ShellIntegration
                 // An empty filter or one containing the sentinel from message 5460 applies the
                 // whole baseline. Otherwise each entry must be an integer from 1 to 3, which is
                 // cast straight to ItemType.
-                if (vRE5pK4UQquLwJVcF5r.oNcsO64LdYRQ6jagHw4.N6WWoByFn1g<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
+                if (SequenceChecks.EmptySequenceCheck.N6WWoByFn1g<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
                 {
                     bSetting = Bootstrap.Installer.ApplyBaseline(option);
                     resultBuilder.AppendLine(Localization.Messages.Q6ZWDgSF1v(5468) + (option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5482)) + (bSetting ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
@@ -280,7 +280,7 @@ namespace ShellIntegration
                         }
                         else
                         {
-                            success = Bootstrap.Installer.SetProfile((RBIASwnXBVBV0Qwno7q.ItemType)number, option);
+                            success = Bootstrap.Installer.SetProfile((StyleTargetKinds.ItemType)number, option);
                             bSetting |= success;
                             // bSetting is cumulative here, so the status printed for item N
                             // reflects whether any item up to N succeeded, not just this one.
@@ -303,7 +303,7 @@ namespace ShellIntegration
             {
                 // Same shape as the menu branch, but entries range from 1 to 15 and cast to
                 // ScopeKind. This matches the upper bound ProcessPaths accepts for Overlay.
-                if (vRE5pK4UQquLwJVcF5r.oNcsO64LdYRQ6jagHw4.N6WWoByFn1g<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
+                if (SequenceChecks.EmptySequenceCheck.N6WWoByFn1g<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
                 {
                     bSetting = Bootstrap.Installer.ApplyCore(option);
                     resultBuilder.AppendLine(Localization.Messages.Q6ZWDgSF1v(5618) + (option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5482)) + (bSetting ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
@@ -324,7 +324,7 @@ namespace ShellIntegration
                         }
                         else
                         {
-                            success = Bootstrap.Installer.SetScope((CF6VfwpzEpsf6RpTbHi.ScopeKind)number, option);
+                            success = Bootstrap.Installer.SetScope((OverlayScopes.ScopeKind)number, option);
                             bSetting |= success;
                             resultBuilder.AppendLine(string.Format(Localization.Messages.Q6ZWDgSF1v(5662), number) + (option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5482)) + (bSetting ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
                         }
@@ -335,7 +335,7 @@ namespace ShellIntegration
                 {
                     LoggingApp.Logger.LogSafely(option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5682));
 
-                    oCVGEp4jUF1GRboTEeU.UPjdWj4pC2JtbaTgyLH.T0AJwfQvNAU();
+                    ExplorerRestart.ExplorerRestarter.T0AJwfQvNAU();
                 }
             }
             else if (ContextMenuHandler.CommandMatcher.IsRepairCommand(memberName))
@@ -371,7 +371,7 @@ namespace ShellIntegration
                     if (foundData.Count > 0)
                     {
                         LoggingApp.Logger.AppendToLogFile(Localization.Messages.Q6ZWDgSF1v(5800) + string.Join("", foundData));
-                        r1SJAy0m7NIttsQCgJD.PathTypeChecker.VxOJscF5b3r(foundData);
+                        IconFileTypes.PathTypeChecker.VxOJscF5b3r(foundData);
                     }
                 }
                 else
@@ -380,7 +380,7 @@ namespace ShellIntegration
                     if (foundData.Count > 0)
                     {
                         LoggingApp.Logger.AppendToLogFile(Localization.Messages.Q6ZWDgSF1v(5814) + string.Join("", foundData));
-                        r1SJAy0m7NIttsQCgJD.PathTypeChecker.IXJJsATGXoN(option, foundData.ToArray());
+                        IconFileTypes.PathTypeChecker.IXJJsATGXoN(option, foundData.ToArray());
                     }
                 }
             }
@@ -390,7 +390,7 @@ namespace ShellIntegration
                 // stop the others.
                 foreach (var text in memberFilter)
                 {
-                    bool success = dQQNQV0cg60eBCL3nxh.dKCfOa0GHno9CKErawq.eJ1JV5x2xmu(text, option, true);
+                    bool success = ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(text, option, true);
                     resultBuilder.AppendLine((option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5828)) + text + Localization.Messages.Q6ZWDgSF1v(5848) + (success ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
                 }
             }
@@ -440,7 +440,7 @@ namespace ShellIntegration
             var bSetting = false;
             // An empty path list is reported and returns false before anything is logged or
             // applied.
-            if (vRE5pK4UQquLwJVcF5r.oNcsO64LdYRQ6jagHw4.N6WWoByFn1g<string>(options.Paths))
+            if (SequenceChecks.EmptySequenceCheck.N6WWoByFn1g<string>(options.Paths))
             {
                 ReportingApp.Reporter.AddError(Localization.Messages.Q6ZWDgSF1v(5884));
                 return false;
@@ -471,7 +471,7 @@ namespace ShellIntegration
                     return false;
                 }
 
-                bSetting = FolderIconStyling.FolderIconManager.ProcessPathList(options.Paths, (CF6VfwpzEpsf6RpTbHi.ScopeKind)options.Overlay, options.StyleName);
+                bSetting = FolderIconStyling.FolderIconManager.ProcessPathList(options.Paths, (OverlayScopes.ScopeKind)options.Overlay, options.StyleName);
             }
 
             return bSetting;
@@ -485,7 +485,7 @@ namespace ShellIntegration
         private static bool DeleteOverlayEntry(CyneBex.Cmd.CyneBexOption options)
         {
             string deleteName = options.DeleteOverlay;
-            using (RegistryKey existingCommands = Djeu1ANMt9qgeNUrc0S.kcWjxUNJ0RL8cLpRAlI.VUaWdIwKiUk(g5kOUsNXK5dVhvZIQ0P.cPvFVrN02oG6shiSSg9.LocalMachine))
+            using (RegistryKey existingCommands = RegistryBitnessViews.RegistryHiveOpener.VUaWdIwKiUk(RegistryScopes.RegistryScope.LocalMachine))
             using (RegistryKey command = existingCommands.OpenSubKey(path, RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.RegistryRights.EnumerateSubKeys | System.Security.AccessControl.RegistryRights.Delete))
             {
                 // DeleteSubKeyTree(string) throws if the subkey does not exist, so a name that is

@@ -1,4 +1,4 @@
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 
 namespace ShortcutItems
 {

@@ -1,5 +1,5 @@
 using System.Diagnostics;
-using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
+using WindowManager = WindowManagement.WindowManager;
 
 namespace App.About
 {

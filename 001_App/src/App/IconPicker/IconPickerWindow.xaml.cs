@@ -1,9 +1,9 @@
 using App.Text;
-using Arxsl7VktFMOJJxrHwN;
+using ApiResults;
 using Dialogs2;
 using FileDialogs;
 using Localization2;
-using PYErTeVnvDZHCftaUs7;
+using ActivityRecords;
 using ResourceStrings;
 using System;
 using System.Collections.Generic;

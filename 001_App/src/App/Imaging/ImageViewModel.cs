@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using EIDVvBVeKCXYsd6FIaZ;
+using ViewModelSupport;
 
 namespace App.Imaging
 {

@@ -1,7 +1,7 @@
 using CyneBex.ViewModel;
 using App.Text;
 using PayWindows;
-using Kv9l6FsSEO2nGfevSsr;
+using WindowManagement;
 using Registration;
 using System.Windows;
 using System.Windows.Input;

@@ -7,7 +7,7 @@ namespace App.Text
             return ResourceHelper.ThemeLoader.FindResource(resourceName);
         }
 
-        public static string ToStr20S(this System.Drawing.Color color) => GY64WOsDgYL3hlFIIZm.ColorConverter2.ToHtml(color);
+        public static string ToStr20S(this System.Drawing.Color color) => ColorStringHelpers.ColorConverter2.ToHtml(color);
 
         /// <summary>
         /// Concatenates the resolved text of each key; with no keys the result stays null.

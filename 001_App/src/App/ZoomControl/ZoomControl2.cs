@@ -9,7 +9,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
-using BBXlhUxIH1m3PYiiM71;
+using ZoomPanPanels;
 
 namespace App.ZoomControl {
     /// <summary>

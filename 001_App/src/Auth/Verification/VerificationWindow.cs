@@ -29,7 +29,7 @@ namespace Auth.Verification
                 var codeInputWindow = new CodeInputUI.CodeInputWindow();
                 // Any result other than true, including null from a closed dialog, closes this
                 // window.
-                if (Kv9l6FsSEO2nGfevSsr.WindowManager.n3wVDN5CaM(codeInputWindow)==true)
+                if (WindowManagement.WindowManager.n3wVDN5CaM(codeInputWindow)==true)
                 {
                     viewModel.SetPassword(codeInputWindow.Code);
                 }

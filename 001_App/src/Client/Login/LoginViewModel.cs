@@ -27,8 +27,8 @@ using ShellIntegration;
 using UpdateService;
 using ViewModelWindows;
 using VisualEffects;
-using AppContext = DYFLxgCEtOE3kBqjeCi.AppContext;
-using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
+using AppContext = AppSettingsContext.AppContext;
+using WindowManager = WindowManagement.WindowManager;
 
 namespace Client.Login
 {

@@ -11,7 +11,7 @@ using System.Collections.ObjectModel;
 using CyneBex.Common.Models;
 using Dialogs2;
 using ImageModels;
-using GY64WOsDgYL3hlFIIZm;
+using ColorStringHelpers;
 using App.Misc;
 using App.Styles.Dialogs;
 using App.Text;

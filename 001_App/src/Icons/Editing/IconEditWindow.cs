@@ -22,7 +22,7 @@ namespace Icons.Editing
         /// Only the constructor that wires ItemActivated, so double-activating a preview item
         /// confirms here but not with the parameterless constructor.
         /// </summary>
-        public IconEditWindow(gMUsJ8FBpH6Xu0KDiQi.IconItem? icon, bool isEnabled)
+        public IconEditWindow(OverlayIconItems.IconItem? icon, bool isEnabled)
         {
             InitializeComponent();
             multiIconControl.ItemActivated += MultiIconControl_ItemActivated;

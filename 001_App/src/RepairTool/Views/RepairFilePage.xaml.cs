@@ -134,7 +134,7 @@ namespace RepairTool.Views
             {
                 if (turnOn)
                 {
-                    Tv8h1srgSOr2xCXymMi.explorer.BroadcastUpdate();
+                    ExplorerChangeNotify.explorer.BroadcastUpdate();
                 }
                 else
                 {

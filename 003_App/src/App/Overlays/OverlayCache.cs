@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
-using OverlayItem = gMUsJ8FBpH6Xu0KDiQi.IconItem;
+using OverlayItem = OverlayIconItems.IconItem;
 namespace App.Overlays {
     /// <summary>
     /// Holds the overlay toolbar items, which are read from toolbar.json in the data directory and
@@ -42,11 +42,11 @@ namespace App.Overlays {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static System.Collections.Generic.List<OverlayItem> MainSetting() {
-            return DbTJXspSkYRBeJicB2n.FileSerializer.Load<System.Collections.Generic.List<OverlayItem>>(PathOverlayToolbar, true);
+            return SettingsPersistence.FileSerializer.Load<System.Collections.Generic.List<OverlayItem>>(PathOverlayToolbar, true);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Save(IEnumerable<OverlayItem> projects) {
-            DbTJXspSkYRBeJicB2n.FileSerializer.Save(projects, PathOverlayToolbar, true);
+            SettingsPersistence.FileSerializer.Save(projects, PathOverlayToolbar, true);
         }
         /// <summary>
         /// Builds the path once, the first time the type is used. The data directory must be

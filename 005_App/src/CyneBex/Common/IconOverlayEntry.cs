@@ -1,4 +1,4 @@
-using NA5B69pu0XaHgH4Uh6H;
+using OverlayIconLibrary;
 using Newtonsoft.Json;
 
 namespace CyneBex.Common

@@ -1,4 +1,4 @@
-using DbTJXspSkYRBeJicB2n;
+using SettingsPersistence;
 
 namespace CyneBex.Common
 {

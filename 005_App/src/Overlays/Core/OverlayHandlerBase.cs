@@ -7,8 +7,8 @@ using App.Interop.Advise;
 using Bootstrap;
 using ComRegistration;
 using Model.Named;
-using NA5B69pu0XaHgH4Uh6H;
-using PLSDrngGijBJgedusBR;
+using OverlayIconLibrary;
+using DisplayLabels;
 using ShellHandlers2;
 
 namespace Overlays.Core

@@ -1,5 +1,5 @@
 using System.Runtime.InteropServices;
-using NA5B69pu0XaHgH4Uh6H;
+using OverlayIconLibrary;
 using Overlays.Core;
 
 namespace Overlays.Handlers

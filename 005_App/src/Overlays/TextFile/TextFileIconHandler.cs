@@ -5,7 +5,7 @@ using System.Runtime.InteropServices.ComTypes;
 using App.Groups;
 using IconShellExtension;
 using Model.Named;
-using PLSDrngGijBJgedusBR;
+using DisplayLabels;
 using ShellHandlers2;
 
 namespace Overlays.TextFile

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
-using M1NULlGflxK5ofNCqWN;
-using Oy1SHCnZiWXFAJPT9lc;
+using CategoryInfoFlags;
+using CategorySortFlags;
 using ShortcutStructs;
 
 namespace Shell.Buffers

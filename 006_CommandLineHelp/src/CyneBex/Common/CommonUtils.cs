@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CF6VfwpzEpsf6RpTbHi;
+using OverlayScopes;
 using CyneBex.Common.Models;
 using ShellEntries;
 

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.IO;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 
 namespace CyneBex.Common
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using RBIASwnXBVBV0Qwno7q;
+using StyleTargetKinds;
 
 namespace CyneBex.Common
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using DbTJXspSkYRBeJicB2n;
-using O2mVOyFVFqopseZW0Hi;
+using SettingsPersistence;
+using StyledPathRecords;
 
 namespace CyneBex.Common.Managers
 {

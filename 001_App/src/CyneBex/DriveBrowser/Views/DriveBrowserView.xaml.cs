@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using ColorManagement;
 using ItemListViewModels;
 using VisualEffects;
-using WindowManager = Kv9l6FsSEO2nGfevSsr.WindowManager;
+using WindowManager = WindowManagement.WindowManager;
 
 namespace CyneBex.DriveBrowser.Views
 {

@@ -15,7 +15,7 @@ namespace App.Native.Frames
 		internal Int32 Layer;
 		internal IntPtr Data;
 		internal IntPtr Buffer;
-		internal global::OuVc6jckLg9B5G5w5io.AttachOption Icon;
+		internal global::RectStructs.AttachOption Icon;
 		internal IntPtr Tag;
 	}
 }

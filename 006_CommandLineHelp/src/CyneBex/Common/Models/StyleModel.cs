@@ -1,4 +1,4 @@
-using CF6VfwpzEpsf6RpTbHi;
+using OverlayScopes;
 using Newtonsoft.Json;
 using ShellEntries;
 

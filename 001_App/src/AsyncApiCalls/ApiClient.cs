@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using ApiResults;
+
+namespace AsyncApiCalls
+{
+    public static class ApiClient
+    {
+        public static Task<ApiResult> sGMgpOSTTs(string method, object model) => global::ApiClient.PostAsync(method, model);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CommandWrappers
+{
+    public class RelayCommand : global::RelayCommand
+    {
+        public RelayCommand(Action execute) : base(execute) { }
+
+        public RelayCommand(Func<Task> execute) : base(execute) { }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Diagnostics;
+
+namespace DebuggerDetection
+{
+    public class RuntimeMode
+    {
+        /// <summary>
+        /// Whether the program runs under a debugger.
+        /// </summary>
+        public static bool edYNhWJ99Yn() => Debugger.IsAttached;
+    }
+}

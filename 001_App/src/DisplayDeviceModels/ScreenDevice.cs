@@ -1,0 +1,30 @@
+using System.Drawing;
+
+namespace DisplayDeviceModels
+{
+    /// <summary>
+    /// One display: its device name and bounds.
+    /// </summary>
+    public class ScreenDevice
+    {
+        private readonly string name;
+
+        private readonly Rectangle bounds;
+
+        public ScreenDevice(string name, Rectangle bounds)
+        {
+            this.name = name;
+            this.bounds = bounds;
+        }
+
+        public string tgHNo9ggwRH()
+        {
+            return name;
+        }
+
+        public Rectangle DObNo5GDoQ5()
+        {
+            return bounds;
+        }
+    }
+}

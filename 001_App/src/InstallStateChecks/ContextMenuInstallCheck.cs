@@ -1,0 +1,10 @@
+namespace InstallStateChecks
+{
+    internal class ContextMenuInstallCheck
+    {
+        /// <summary>
+        /// Whether the context menu is installed, read before the trial flag as SettingsViewModel reads them.
+        /// </summary>
+        internal static bool vvFNhQGeNWa() => InstallStateDetector.Detect();
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Windows;
+
+namespace WindowManagement
+{
+    /// <summary>
+    /// Runs work on the UI thread and waits for it.
+    /// </summary>
+    public class UiQueue
+    {
+        public static void ruSNcEpj07O(Action action)
+        {
+            Application app = Application.Current;
+            if (app == null || app.Dispatcher.CheckAccess())
+            {
+                action();
+            }
+            else
+            {
+                app.Dispatcher.Invoke(action);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace AccountMachines
+{
+	/// <summary>A machine the account is used on.</summary>
+	public class MachineInfo
+	{
+	}
+}

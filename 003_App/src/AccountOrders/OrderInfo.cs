@@ -1,0 +1,7 @@
+namespace AccountOrders
+{
+	/// <summary>An order of the account.</summary>
+	public class OrderInfo
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace AppPreferences;
+
+public partial class AppConfig
+{
+	public bool xXUNZX5fKAq() => CheckUpdate;
+}

@@ -1,7 +1,0 @@
-namespace EvP5w7PkZPjOhwBHDvm
-{
-	/// <summary>Base of the records the web service keeps.</summary>
-	public class EntityBase
-	{
-	}
-}

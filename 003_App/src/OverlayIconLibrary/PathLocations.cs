@@ -1,0 +1,7 @@
+namespace OverlayIconLibrary
+{
+    internal static class PathLocations
+    {
+        public static string DataDirectory => AppPaths.DataDirectory;
+    }
+}

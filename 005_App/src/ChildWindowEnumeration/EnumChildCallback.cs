@@ -1,0 +1,6 @@
+using System;
+
+namespace ChildWindowEnumeration
+{
+    internal delegate bool EnumChildCallback(IntPtr window, IntPtr parameter);
+}

@@ -1,0 +1,8 @@
+namespace RegistryScopes
+{
+    public enum RegistryScope
+    {
+        LocalMachine,
+        CurrentUser,
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SequenceChecks
+{
+    public class EmptySequenceCheck
+    {
+        /// <summary>
+        /// True for a null or empty sequence.
+        /// </summary>
+        public static bool N6WWoByFn1g<T>(IEnumerable<T> items)
+        {
+            return items == null || !items.Any();
+        }
+    }
+}
