@@ -30,7 +30,7 @@ namespace Tests.Wallpaper
 			IPlaybackControl stored = FileStorage.Load<List<IPlaybackControl>>(file, true)[0];
 			PlaybackState restored = JsonHelper.ConvertTo<PlaybackState>(stored);
 			restored.SetStatus(WallpaperStatus.Playing);
-			ParsedCommand command = Base64.ToBase64(ArgumentEncoder.Encode(JsonHelper.Serialize((object)restored))).ToDataFromJsonString<ParsedCommand>();
+			ParsedCommand command = ArgumentEncoder.Decode(ArgumentEncoder.Encode(JsonHelper.Serialize((object)restored))).ToDataFromJsonString<ParsedCommand>();
 			File.Delete(file);
 
 			Assert.Equal(2, stored.lHyzUFHA2j());

@@ -10,7 +10,7 @@ namespace Tests.Wallpaper
 	{
 		private static string Build(PlaybackState state) => ArgumentEncoder.Encode(JsonHelper.Serialize((object)state));
 
-		private static ParsedCommand Parse(string data) => Base64.ToBase64(data).ToDataFromJsonString<ParsedCommand>();
+		private static ParsedCommand Parse(string data) => ArgumentEncoder.Decode(data).ToDataFromJsonString<ParsedCommand>();
 
 		[Fact]
 		public void SetWallpaperCommandReachesThePlayerOfTheChosenScreen()

@@ -33,7 +33,7 @@ namespace WallpaperCore
                 {
                     // Payloads are treated as encoded by default; only callers passing isEncoded
                     // false get the raw string parsed directly.
-                    source = Base64.ToBase64(jsonString);
+                    source = ArgumentEncoder.Decode(jsonString);
                     Logger.Info(source);
                 }
 
