@@ -31,7 +31,7 @@ public static class BitmapSourceFactory
 
     public static ImageSource Create(Bitmap bitmap) => ToImageSource(bitmap);
 
-    public static ImageSource tbbNAa9EuaF(Bitmap bitmap) => ToImageSource(bitmap);
+    public static ImageSource BitmapToImageSource(Bitmap bitmap) => ToImageSource(bitmap);
 
     public static ImageSource FromBitmap(Bitmap bitmap) => ToImageSource(bitmap);
 

@@ -40,21 +40,21 @@ public partial class DownloadRequest
 
     public string GetAppName() => AppName;
 
-    public string boVNXfReZ0r() => GetUrl();
+    public string GetDownloadUrl() => GetUrl();
 
-    public string MlPNXj4q81Y() => Version;
+    public string GetVersion() => Version;
 
-    public string eGiNXTgj24G() => Notes;
+    public string GetNotes() => Notes;
 
-    public UpdateOutcome WsUNXwYV1VD() => Outcome;
+    public UpdateOutcome GetOutcome() => Outcome;
 
-    public UpdateAction SQfNXiiqps7() => Action;
+    public UpdateAction GetAction() => Action;
 
     /// <summary>
     /// Whether the user is to be asked about the update: the startup check takes it from the
     /// program's settings, a check the user starts asks.
     /// </summary>
-    public void ySkNXY82D1V(bool value) => prompt = value;
+    public void SetPrompt(bool value) => prompt = value;
 
-    public bool bTONXP0bsHI() => prompt;
+    public bool ShouldPrompt() => prompt;
 }

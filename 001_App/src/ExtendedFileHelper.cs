@@ -7,5 +7,5 @@ public static class ExtendedFileHelper
 {
     public static void Refresh(ExtendedFile file) => FileHelper.Refresh(file);
 
-    public static void kBgNhlZcoPb(ExtendedFile file) => Refresh(file);
+    public static void RefreshState(ExtendedFile file) => Refresh(file);
 }

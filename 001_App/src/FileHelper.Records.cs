@@ -17,5 +17,5 @@ public static partial class FileHelper
             record.SetState(File.Exists(path) ? FileState.File : FileState.File_Not_Exit);
     }
 
-    public static void MR5NhHNAh6Z(RecordItem record) => Refresh(record);
+    public static void RefreshState(RecordItem record) => Refresh(record);
 }

@@ -15,7 +15,7 @@ public class IconItemView
 
     public void SetIsEnable(bool value) => IsEnable = value;
 
-    public string IC5Nn8vn7cR() => Name;
+    public string ReadName() => Name;
 
-    public bool vYyNnKkrIgw() => IsEnable;
+    public bool IsEnabled() => IsEnable;
 }

@@ -53,7 +53,7 @@ public static class ImageLoader
         }
     }
 
-    public static Bitmap uA82xKPkISc(string path, bool large) => LoadBitmap(path, large);
+    public static Bitmap LoadIconBitmap(string path, bool large) => LoadBitmap(path, large);
 
     /// <summary>
     /// The picture in the file, or null when the file holds none that can be read.

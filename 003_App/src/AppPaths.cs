@@ -40,7 +40,7 @@ public static class AppPaths
 
 	public static string HelpFile => Path.Combine(ExecutablePath, "Help.chm");
 
-	public static string gbONFCtdVMj() => DataDirectory;
+	public static string GetDataDirectory() => DataDirectory;
 
 	public static string GetDataPath()
 	{

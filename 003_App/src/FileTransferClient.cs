@@ -11,7 +11,7 @@ using WebTransfer;
 public class FileTransferClient
 {
     private static string licenseKey = "OTg3Njg3Njc2";
-    private static string uploadUrl = ServiceEndpoints.ohnLGuv4vK + "OTg3Njg3Njc2";
+    private static string uploadUrl = ServiceEndpoints.UploadBaseUrl + "OTg3Njg3Njc2";
     private static string proxyAddress;
 
     /// <summary>
@@ -74,7 +74,7 @@ public class FileTransferClient
         Dictionary<string, string> filePaths,
         Dictionary<string, string> param = null, IProgress<float> progress = null)
     {
-        return ResultConverter.qA5bXyZqygt<UploadResult>(await UploadFilePathsAsync(urlAction, filePaths, param, progress));
+        return ResultConverter.ParseResult<UploadResult>(await UploadFilePathsAsync(urlAction, filePaths, param, progress));
     }
 
     private async static Task<string> UploadSingleFileWithProgressAsync(string urlAction,
@@ -195,9 +195,9 @@ public class FileTransferClient
 
     public async static Task DownloadFileAsync(string downloadUrl, string saveFilePath, int bufferSize = 81920, IProgress<float> progress = null, CancellationToken cancellationToken = default(CancellationToken),double timeout=20)
     {
-        // The download is silently skipped unless both strings are set and D9977vN9KX returns a
+        // The download is silently skipped unless both strings are set and GetRemoteFileSize returns a
         // positive value.
-        if (!string.IsNullOrEmpty(downloadUrl) && !string.IsNullOrEmpty(saveFilePath) && RemoteFileInspector.D9977vN9KX(downloadUrl) > 0)
+        if (!string.IsNullOrEmpty(downloadUrl) && !string.IsNullOrEmpty(saveFilePath) && RemoteFileInspector.GetRemoteFileSize(downloadUrl) > 0)
         {
             if (GetProxy() != null)
             {
@@ -212,7 +212,7 @@ public class FileTransferClient
                 // checks pass.
                 using (FileStream destination = new FileStream(saveFilePath, FileMode.Create, FileAccess.Write, FileShare.None))
                 {
-                    await StreamDownloader.dh97OOtZSt(httpClient, downloadUrl, destination, bufferSize, progress, cancellationToken);
+                    await StreamDownloader.CopyUrlToStreamAsync(httpClient, downloadUrl, destination, bufferSize, progress, cancellationToken);
                 }
             }
         }
@@ -220,7 +220,7 @@ public class FileTransferClient
 
     public async static Task<Stream> DownloadToStreamAsync(string downloadUrl, double timeout = 20)
     {
-        if (!string.IsNullOrEmpty(downloadUrl) && RemoteFileInspector.D9977vN9KX(downloadUrl) > 0)
+        if (!string.IsNullOrEmpty(downloadUrl) && RemoteFileInspector.GetRemoteFileSize(downloadUrl) > 0)
         {
             if (GetProxy() != null)
             {
@@ -230,7 +230,7 @@ public class FileTransferClient
             {
                 MemoryStream stream = new MemoryStream();
                 httpClient.Timeout = TimeSpan.FromSeconds(timeout);
-                await StreamDownloader.dh97OOtZSt(httpClient, downloadUrl, stream, 81920, null, default(CancellationToken));
+                await StreamDownloader.CopyUrlToStreamAsync(httpClient, downloadUrl, stream, 81920, null, default(CancellationToken));
                 return stream;                
             }
         }

@@ -16,11 +16,11 @@ public class SettingsBase : INotifyPropertyChanged
 		PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 	}
 
-	protected void S5hR8dVEcL(string propertyName) => OnPropertyChanged(propertyName);
+	protected void NotifyPropertyChanged(string propertyName) => OnPropertyChanged(propertyName);
 
 	protected void RaisePropertyChanged<T>(Expression<Func<T>> property) => OnPropertyChanged(((MemberExpression)property.Body).Member.Name);
 
-	protected void wcoR1euWjV<T>(Expression<Func<T>> property) => RaisePropertyChanged(property);
+	protected void NotifyPropertyChanged<T>(Expression<Func<T>> property) => RaisePropertyChanged(property);
 
 	/// <summary>
 	/// Stores a changed value and tells the views; an unchanged value raises nothing.

@@ -53,7 +53,7 @@ internal static class EitherExtensions
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static Either<TLeft, TResult> Bind<TLeft, TRight, TResult>(Either<TLeft, TRight> either, Func<TRight, Either<TLeft, TResult>> binder)
 	{
-		if (either.J3P6iKxGn(out var value))
+		if (either.TryGetRight(out var value))
 		{
 			return binder(value);
 		}
@@ -65,7 +65,7 @@ internal static class EitherExtensions
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static Either<TLeft, TResult> Map<TLeft, TRight, TResult>(Either<TLeft, TRight> either, Func<TRight, TResult> mapper)
 	{
-		if (either.J3P6iKxGn(out var value))
+		if (either.TryGetRight(out var value))
 		{
 			return Right<TLeft, TResult>(mapper(value));
 		}
@@ -78,7 +78,7 @@ internal static class EitherExtensions
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static Either<TLeftResult, TRightResult> BiMap<TLeft, TRight, TLeftResult, TRightResult>(Either<TLeft, TRight> either, Func<TLeft, TLeftResult> leftMapper, Func<TRight, TRightResult> rightMapper)
 	{
-		if (either.J3P6iKxGn(out var value))
+		if (either.TryGetRight(out var value))
 		{
 			return Right<TLeftResult, TRightResult>(rightMapper(value));
 		}
@@ -104,7 +104,7 @@ internal static class EitherExtensions
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static TRight RightOrThrow<TLeft, TRight>(Either<TLeft, TRight> either)
 	{
-		if (either.J3P6iKxGn(out var value))
+		if (either.TryGetRight(out var value))
 		{
 			return value;
 		}
@@ -130,7 +130,7 @@ internal static class EitherExtensions
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static TRight RightOrElse<TLeft, TRight>(Either<TLeft, TRight> either, TRight fallback)
 	{
-		if (!either.J3P6iKxGn(out var value))
+		if (!either.TryGetRight(out var value))
 		{
 			return fallback;
 		}

@@ -273,7 +273,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// <summary>
         /// The state of the view that shows this folder.
         /// </summary>
-        public FolderView x9i292NKIXx = new FolderView();
+        public FolderView ViewState = new FolderView();
 
         private OwnerDrawMenuHost viewMenu;
 
@@ -281,10 +281,10 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// The folder's entries for the menu the view merges into the browser, built the same
         /// way as its context menu.
         /// </summary>
-        internal unsafe void loo2WvqCDi6(MenuMergeInfo* menu)
+        internal unsafe void MergeMenu(MenuMergeInfo* menu)
         {
             viewMenu = new OwnerDrawMenuHost(this, null);
-            viewMenu.MeasureMenuLayout(menu->R8oiSgp5t0, (int)menu->htSinQQLPi, (int)menu->ymRiwE9IgZ, (int)menu->mjoiprcMxt, 0);
+            viewMenu.MeasureMenuLayout(menu->Menu, (int)menu->htSinQQLPi, (int)menu->IdCmdFirst, (int)menu->mjoiprcMxt, 0);
         }
 
         /// <summary>
@@ -318,26 +318,26 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// <summary>
         /// The folder defines no toolbar buttons of its own.
         /// </summary>
-        internal int p7Q2Wd8meXE() => 0;
+        internal int GetToolbarButtonCount() => 0;
 
-        internal void CNZ2WmQ6iBb(IntPtr buttons, IntPtr firstId)
+        internal void FillToolbarButtons(IntPtr buttons, IntPtr firstId)
         {
         }
 
         /// <summary>
         /// The items of a data object the view hands out: the folder adds its own formats.
         /// </summary>
-        internal void AZWh4VEPcbY(ChildrenEventArgs e) => ExportFileDrop(e);
+        internal void PrepareDataObject(ChildrenEventArgs e) => ExportFileDrop(e);
 
         /// <summary>
         /// The file descriptors of the items, so they can be dropped as files.
         /// </summary>
-        internal void A9R2WnClSwP(ComDataObject request, ShellExtension2[] items) => request.PopulateDescriptors(items, string.Empty);
+        internal void AddFileDescriptors(ComDataObject request, ShellExtension2[] items) => request.PopulateDescriptors(items, string.Empty);
 
         /// <summary>
         /// IPersistFolder2.GetCurFolder of the view: the absolute item id list of this folder.
         /// </summary>
-        internal int mw62bxcog6B(ref IntPtr pidl)
+        internal int GetCurFolder(ref IntPtr pidl)
         {
             pidl = GetIdList();
             return 0;
@@ -346,7 +346,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// <summary>
         /// IPersist.GetClassID of the view: the class id of this folder.
         /// </summary>
-        internal int Ti62bEyPinI(out Guid classId)
+        internal int GetFolderClassId(out Guid classId)
         {
             classId = GetType().GUID;
             return 0;

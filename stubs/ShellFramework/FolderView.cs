@@ -10,7 +10,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// <summary>
         /// What shows the view.
         /// </summary>
-        public ElementKind PCh2DyMWD2;
+        public ElementKind HostKind;
 
         /// <summary>
         /// The window of the open view; zero while none is open.
@@ -20,7 +20,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// <summary>
         /// The view's window was created.
         /// </summary>
-        public void XeJ2eB5CWN(IntPtr window)
+        public void OnWindowCreated(IntPtr window)
         {
             Window = window;
         }
@@ -28,7 +28,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         /// <summary>
         /// The view was closed.
         /// </summary>
-        public void QxA2vohyQD()
+        public void OnViewClosed()
         {
             Window = IntPtr.Zero;
         }

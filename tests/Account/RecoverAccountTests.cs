@@ -18,12 +18,12 @@ namespace Tests.Account
 				ServerConfig.ApiBaseUrl = service.BaseUrl;
 				UserSession.Singleton = new UserSession { Token = "token" };
 
-				ApiResult refused = await AsyncApiCalls.ApiClient.sGMgpOSTTs(StringTable.dlkG5CVw4QA(42694), (object)"ann");
-				Assert.Equal("refused by the stand-in service", refused.xHXW0Ae29x());
+				ApiResult refused = await AsyncApiCalls.ApiClient.PostAsync(StringTable.dlkG5CVw4QA(42694), (object)"ann");
+				Assert.Equal("refused by the stand-in service", refused.GetErrorMessage());
 
-				ApiResult accepted = await AsyncApiCalls.ApiClient.sGMgpOSTTs("Account/IsRepeatAccount", new { UserName = "ann" });
+				ApiResult accepted = await AsyncApiCalls.ApiClient.PostAsync("Account/IsRepeatAccount", new { UserName = "ann" });
 				Assert.True(accepted.IsSuccess());
-				Assert.Null(accepted.xHXW0Ae29x());
+				Assert.Null(accepted.GetErrorMessage());
 			}
 		}
 	}

@@ -31,7 +31,7 @@ namespace Tests.Start
 			EffectSettings startInfo = new EffectSettings();
 			startInfo.SetLaunchMode(LaunchMode.Folder);
 			startInfo.SetLaunchLevel(level);
-			startInfo.Hi1GVI8KNq(true);
+			startInfo.SetShowWindow(true);
 			startInfo.SetAppDataDir(new List<string>() { @"C:\temp\old" });
 			startInfo.SetPaths(new List<string>() { @"C:\a", @"D:\b" });
 			string argument = ArgumentEncoder.EncodeBase64(JsonUtils.SerializeObject(startInfo, false));
@@ -42,7 +42,7 @@ namespace Tests.Start
 			Assert.Equal(level, settings.GetLaunchLevel());
 			Assert.Equal(LaunchMode.Folder, settings.GetLaunchMode());
 			Assert.True(settings.GetShowWindow());
-			Assert.Equal(@"C:\temp\old", settings.aZPGz1RIOU()[0]);
+			Assert.Equal(@"C:\temp\old", settings.GetAppDataDir()[0]);
 			Assert.Equal(new[] { @"C:\a", @"D:\b" }, settings.GetTargetPaths());
 		}
 

@@ -25,15 +25,15 @@ namespace Tests.Start
 			edited.IconLocalPath = "icons";
 			// A language the settings page lists from LanguageOthers (SettingsViewModel.AddOtherLang).
 			edited.SelectedLanguage = new ModelSnapshot { Title = "Other", Values = "2" };
-			Assert.True(AppContext.GetCurrent().GetSettings().BtLNZJNwPxO());
+			Assert.True(AppContext.GetCurrent().GetSettings().GetRightMenu());
 
 			// OK / Apply (SettingsWindow.SaveSettings) store a copy and save it.
 			AppContext.GetCurrent().SetSettings((SettingsModel)ObjectCloner.Copy(edited));
 			AppContext.Save();
 			edited.AutoRun = false;
-			Assert.True(AppContext.GetCurrent().GetSettings().VRKNZxJFwZp());
-			Assert.False(Stored.BtLNZJNwPxO());
-			Assert.True(Stored.VRKNZxJFwZp());
+			Assert.True(AppContext.GetCurrent().GetSettings().IsAutoRun());
+			Assert.False(Stored.GetRightMenu());
+			Assert.True(Stored.IsAutoRun());
 			Assert.Equal("icons", Stored.IconLocalPath);
 			// Colors.exe keeps icons in the folder the user chose.
 			Assert.Equal(IconLocalType.Hide, ColorsSettings.GetInstance().GetSaveMode());
@@ -42,8 +42,8 @@ namespace Tests.Start
 
 			// Default restores and saves the defaults.
 			AppContext.ResetToDefaults();
-			Assert.True(AppContext.GetCurrent().GetSettings().BtLNZJNwPxO());
-			Assert.False(Stored.VRKNZxJFwZp());
+			Assert.True(AppContext.GetCurrent().GetSettings().GetRightMenu());
+			Assert.False(Stored.IsAutoRun());
 			Assert.Null(Stored.IconLocalPath);
 			Assert.Equal(IconLocalType.Owner, ColorsSettings.GetInstance().GetSaveMode());
 			// The defaults select the built-in language, whose dictionary FindResource reads.

@@ -33,8 +33,8 @@ namespace Tests.Wallpaper
 			ParsedCommand command = ArgumentEncoder.Decode(ArgumentEncoder.Encode(JsonHelper.Serialize((object)restored))).ToDataFromJsonString<ParsedCommand>();
 			File.Delete(file);
 
-			Assert.Equal(2, stored.lHyzUFHA2j());
-			Assert.Equal("sea", stored.tFCzFWeRV5());
+			Assert.Equal(2, stored.GetScreenNumber());
+			Assert.Equal("sea", stored.GetSelectedWallpaperId());
 			Assert.Equal(CommandKind.PlayOnlyOneVideo, command.GetPlayTarget());
 			Assert.Equal(2, command.GetPlayerID());
 			Assert.True(command.GetAllowBackgroundColor());

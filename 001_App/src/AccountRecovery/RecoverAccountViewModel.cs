@@ -77,8 +77,8 @@ namespace AccountRecovery
                 this.PhoneVisibility = System.Windows.Visibility.Visible;
             }
 
-            base.wcoR1euWjV<System.Windows.Visibility>((System.Linq.Expressions.Expression<System.Func<System.Windows.Visibility>>)(() => this.EmailVisibility));
-            base.wcoR1euWjV<System.Windows.Visibility>((System.Linq.Expressions.Expression<System.Func<System.Windows.Visibility>>)(() => this.PhoneVisibility));
+            base.NotifyPropertyChanged<System.Windows.Visibility>((System.Linq.Expressions.Expression<System.Func<System.Windows.Visibility>>)(() => this.EmailVisibility));
+            base.NotifyPropertyChanged<System.Windows.Visibility>((System.Linq.Expressions.Expression<System.Func<System.Windows.Visibility>>)(() => this.PhoneVisibility));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -186,18 +186,18 @@ namespace AccountRecovery
             int stepCount = 1;
             if (step == RecoveryWizardSteps.RecoverStep.Account)
             {
-                ApiResults.ApiResult result = await AsyncApiCalls.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42694), (object)this.UserName);
-                error = result.xHXW0Ae29x();
-                if (!string.IsNullOrEmpty(((ActivityRecords.ActivityRecord)result).WXURRK9AIt()))
+                ApiResults.ApiResult result = await AsyncApiCalls.ApiClient.PostAsync(ResourceStrings.StringTable.dlkG5CVw4QA(42694), (object)this.UserName);
+                error = result.GetErrorMessage();
+                if (!string.IsNullOrEmpty(((ActivityRecords.ActivityRecord)result).GetDataJson()))
                 {
-                    RecoveredAccounts.AccountInfo account = JsonDecoding.JsonParseHelper.UBPNjmIpcbt<RecoveredAccounts.AccountInfo>(((ActivityRecords.ActivityRecord)result).WXURRK9AIt());
-                    this.userId = account.iouL7kJXCB();
-                    this.Email = account.mHbLdCYxvX();
-                    this.TelPhone = account.QhLL4Qe1hi();
+                    RecoveredAccounts.AccountInfo account = JsonDecoding.JsonParseHelper.UBPNjmIpcbt<RecoveredAccounts.AccountInfo>(((ActivityRecords.ActivityRecord)result).GetDataJson());
+                    this.userId = account.GetUserId();
+                    this.Email = account.GetEmail();
+                    this.TelPhone = account.GetTelPhone();
                     // Email and TelPhone are raised by hand so the view picks up values that came
                     // from the server.
-                    base.wcoR1euWjV<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.Email));
-                    base.wcoR1euWjV<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.TelPhone));
+                    base.NotifyPropertyChanged<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.Email));
+                    base.NotifyPropertyChanged<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.TelPhone));
                     if (string.IsNullOrEmpty(this.Email) && string.IsNullOrEmpty(this.TelPhone))
                     {
                         // The account has neither an email nor a phone to send a code to, so this
@@ -209,7 +209,7 @@ namespace AccountRecovery
                         if (!string.IsNullOrEmpty(this.Email) && !string.IsNullOrEmpty(this.TelPhone))
                         {
                             this.CheckEmail = true;
-                            base.wcoR1euWjV<bool>((System.Linq.Expressions.Expression<System.Func<bool>>)(() => this.CheckEmail));
+                            base.NotifyPropertyChanged<bool>((System.Linq.Expressions.Expression<System.Func<bool>>)(() => this.CheckEmail));
                             // Both channels exist, so the user goes to ChooseMethod with email
                             // preselected.
                             stepCount = 1;
@@ -248,15 +248,15 @@ namespace AccountRecovery
                 VerifyCodeRequests.SendVerifyCodeRequest request = this.GetSendVerifyCodeModel();
                 // The entry is upper-cased the same way the captcha entry is compared. A null
                 // entry stays null.
-                request.S0KIiYjoE8(this.VerifyCode?.ToUpper());
-                error = (await AsyncApiCalls.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42758), (object)request)).xHXW0Ae29x();
+                request.SetCodeToCheck(this.VerifyCode?.ToUpper());
+                error = (await AsyncApiCalls.ApiClient.PostAsync(ResourceStrings.StringTable.dlkG5CVw4QA(42758), (object)request)).GetErrorMessage();
             }
             else if (step == RecoveryWizardSteps.RecoverStep.ResetPassword)
             {
                 PasswordRequests.ResetPasswordRequest resetRequest = new PasswordRequests.ResetPasswordRequest();
                 ((UserRequestContracts.IUserRequest)resetRequest).BkyIgNxTLt(this.userId);
                 resetRequest.fCJLMFqnEQ(this.PassWord);
-                error = (await AsyncApiCalls.ApiClient.sGMgpOSTTs(ResourceStrings.StringTable.dlkG5CVw4QA(42804), (object)resetRequest)).xHXW0Ae29x();
+                error = (await AsyncApiCalls.ApiClient.PostAsync(ResourceStrings.StringTable.dlkG5CVw4QA(42804), (object)resetRequest)).GetErrorMessage();
             }
 
             // Any server error keeps the user on the current page, and the history is not changed.
@@ -294,7 +294,7 @@ namespace AccountRecovery
         private void RefreshRandomCode()
         {
             this.RandomCode = this.captcha.GenerateText();
-            base.wcoR1euWjV<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.RandomCode));
+            base.NotifyPropertyChanged<string>((System.Linq.Expressions.Expression<System.Func<string>>)(() => this.RandomCode));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -303,17 +303,17 @@ namespace AccountRecovery
             VerifyCodeRequests.SendVerifyCodeRequest request = new VerifyCodeRequests.SendVerifyCodeRequest();
             if (this.CheckEmail)
             {
-                request.TsPIaaNjrZ(this.Email);
+                request.SetCodeRecipient(this.Email);
                 request.DSmISm4paP(1);
             }
             else
             {
-                request.TsPIaaNjrZ(this.TelPhone);
+                request.SetCodeRecipient(this.TelPhone);
                 request.DSmISm4paP(2);
             }
 
             request.af8IwRhDp1(true);
-            request.vfqIONh52i(2);
+            request.SetCodeKind(2);
             return request;
         }
 
@@ -381,7 +381,7 @@ namespace AccountRecovery
             {
                 // Raises the page change that drives which page the view shows.
                 this.pageIndex = value;
-                base.S5hR8dVEcL(ResourceStrings.StringTable.dlkG5CVw4QA(28256));
+                base.NotifyPropertyChanged(ResourceStrings.StringTable.dlkG5CVw4QA(28256));
             }
         }
 
@@ -449,7 +449,7 @@ namespace AccountRecovery
             set
             {
                 this.backButtonVisibility = value;
-                base.S5hR8dVEcL(ResourceStrings.StringTable.dlkG5CVw4QA(28278));
+                base.NotifyPropertyChanged(ResourceStrings.StringTable.dlkG5CVw4QA(28278));
             }
         }
 
@@ -464,7 +464,7 @@ namespace AccountRecovery
             set
             {
                 this.nextText = value;
-                base.S5hR8dVEcL(ResourceStrings.StringTable.dlkG5CVw4QA(28322));
+                base.NotifyPropertyChanged(ResourceStrings.StringTable.dlkG5CVw4QA(28322));
             }
         }
     }

@@ -25,6 +25,6 @@ namespace ActivityRecords
 
         public void SetData(string value) => data = value;
 
-        public string WXURRK9AIt() => GetData();
+        public string GetDataJson() => GetData();
     }
 }

@@ -31,7 +31,7 @@ namespace ApiResults
 
         public string GetError() => GetMessage();
 
-        public string xHXW0Ae29x() => IsSuccess() ? null : GetMessage();
+        public string GetErrorMessage() => IsSuccess() ? null : GetMessage();
 
         public string GetToken() => token;
     }

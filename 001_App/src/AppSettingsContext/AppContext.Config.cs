@@ -5,7 +5,7 @@ namespace AppSettingsContext
 {
     public partial class AppContext
     {
-        public AppConfig GetConfig() => op9NN5OiuPZ();
+        public AppConfig GetConfig() => GetSystemSetting();
 
         /// <summary>
         /// Writes the program's own settings back into the settings file; its other parts stay as they are there.

@@ -7,11 +7,11 @@ namespace AppSettingsContext
     {
         private AppConfig config;
 
-        public static AppContext a90N22u1vOi() => GetInstance();
+        public static AppContext GetShared() => GetInstance();
 
         /// <summary>
         /// The program's own settings (the system part of the settings file), read once.
         /// </summary>
-        public AppConfig op9NN5OiuPZ() => config ?? (config = SettingsStore.LoadSettings().SystemSetting);
+        public AppConfig GetSystemSetting() => config ?? (config = SettingsStore.LoadSettings().SystemSetting);
     }
 }

@@ -5,6 +5,6 @@ namespace AsyncApiCalls
 {
     public static class ApiClient
     {
-        public static Task<ApiResult> sGMgpOSTTs(string method, object model) => global::ApiClient.PostAsync(method, model);
+        public static Task<ApiResult> PostAsync(string method, object model) => global::ApiClient.PostAsync(method, model);
     }
 }

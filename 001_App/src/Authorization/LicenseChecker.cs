@@ -68,7 +68,7 @@ internal class LicenseChecker
 			tempMain = GetOrCreateMainWindow(showMessage);
 			// The window call runs on the UI thread and its result counts only when it is exactly
 			// true.
-			result = Application.Current.Dispatcher.Invoke(() => WindowManager.n3wVDN5CaM(tempMain) == true);
+			result = Application.Current.Dispatcher.Invoke(() => WindowManager.ShowModal(tempMain) == true);
 		}
 		return result;
 	}
@@ -77,7 +77,7 @@ internal class LicenseChecker
 	public static Window GetOrCreateMainWindow(bool showMessage)
 	{
 		Window tempMain = null;
-		UiQueue.ruSNcEpj07O(delegate
+		UiQueue.RunOnUiThread(delegate
 		{
 			if (Application.Current.MainWindow == null)
 			{
@@ -86,7 +86,7 @@ internal class LicenseChecker
 		});
 		if (showMessage)
 		{
-			MessageBoxHelper.G7xGaAdQZpL(StringExtensions.ResolveText(UiStrings.noLoginNeedLogin));
+			MessageBoxHelper.ShowWarningMessage(StringExtensions.ResolveText(UiStrings.noLoginNeedLogin));
 		}
 		// A LoginWindow is created here too if the queued step has not set one, so the return is
 		// never null.

@@ -13,6 +13,6 @@ namespace ControllerLookup
             this.name = name;
         }
 
-        public string eM0RM6ecX6() => name;
+        public string GetLookupName() => name;
     }
 }

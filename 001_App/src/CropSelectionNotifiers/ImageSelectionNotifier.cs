@@ -12,8 +12,8 @@ namespace CropSelectionNotifiers
 
         public void Subscribe(EventHandler<ImageReadyEventArgs> handler) => ImageReady += handler;
 
-        public void Ek9GCw1QO3m(EventHandler<ImageReadyEventArgs> handler) => Subscribe(handler);
+        public void AddImageReadyHandler(EventHandler<ImageReadyEventArgs> handler) => Subscribe(handler);
 
-        public void X96GCpVIJeY(object sender, Bitmap bitmap) => ImageReady?.Invoke(sender, new ImageReadyEventArgs(bitmap));
+        public void RaiseImageReady(object sender, Bitmap bitmap) => ImageReady?.Invoke(sender, new ImageReadyEventArgs(bitmap));
     }
 }

@@ -18,8 +18,8 @@ namespace CroppedImageEvents
 
         public Bitmap GetBitmap() => bitmap;
 
-        public BitmapSource G0lGGghgpCY() => source ?? (source = (BitmapSource)BitmapSourceFactory.ToImageSource(bitmap));
+        public BitmapSource GetBitmapSource() => source ?? (source = (BitmapSource)BitmapSourceFactory.ToImageSource(bitmap));
 
-        public BitmapSource GetSource() => G0lGGghgpCY();
+        public BitmapSource GetSource() => GetBitmapSource();
     }
 }

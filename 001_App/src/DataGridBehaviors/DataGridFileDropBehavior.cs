@@ -50,7 +50,7 @@ namespace DataGridBehaviors
             // keeps each instance to its own grid's columns.
             a.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnColumnHeaderClick));
 
-            WindowManagement.WindowManager.ENUV1KWWtB(a);
+            WindowManagement.WindowManager.DisableRowAddDelete(a);
 
         }
 
@@ -87,12 +87,12 @@ namespace DataGridBehaviors
             {
                 return;
             }
-            var path = item.tg6NyphBZxf();
+            var path = item.GetPath();
             // Either an existing file or an existing folder is accepted; anything else shows a
             // warning and the callback is not invoked.
             if (!File.Exists(path) && !Directory.Exists(path))
             {
-                Dialogs2.MessageBoxHelper.CyRGaxXtdHZ(App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotOpenNoExitPath), MessageEnums.MessageIcon.Warning);
+                Dialogs2.MessageBoxHelper.ShowWithIcon(App.Text.StringExtensions.ResolveText(Localization2.UiStrings.cannotOpenNoExitPath), MessageEnums.MessageIcon.Warning);
                 return;
             }
             if (this.action != null)

@@ -7,6 +7,6 @@ namespace DebuggerDetection
         /// <summary>
         /// Whether the program runs under a debugger.
         /// </summary>
-        public static bool edYNhWJ99Yn() => Debugger.IsAttached;
+        public static bool IsDebuggerAttached() => Debugger.IsAttached;
     }
 }

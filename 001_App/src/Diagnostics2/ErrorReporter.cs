@@ -33,7 +33,7 @@ namespace Diagnostics2
             Trace.TraceInformation(message);
         }
 
-        public static void VqRNUq0WSAs(string message) => Log(message);
+        public static void LogMessage(string message) => Log(message);
 
         /// <summary>
         /// Logs the exception and shows its message in an error box, with the context as details.

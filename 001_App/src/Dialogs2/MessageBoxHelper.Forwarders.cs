@@ -12,18 +12,18 @@ namespace Dialogs2
 
         public static MessageBoxResult Show(string messageBoxText, MessageIcon icon) => Show(messageBoxText, string.Empty, icon);
 
-        public static MessageBoxResult CyRGaxXtdHZ(string messageBoxText, MessageIcon icon) => Show(messageBoxText, icon);
+        public static MessageBoxResult ShowWithIcon(string messageBoxText, MessageIcon icon) => Show(messageBoxText, icon);
 
         public static MessageBoxResult Tip(string messageBoxText) => ShowInfo(messageBoxText);
 
         public static MessageBoxResult ShowInformation(string messageBoxText) => ShowInfo(messageBoxText);
 
-        public static MessageBoxResult G7xGaAdQZpL(string messageBoxText) => ShowWarning(messageBoxText);
+        public static MessageBoxResult ShowWarningMessage(string messageBoxText) => ShowWarning(messageBoxText);
 
-        public static MessageBoxResult GbWGa5UQklS(string messageBoxText) => ShowPleaseSelect(messageBoxText);
+        public static MessageBoxResult AskPleaseSelect(string messageBoxText) => ShowPleaseSelect(messageBoxText);
 
-        public static MessageBoxResult KgWGac5iTZl(string messageBoxText, string caption, MessageBoxButton button) => Show(messageBoxText, caption, button);
+        public static MessageBoxResult ShowWithButtons(string messageBoxText, string caption, MessageBoxButton button) => Show(messageBoxText, caption, button);
 
-        public static MessageBoxResult KMkGaFMAQVJ(string messageBoxText, MessageBoxButton button) => ShowUpdateMessage(messageBoxText, button);
+        public static MessageBoxResult ShowUpdateNotice(string messageBoxText, MessageBoxButton button) => ShowUpdateMessage(messageBoxText, button);
     }
 }

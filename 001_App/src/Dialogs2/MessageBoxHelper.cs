@@ -339,10 +339,10 @@ namespace Dialogs2
             // closes.
             window.DataContext = new MessageBoxViewModels.MessageBoxViewModel(window, caption, messageBoxText, button, icon,
                 defaultResult, options, errorInfo);
-            WindowManagement.WindowManager.n3wVDN5CaM(window);
+            WindowManagement.WindowManager.ShowModal(window);
             // Reads the outcome from the view model attached above, so DataContext must be set
             // before this line.
-            return window.ViewModel.bH9GgCMwitl();
+            return window.ViewModel.GetResult();
         }
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowToast(string text)
@@ -452,8 +452,8 @@ namespace Dialogs2
             // below. There is no errorInfo on this path.
             donateWazWin.DataContext = new SimpleMessageModels.SimpleMessageViewModel(donateWazWin, caption, messageBoxText,
               button, icon, defaultResult, options);
-            WindowManagement.WindowManager.n3wVDN5CaM(donateWazWin);
-            return donateWazWin.ViewModel.bH9GgCMwitl();
+            WindowManagement.WindowManager.ShowModal(donateWazWin);
+            return donateWazWin.ViewModel.GetResult();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
@@ -503,11 +503,11 @@ namespace Dialogs2
                 }
                 if (owner != null)
                 {
-                    IntPtr hOwner = WindowManagement.WindowManager.DelVvLRwb0(owner);
+                    IntPtr hOwner = WindowManagement.WindowManager.GetWindowHandle(owner);
                     // If the owner has no window handle yet, return before the Owner is assigned,
                     // so the box keeps no owner and opens centred on the screen.
                     if (hOwner == IntPtr.Zero) return;
-                    ForegroundWindowing.ForegroundHelper.OaBkw6BPJc(hOwner);
+                    ForegroundWindowing.ForegroundHelper.BringToForeground(hOwner);
                 }
             }
             // Reached only when the handle check passed or no owner was found. A null owner leaves

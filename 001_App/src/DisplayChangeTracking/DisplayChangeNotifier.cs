@@ -22,14 +22,14 @@ namespace DisplayChangeTracking
             ScreenCountChanged += handler;
         }
 
-        public static void PeANoa1dAn0(EventHandler<ScreenCountEventArgs> handler) => AddScreenCountChanged(handler);
+        public static void SubscribeScreenCountChanged(EventHandler<ScreenCountEventArgs> handler) => AddScreenCountChanged(handler);
 
-        public static void RZENoSi3dwc(EventHandler<ScreenCountEventArgs> handler)
+        public static void AddDisplayChanged(EventHandler<ScreenCountEventArgs> handler)
         {
             DisplayChanged += handler;
         }
 
-        public static List<ScreenDevice> OqXNolW0BTs()
+        public static List<ScreenDevice> GetScreens()
         {
             return Screen.AllScreens.Select(x => new ScreenDevice(x.DeviceName, x.Bounds)).ToList();
         }

@@ -17,12 +17,12 @@ namespace DisplayDeviceModels
             this.bounds = bounds;
         }
 
-        public string tgHNo9ggwRH()
+        public string GetDeviceName()
         {
             return name;
         }
 
-        public Rectangle DObNo5GDoQ5()
+        public Rectangle GetBounds()
         {
             return bounds;
         }

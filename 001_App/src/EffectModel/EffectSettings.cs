@@ -48,7 +48,7 @@ namespace EffectModel
 
         public bool GetShowAbout() => ShowAbout;
 
-        public void Hi1GVI8KNq(bool value) => ShowWindow = value;
+        public void SetShowWindow(bool value) => ShowWindow = value;
 
         public void SetOnlyUpdateBoot(bool value) => OnlyUpdateBoot = value;
 
@@ -68,7 +68,7 @@ namespace EffectModel
 
         public void SetAppDataDir(List<string> value) => AppDataDir = value;
 
-        public List<string> aZPGz1RIOU() => AppDataDir;
+        public List<string> GetAppDataDir() => AppDataDir;
 
         public List<string> GetIllustrationFiles() => IllustrationFiles;
     }

@@ -23,7 +23,7 @@ namespace FileDialogs
 
         public static string OpenImageFile() => ShowOpenFileDialog("", ImageFilter, 0);
 
-        public static string j8tGVAY5TSI() => OpenImageFile();
+        public static string PickImageFile() => OpenImageFile();
 
         public static string SelectFile() => OpenImageFile();
 

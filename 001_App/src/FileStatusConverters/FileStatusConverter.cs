@@ -72,11 +72,11 @@ namespace FileStatusConverters
             ExtendedFile plus = info as ExtendedFile;
             if (plus != null)
             {
-                ExtendedFileHelper.kBgNhlZcoPb(plus);
+                ExtendedFileHelper.RefreshState(plus);
             }
             else
             {
-                FileHelper.MR5NhHNAh6Z(info);
+                FileHelper.RefreshState(info);
             }
             // The state is read only after the helper call, so the text reflects whatever the
             // helper has just done to the item.
@@ -89,7 +89,7 @@ namespace FileStatusConverters
             // Starts as an empty string, so a state outside the four listed cases gives empty
             // text, not null.
             string outValue = "";
-            switch (info.lq6NySIn7S6())
+            switch (info.GetFileState())
             {
                 case FileState.File_Not_Exit:
                     outValue = StringExtensions.ResolveText(UiStrings.fileStatueNoExist);

@@ -32,12 +32,12 @@ namespace FolderImageConverters
             // Only an existing directory gets an icon; a file path or a missing path returns null.
             if (Directory.Exists(path))
             {
-                System.Drawing.Bitmap bitmap = ImageLoader.uA82xKPkISc(path, true);
+                System.Drawing.Bitmap bitmap = ImageLoader.LoadIconBitmap(path, true);
                 // The loader may return null; then null is returned instead of passing it to the
                 // factory.
                 if (bitmap != null)
                 {
-                    source = BitmapSourceFactory.tbbNAa9EuaF(bitmap);
+                    source = BitmapSourceFactory.BitmapToImageSource(bitmap);
                 }
             }
             return source;

@@ -10,7 +10,7 @@ namespace ForegroundWindowing
         /// <summary>
         /// Brings the window to the foreground.
         /// </summary>
-        public static void OaBkw6BPJc(IntPtr hWnd)
+        public static void BringToForeground(IntPtr hWnd)
         {
             SetForegroundWindow(hWnd);
         }

@@ -12,7 +12,7 @@ namespace IconChecks
         /// <summary>
         /// True only when the dialog result is true; a null or false result gives false.
         /// </summary>
-        internal static bool IsIconEnabled() => WindowManager.n3wVDN5CaM(new IconEditWindow(IconType.DELETE_FROM_LIBRARY)) == true;
+        internal static bool IsIconEnabled() => WindowManager.ShowModal(new IconEditWindow(IconType.DELETE_FROM_LIBRARY)) == true;
 
         internal static bool ValidateIconPath()
         {
@@ -27,9 +27,9 @@ namespace IconChecks
             // A path with this ending is applied as a style directly and the result stays false.
             // The call is not awaited.
             if (s1.EndsWith(StringTable.dlkG5CVw4QA(10822)))
-                ContextMenuRegistrar.ApplyStyleAsync(EffectState.GetEffectSettings().aZPGz1RIOU(), s1, null);
+                ContextMenuRegistrar.ApplyStyleAsync(EffectState.GetEffectSettings().GetAppDataDir(), s1, null);
             else
-                flag = WindowManager.n3wVDN5CaM(window) == true;
+                flag = WindowManager.ShowModal(window) == true;
             return flag;
         }
     }

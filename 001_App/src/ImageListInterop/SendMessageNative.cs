@@ -6,6 +6,6 @@ namespace ImageListInterop
     internal static class SendMessageNative
     {
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        public static extern int wbXaFmsJiU(IntPtr hWnd, uint msg, uint wParam, IntPtr lParam);
+        public static extern int SendMessage(IntPtr hWnd, uint msg, uint wParam, IntPtr lParam);
     }
 }

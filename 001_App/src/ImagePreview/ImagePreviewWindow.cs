@@ -22,13 +22,13 @@ namespace ImagePreview
         {
             InitializeComponent();
             // Subscribe before any image can load, so the first selection is not missed.
-            imageSelectionNotifier.Ek9GCw1QO3m(OnImageReady);
+            imageSelectionNotifier.AddImageReadyHandler(OnImageReady);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnImageReady(object sender, CroppedImageEvents.ImageReadyEventArgs e)
         {
-            System.Windows.Media.Imaging.BitmapSource source = e.G0lGGghgpCY();
+            System.Windows.Media.Imaging.BitmapSource source = e.GetBitmapSource();
             // Both thumbnails share the same BitmapSource instance.
             previewImage.Source = source;
             previewImage2.Source = source;
@@ -37,7 +37,7 @@ namespace ImagePreview
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnOpenImageClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            string path = FileDialogs.FileDialogHelper.j8tGVAY5TSI();
+            string path = FileDialogs.FileDialogHelper.PickImageFile();
             // A null or empty path means the dialog returned no file, so nothing loads.
             if (!String.IsNullOrEmpty(path))
             {

@@ -5,6 +5,6 @@ namespace InstallStateChecks
         /// <summary>
         /// Whether the context menu is installed, read before the trial flag as SettingsViewModel reads them.
         /// </summary>
-        internal static bool vvFNhQGeNWa() => InstallStateDetector.Detect();
+        internal static bool IsContextMenuInstalled() => InstallStateDetector.Detect();
     }
 }

@@ -14,11 +14,11 @@ namespace LanguageChoices
 
         public string Code => Values;
 
-        public string b4rNNAxtHOH() => ResourceName;
+        public string GetResourceName() => ResourceName;
 
         /// <summary>
         /// The language-change message sent when this language's texts are loaded.
         /// </summary>
-        public string nPoNNM7t2CG() => Title;
+        public string GetTitle() => Title;
     }
 }

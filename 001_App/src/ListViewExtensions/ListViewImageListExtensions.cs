@@ -24,7 +24,7 @@ namespace ListViewExtensions
 			// The message number is passed as a decimal literal; 4099 is LVM_SETIMAGELIST
 			// (LVM_FIRST 0x1000 plus 3), and the kind is sent as wParam so it picks which list is
 			// detached.
-			return new IntPtr(ImageListInterop.SendMessageNative.wbXaFmsJiU(listView.Handle, 4099u, (uint)kind, IntPtr.Zero));
+			return new IntPtr(ImageListInterop.SendMessageNative.SendMessage(listView.Handle, 4099u, (uint)kind, IntPtr.Zero));
 		}
 
 		/// <summary>
@@ -45,7 +45,7 @@ namespace ListViewExtensions
 			// unmanaged list directly and the copy below is skipped.
 			if (kind == ListViewImageListExtensions.ListViewImageListKind.GroupHeader)
 			{
-				ImageListInterop.SendMessageNative.wbXaFmsJiU(listView.Handle, 4099u, (uint)kind, imageListHandle);
+				ImageListInterop.SendMessageNative.SendMessage(listView.Handle, 4099u, (uint)kind, imageListHandle);
 				return;
 			}
 			int maxWidth;

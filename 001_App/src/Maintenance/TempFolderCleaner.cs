@@ -14,21 +14,21 @@ internal class TempFolderCleaner
 	public static void DeleteTempFolder()
 	{
 		// Either source of the flag is enough to run the registrar call below.
-		bool flag = ContextMenuInstallCheck.vvFNhQGeNWa();
+		bool flag = ContextMenuInstallCheck.IsContextMenuInstalled();
 		if (PermissionChecks.IsTrialAllowed())
 		{
 			flag = true;
 		}
 		if (flag)
 		{
-			ContextMenuRegistrar.jBRkrDAY9b(true, true);
+			ContextMenuRegistrar.ApplyContextMenuAsync(true, true);
 		}
 		// Any failure to delete is swallowed, so shutdown goes on even if the folder is missing,
 		// in use or not empty.
 		try
 		{
 			// Directory.Delete without the recursive flag only removes an empty folder.
-			Directory.Delete(EffectState.GetEffectSettings().aZPGz1RIOU()[0]);
+			Directory.Delete(EffectState.GetEffectSettings().GetAppDataDir()[0]);
 		}
 		catch (Exception)
 		{

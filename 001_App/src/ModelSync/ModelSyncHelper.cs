@@ -28,10 +28,10 @@ namespace ModelSync
         /// </summary>
         public static async void SyncModelAsync(SettingsModel currentModel)
         {
-            await ContextMenuRegistrar.ApplyMenuOptionsAsync(new bool?(currentModel.BtLNZJNwPxO()), new bool?(currentModel.nofNZ1I7GKp()), new bool?(currentModel.wd3NZyq045b()), new bool?(currentModel.VRKNZxJFwZp()), null);
-            string str1 = ShortcutCommands.CommandRegistry.qRadaXaJfi(currentModel.BQbNZT8hjfA());
-            ModelSnapshot str = currentModel.F07NZcx22Xq();
-            ThemeLoader.LoadThemeFile(str.b4rNNAxtHOH(), str.nPoNNM7t2CG());
+            await ContextMenuRegistrar.ApplyMenuOptionsAsync(new bool?(currentModel.GetRightMenu()), new bool?(currentModel.IsMyComputerEnabled()), new bool?(currentModel.IsLeftNavigationEnabled()), new bool?(currentModel.IsAutoRun()), null);
+            string str1 = ShortcutCommands.CommandRegistry.qRadaXaJfi(currentModel.GetConfigColors());
+            ModelSnapshot str = currentModel.GetSelectedLanguage();
+            ThemeLoader.LoadThemeFile(str.GetResourceName(), str.GetTitle());
             StringBuilder stringBuilder = new StringBuilder();
             if (!string.IsNullOrEmpty(str1))
                 stringBuilder.AppendLine(str1);
@@ -48,7 +48,7 @@ namespace ModelSync
         {
             ModelSyncHelper.UpdateThemeIfChanged(configModel, currentModel);
             ModelSyncHelper.UpdateFallbackThemeIfChanged(configModel, currentModel);
-            string message1 = CommandRegistry.qRadaXaJfi(currentModel.BQbNZT8hjfA());
+            string message1 = CommandRegistry.qRadaXaJfi(currentModel.GetConfigColors());
             if (!string.IsNullOrEmpty(message1))
                 MessageBoxHelper.ShowError(message1);
             bool? wallpaper = new bool?();
@@ -63,34 +63,34 @@ namespace ModelSync
                 { false, new List<string>() }
             };
             bool? nullable;
-            if (configModel.VRKNZxJFwZp() != currentModel.VRKNZxJFwZp())
+            if (configModel.IsAutoRun() != currentModel.IsAutoRun())
             {
-                nullable = new bool?(currentModel.VRKNZxJFwZp());
+                nullable = new bool?(currentModel.IsAutoRun());
                 wallpaper = nullable;
             }
-            if (configModel.BtLNZJNwPxO() != currentModel.BtLNZJNwPxO())
+            if (configModel.GetRightMenu() != currentModel.GetRightMenu())
             {
-                nullable = new bool?(currentModel.BtLNZJNwPxO());
+                nullable = new bool?(currentModel.GetRightMenu());
                 transparency = nullable;
             }
-            if (configModel.nofNZ1I7GKp() != currentModel.nofNZ1I7GKp())
+            if (configModel.IsMyComputerEnabled() != currentModel.IsMyComputerEnabled())
             {
-                nullable = new bool?(currentModel.nofNZ1I7GKp());
+                nullable = new bool?(currentModel.IsMyComputerEnabled());
                 colors = nullable;
             }
-            if (configModel.wd3NZyq045b() != currentModel.wd3NZyq045b())
+            if (configModel.IsLeftNavigationEnabled() != currentModel.IsLeftNavigationEnabled())
             {
-                nullable = new bool?(currentModel.wd3NZyq045b());
+                nullable = new bool?(currentModel.IsLeftNavigationEnabled());
                 matchModeOnly = nullable;
             }
             // Only items present in currentModel but not in configModel are sent, matched on both
             // fields. An item whose flag flipped counts as new and goes under its new key.
-            if (currentModel.I08NZpq3RfN())
+            if (currentModel.IsFileIconEnabled())
             {
                 // The list is built before the loop, so the dictionary is filled from a finished
                 // set.
-                foreach (IconItemView item in currentModel.EvMNZq2PE1X().Except<IconItemView>(configModel.EvMNZq2PE1X(), new DelegateComparer<IconItemView>((x, y) => x.IC5Nn8vn7cR() == y.IC5Nn8vn7cR() && x.vYyNnKkrIgw() == y.vYyNnKkrIgw())).ToList<IconItemView>())
-                    dictionary[item.vYyNnKkrIgw()].Add(item.IC5Nn8vn7cR());
+                foreach (IconItemView item in currentModel.GetFileIconList().Except<IconItemView>(configModel.GetFileIconList(), new DelegateComparer<IconItemView>((x, y) => x.ReadName() == y.ReadName() && x.IsEnabled() == y.IsEnabled())).ToList<IconItemView>())
+                    dictionary[item.IsEnabled()].Add(item.ReadName());
             }
             return await ShellIntegration.ContextMenuRegistrar.ApplyMenuOptionsAsync(transparency, colors, matchModeOnly, wallpaper, dictionary);
         }
@@ -98,17 +98,17 @@ namespace ModelSync
         private static void UpdateThemeIfChanged(SettingsModel configModel, SettingsModel currentModel)
         {
             // Reloads only when this value differs, so an unchanged theme is not loaded again.
-            if (((FontSizeItem)configModel.F07NZcx22Xq()).B2uNyBk9kaP() != ((FontSizeItem)currentModel.F07NZcx22Xq()).B2uNyBk9kaP())
+            if (((FontSizeItem)configModel.GetSelectedLanguage()).GetValues() != ((FontSizeItem)currentModel.GetSelectedLanguage()).GetValues())
             {
-                ModelSnapshot snapshot = currentModel.F07NZcx22Xq();
-                ThemeLoader.LoadThemeFile(snapshot.b4rNNAxtHOH(), snapshot.nPoNNM7t2CG());
+                ModelSnapshot snapshot = currentModel.GetSelectedLanguage();
+                ThemeLoader.LoadThemeFile(snapshot.GetResourceName(), snapshot.GetTitle());
             }
         }
 
         private static void UpdateFallbackThemeIfChanged(SettingsModel configModel, SettingsModel currentModel)
         {
-            if (configModel.ClENZO3Q4ri().B2uNyBk9kaP() != currentModel.ClENZO3Q4ri().B2uNyBk9kaP())
-                ThemeLoader.LoadFallbackTheme(currentModel.ClENZO3Q4ri().B2uNyBk9kaP());
+            if (configModel.GetInternalLanguage().GetValues() != currentModel.GetInternalLanguage().GetValues())
+                ThemeLoader.LoadFallbackTheme(currentModel.GetInternalLanguage().GetValues());
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace ModelSync
                 if (string.IsNullOrEmpty(message))
                     message = App.Text.StringExtensions.ResolveText(Localization2.UiStrings.sysExplorerReset);
                 // Only an explicit No cancels; any other result goes ahead with the reset.
-                if (MessageBoxHelper.P88Ga36vAXU(message) == MessageBoxResult.No)
+                if (MessageBoxHelper.ShowPleaseSelectYesNo(message) == MessageBoxResult.No)
                     flag = false;
             }
             if (!flag)

@@ -58,7 +58,7 @@ namespace ProxyGeneration
             Type result = typeBuilder.CreateType();
             // The module is written to disk once, when this mode check is true, after CreateType
             // has finished the type.
-            if (!assemblySaved && RuntimeMode.edYNhWJ99Yn())
+            if (!assemblySaved && RuntimeMode.IsDebuggerAttached())
             {
                 assemblyBuilder.Save("colors.ximmy");
                 assemblySaved = true;
@@ -169,7 +169,7 @@ namespace ProxyGeneration
                     LookupAttribute attribute = customAttributes[0] as LookupAttribute;
                     if (attribute != null)
                     {
-                        name = attribute.eM0RM6ecX6();
+                        name = attribute.GetLookupName();
                     }
                 }
             }

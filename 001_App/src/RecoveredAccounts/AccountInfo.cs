@@ -5,10 +5,10 @@ namespace RecoveredAccounts
     /// </summary>
     public class AccountInfo : CurrentUserInfo
     {
-        public string iouL7kJXCB() => UserId;
+        public string GetUserId() => UserId;
 
-        public string mHbLdCYxvX() => Email;
+        public string GetEmail() => Email;
 
-        public string QhLL4Qe1hi() => TelPhone;
+        public string GetTelPhone() => TelPhone;
     }
 }

@@ -28,7 +28,7 @@ namespace ScreenWallpaperData
             return ScreenIndex;
         }
 
-        public int lHyzUFHA2j() => GetScreenIndex();
+        public int GetScreenNumber() => GetScreenIndex();
 
         /// <summary>
         /// The page keeps the chosen screen in its Volume, so this sets the screen index.
@@ -48,7 +48,7 @@ namespace ScreenWallpaperData
             return Ids.FirstOrDefault();
         }
 
-        public string tFCzFWeRV5() => GetWallpaperId();
+        public string GetSelectedWallpaperId() => GetWallpaperId();
 
         public void SetId(string id)
         {

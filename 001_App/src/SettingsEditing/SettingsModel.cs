@@ -80,24 +80,24 @@ namespace SettingsEditing
 
         public bool IsAnimationEnabled() => ApplyAnimation;
 
-        public bool BtLNZJNwPxO() => RightMenu;
+        public bool GetRightMenu() => RightMenu;
 
-        public bool nofNZ1I7GKp() => MyComputer;
+        public bool IsMyComputerEnabled() => MyComputer;
 
-        public bool wd3NZyq045b() => LeftNavigation;
+        public bool IsLeftNavigationEnabled() => LeftNavigation;
 
-        public bool VRKNZxJFwZp() => AutoRun;
+        public bool IsAutoRun() => AutoRun;
 
-        public List<HotKeyItem> BQbNZT8hjfA() => ConfigColors;
+        public List<HotKeyItem> GetConfigColors() => ConfigColors;
 
-        public ModelSnapshot F07NZcx22Xq() => SelectedLanguage;
+        public ModelSnapshot GetSelectedLanguage() => SelectedLanguage;
 
-        public ModelSnapshot ClENZO3Q4ri() => InternalLanguage;
+        public ModelSnapshot GetInternalLanguage() => InternalLanguage;
 
         public void SetResources(ModelSnapshot internalLanguage) => InternalLanguage = internalLanguage;
 
-        public bool I08NZpq3RfN() => FileIcon;
+        public bool IsFileIconEnabled() => FileIcon;
 
-        public List<IconItemView> EvMNZq2PE1X() => FileIconList;
+        public List<IconItemView> GetFileIconList() => FileIconList;
     }
 }

@@ -310,7 +310,7 @@ namespace ShellIntegration
 
         public static Task<bool> SettingsToolOneSett(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
 
-        public static Task<bool> jBRkrDAY9b(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
+        public static Task<bool> ApplyContextMenuAsync(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
 
         public static Task<bool> Register(bool install, bool restartExplorer) => SetContextMenuAsync(install, restartExplorer);
 

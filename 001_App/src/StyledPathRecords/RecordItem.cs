@@ -34,11 +34,11 @@ namespace StyledPathRecords
 
         public string GetFolderPath() => Path;
 
-        public string tg6NyphBZxf() => GetFolderPath();
+        public string GetPath() => GetFolderPath();
 
         public FileState GetState() => state;
 
-        public FileState lq6NySIn7S6() => GetState();
+        public FileState GetFileState() => GetState();
 
         public void SetState(FileState value) => state = value;
 

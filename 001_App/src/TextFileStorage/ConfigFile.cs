@@ -48,7 +48,7 @@ public class ConfigFile
     internal static bool Refresh()
     {
         bool result = false;
-        RuntimeMode.edYNhWJ99Yn();
+        RuntimeMode.IsDebuggerAttached();
         return result;
     }
 

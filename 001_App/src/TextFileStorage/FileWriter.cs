@@ -10,7 +10,7 @@ namespace TextFileStorage
         /// Writes or appends the text (UTF-8 unless an encoding is given), making the folder
         /// first. A failure is thrown only when asked to.
         /// </summary>
-        public static void GCcNjBUq22W(string path, string text, bool append, Encoding encoding, bool throwOnError)
+        public static void WriteText(string path, string text, bool append, Encoding encoding, bool throwOnError)
         {
             try
             {

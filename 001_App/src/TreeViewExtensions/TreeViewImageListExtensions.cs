@@ -20,7 +20,7 @@ namespace TreeViewExtensions
 		{
 			// 4360 is TVM_GETIMAGELIST (TV_FIRST 0x1100 plus 8); the kind goes in wParam, and a
 			// zero result means no list of that kind is attached.
-			return new IntPtr(ImageListInterop.SendMessageNative.wbXaFmsJiU(treeView.Handle, 4360u, (uint)kind, IntPtr.Zero));
+			return new IntPtr(ImageListInterop.SendMessageNative.SendMessage(treeView.Handle, 4360u, (uint)kind, IntPtr.Zero));
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace TreeViewExtensions
 			// 4361 is TVM_SETIMAGELIST (TV_FIRST 0x1100 plus 9); the handle is attached as it is,
 			// so it has to outlive its use by the control, and the previous list's handle is
 			// discarded.
-			ImageListInterop.SendMessageNative.wbXaFmsJiU(treeView.Handle, 4361u, (uint)kind, imageListHandle);
+			ImageListInterop.SendMessageNative.SendMessage(treeView.Handle, 4361u, (uint)kind, imageListHandle);
 		}
 
 		/// <summary>

@@ -59,9 +59,9 @@ namespace UpdateChecks
                 UpdateResponse verRet = UpdateManager.LoadUpdateResponse();
                 if (verRet != null)
                 {
-                    if (verRet.TGfN8KROVNt() != null && verRet.TGfN8KROVNt().Count > 0)
+                    if (verRet.GetDownloads() != null && verRet.GetDownloads().Count > 0)
                     {
-                        verRemote = verRet.TGfN8KROVNt()[0];
+                        verRemote = verRet.GetDownloads()[0];
                     }
                     LicenseHelper.UpdateStore.VrPT8mmFnR(verRet.hZWN8nY62Ff());
                 }
@@ -71,13 +71,13 @@ namespace UpdateChecks
                 
                 if (verRemote != null)
                 {
-                    verRemote.ySkNXY82D1V(AppContext.a90N22u1vOi().op9NN5OiuPZ().xXUNZX5fKAq());
+                    verRemote.SetPrompt(AppContext.GetShared().GetSystemSetting().IsCheckUpdateEnabled());
                     UpdateManager.ShowUpdateResult(verRemote, false);
                 }
             }
             catch (Exception ex)
             {
-                Dialogs2.MessageBoxHelper.GbWGa5UQklS(ex.Message);
+                Dialogs2.MessageBoxHelper.AskPleaseSelect(ex.Message);
             }
         }
 
@@ -90,7 +90,7 @@ namespace UpdateChecks
         {
             Window tempMain = null;
 
-            UiQueue.ruSNcEpj07O(new Action(delegate ()
+            UiQueue.RunOnUiThread(new Action(delegate ()
             {
                 if (Application.Current.MainWindow == null)
                 {
@@ -100,7 +100,7 @@ namespace UpdateChecks
 
             AppLauncher.fR0mfObegZ(errMsg, null, false);
 
-            UiQueue.ruSNcEpj07O(new Action(delegate ()
+            UiQueue.RunOnUiThread(new Action(delegate ()
             {
                 // The first queued action may have left tempMain null because a main window
                 // existed; a fresh window is made here so one is always shown.
@@ -108,7 +108,7 @@ namespace UpdateChecks
                 {
                     tempMain = new RegisterWindow();
                 }
-                bool? isShowUIWindow = WindowManager.n3wVDN5CaM(tempMain);
+                bool? isShowUIWindow = WindowManager.ShowModal(tempMain);
 
                 if (exit)
                 {

@@ -22,9 +22,9 @@ namespace UpdateService
         {
             DownloadRequest info = null;
             UpdateResponse response = LoadUpdateResponse();
-            if (response?.TGfN8KROVNt() != null && response.TGfN8KROVNt().Count > 0)
+            if (response?.GetDownloads() != null && response.GetDownloads().Count > 0)
             {
-                info = response.TGfN8KROVNt()[0];
+                info = response.GetDownloads()[0];
             }
             return info;
         }
@@ -50,7 +50,7 @@ namespace UpdateService
                     json = ConfigFile.LoadSettings();
                     if (!string.IsNullOrEmpty(json))
                     {
-                        FileWriter.GCcNjBUq22W(Path.Combine(AppPaths.gbONFCtdVMj(), ResourceStrings.StringTable.dlkG5CVw4QA(25388)), json, false, (Encoding)null, false);
+                        FileWriter.WriteText(Path.Combine(AppPaths.GetDataDirectory(), ResourceStrings.StringTable.dlkG5CVw4QA(25388)), json, false, (Encoding)null, false);
                         json = ContentReader.xxlND6E8rNx(json);
                         response = JsonDecoding.JsonParseHelper.UBPNjmIpcbt<UpdateResponse>(json);
                     }
@@ -74,7 +74,7 @@ namespace UpdateService
         /// </summary>
         private static void HandleUpdate(DownloadRequest request)
         {
-            switch (request.WsUNXwYV1VD())
+            switch (request.GetOutcome())
             {
                 case UpdateOutcome.AutoUpdate:
                     StartInAppUpdate(request);
@@ -91,17 +91,17 @@ namespace UpdateService
         /// </summary>
         private static void StartInAppUpdate(DownloadRequest request)
         {
-            UpdateAction action = request.SQfNXiiqps7();
-            string message = ResourceStrings.StringTable.dlkG5CVw4QA(25412) + request.MlPNXj4q81Y();
+            UpdateAction action = request.GetAction();
+            string message = ResourceStrings.StringTable.dlkG5CVw4QA(25412) + request.GetVersion();
             bool confirmed = true;
             bool showWindow = true;
             if (action == UpdateAction.Ask)
             {
-                confirmed = Dialogs2.MessageBoxHelper.KgWGac5iTZl(message + ResourceStrings.StringTable.dlkG5CVw4QA(25430), ResourceStrings.StringTable.dlkG5CVw4QA(25448), MessageBoxButton.YesNo) == MessageBoxResult.Yes;
+                confirmed = Dialogs2.MessageBoxHelper.ShowWithButtons(message + ResourceStrings.StringTable.dlkG5CVw4QA(25430), ResourceStrings.StringTable.dlkG5CVw4QA(25448), MessageBoxButton.YesNo) == MessageBoxResult.Yes;
             }
             else if (action == UpdateAction.Notify)
             {
-                Dialogs2.MessageBoxHelper.KgWGac5iTZl(message + ResourceStrings.StringTable.dlkG5CVw4QA(25458), ResourceStrings.StringTable.dlkG5CVw4QA(25476), MessageBoxButton.OK);
+                Dialogs2.MessageBoxHelper.ShowWithButtons(message + ResourceStrings.StringTable.dlkG5CVw4QA(25458), ResourceStrings.StringTable.dlkG5CVw4QA(25476), MessageBoxButton.OK);
             }
             else if (action == UpdateAction.Silent)
             {
@@ -115,38 +115,38 @@ namespace UpdateService
                 window.StartUpdate();
                 if (showWindow)
                 {
-                    WindowManager.n3wVDN5CaM(window);
+                    WindowManager.ShowModal(window);
                 }
             }
         }
 
         private static void OpenDownloadPage(DownloadRequest request)
         {
-            string notes = request.eGiNXTgj24G();
+            string notes = request.GetNotes();
             bool hasNotes = !string.IsNullOrEmpty(notes);
             if (hasNotes)
             {
-                notes = ResourceStrings.StringTable.dlkG5CVw4QA(25484) + request.MlPNXj4q81Y() + ResourceStrings.StringTable.dlkG5CVw4QA(25498) + StringExtensions.ResolveText(UiStrings.messUpdateContent) + ResourceStrings.StringTable.dlkG5CVw4QA(25510) + notes;
+                notes = ResourceStrings.StringTable.dlkG5CVw4QA(25484) + request.GetVersion() + ResourceStrings.StringTable.dlkG5CVw4QA(25498) + StringExtensions.ResolveText(UiStrings.messUpdateContent) + ResourceStrings.StringTable.dlkG5CVw4QA(25510) + notes;
             }
-            string message = StringExtensions.ResolveText(UiStrings.messCheckNewVersion) + request.MlPNXj4q81Y();
+            string message = StringExtensions.ResolveText(UiStrings.messCheckNewVersion) + request.GetVersion();
             bool openUrl = false;
-            UpdateAction action = request.SQfNXiiqps7();
-            // In Ask mode a false bTONXP0bsHI result skips the prompt and the download page
+            UpdateAction action = request.GetAction();
+            // In Ask mode a false ShouldPrompt result skips the prompt and the download page
             // entirely.
             if (action == UpdateAction.Ask)
             {
-                if (!request.bTONXP0bsHI())
+                if (!request.ShouldPrompt())
                 {
                     return;
                 }
                 MessageBoxResult result = MessageBoxResult.None;
                 if (hasNotes)
                 {
-                    result = Dialogs2.MessageBoxHelper.KMkGaFMAQVJ(notes, MessageBoxButton.YesNo);
+                    result = Dialogs2.MessageBoxHelper.ShowUpdateNotice(notes, MessageBoxButton.YesNo);
                 }
                 else
                 {
-                    result = Dialogs2.MessageBoxHelper.KMkGaFMAQVJ(message + StringExtensions.ResolveText(UiStrings.messAskOpenVersionUrl), MessageBoxButton.YesNo);
+                    result = Dialogs2.MessageBoxHelper.ShowUpdateNotice(message + StringExtensions.ResolveText(UiStrings.messAskOpenVersionUrl), MessageBoxButton.YesNo);
                 }
                 openUrl = result == MessageBoxResult.Yes;
             }
@@ -154,11 +154,11 @@ namespace UpdateService
             {
                 if (hasNotes)
                 {
-                    Dialogs2.MessageBoxHelper.KMkGaFMAQVJ(notes, MessageBoxButton.OK);
+                    Dialogs2.MessageBoxHelper.ShowUpdateNotice(notes, MessageBoxButton.OK);
                 }
                 else
                 {
-                    Dialogs2.MessageBoxHelper.GbWGa5UQklS(message + StringExtensions.ResolveText(UiStrings.messOpenVersionUrl));
+                    Dialogs2.MessageBoxHelper.AskPleaseSelect(message + StringExtensions.ResolveText(UiStrings.messOpenVersionUrl));
                 }
                 openUrl = true;
             }
@@ -168,7 +168,7 @@ namespace UpdateService
             }
             if (openUrl)
             {
-                string url = request.boVNXfReZ0r();
+                string url = request.GetDownloadUrl();
                 Uri uri;
                 // Only absolute http or https addresses are opened, so a malformed or other-scheme
                 // address from the response is ignored silently.
@@ -187,17 +187,17 @@ namespace UpdateService
         private static bool IsNewerVersion(DownloadRequest request)
         {
             bool valid = true;
-            if (string.IsNullOrEmpty(request.boVNXfReZ0r()))
+            if (string.IsNullOrEmpty(request.GetDownloadUrl()))
             {
                 valid = false;
             }
-            else if (string.IsNullOrEmpty(request.MlPNXj4q81Y()))
+            else if (string.IsNullOrEmpty(request.GetVersion()))
             {
                 valid = false;
             }
             // Runs even when valid is already false; an empty remote version compares lower and
             // returns false here.
-            if (string.Compare(ResourceStrings.StringTable.dlkG5CVw4QA(25524), request.MlPNXj4q81Y()) >= 0)
+            if (string.Compare(ResourceStrings.StringTable.dlkG5CVw4QA(25524), request.GetVersion()) >= 0)
             {
                 return false;
             }
@@ -225,12 +225,12 @@ namespace UpdateService
                 }
                 if (interactive)
                 {
-                    Dialogs2.MessageBoxHelper.GbWGa5UQklS(StringExtensions.ResolveText(UiStrings.messLatestVersion));
+                    Dialogs2.MessageBoxHelper.AskPleaseSelect(StringExtensions.ResolveText(UiStrings.messLatestVersion));
                 }
             }
             else if (interactive)
             {
-                Dialogs2.MessageBoxHelper.G7xGaAdQZpL(StringExtensions.ResolveText(UiStrings.messCheckVersionFail));
+                Dialogs2.MessageBoxHelper.ShowWarningMessage(StringExtensions.ResolveText(UiStrings.messCheckVersionFail));
             }
         }
     }

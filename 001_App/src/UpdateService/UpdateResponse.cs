@@ -16,7 +16,7 @@ namespace UpdateService
 
         public LaunchRule Launch { get; set; }
 
-        public List<DownloadRequest> TGfN8KROVNt() => Downloads;
+        public List<DownloadRequest> GetDownloads() => Downloads;
 
         public LicenseRules hZWN8nY62Ff() => Rules;
 

@@ -42,14 +42,14 @@ namespace VerifyCodeRequests
 
         public void SetAccountType(int value) => SetTargetType(value);
 
-        public void TsPIaaNjrZ(string value) => SetTarget(value);
+        public void SetCodeRecipient(string value) => SetTarget(value);
 
         public void DSmISm4paP(int value) => SetTargetType(value);
 
         public void af8IwRhDp1(bool value) => SetIsLogin(value);
 
-        public void vfqIONh52i(int value) => SetCodeType(value);
+        public void SetCodeKind(int value) => SetCodeType(value);
 
-        public void S0KIiYjoE8(string value) => SetVerifyCode(value);
+        public void SetCodeToCheck(string value) => SetVerifyCode(value);
     }
 }

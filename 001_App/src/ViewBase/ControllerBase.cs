@@ -39,7 +39,7 @@ namespace ViewBase
             // them.
             try
             {
-                Dialogs2.MessageBoxHelper.OEpGaeeAZkT(content, title);
+                Dialogs2.MessageBoxHelper.ShowWithCaption(content, title);
             }
             catch (Exception e)
             {
@@ -75,13 +75,13 @@ namespace ViewBase
 
             // One runtime mode shows the text in a message box; otherwise it goes to the error
             // reporter.
-            if (DebuggerDetection.RuntimeMode.edYNhWJ99Yn())
+            if (DebuggerDetection.RuntimeMode.IsDebuggerAttached())
             {
-                Dialogs2.MessageBoxHelper.TydGasGMmWc(input);
+                Dialogs2.MessageBoxHelper.ShowInfoNoCaption(input);
             }
             else
             {
-                Diagnostics2.ErrorReporter.VqRNUq0WSAs(input);
+                Diagnostics2.ErrorReporter.LogMessage(input);
             }
             return input;
         }

@@ -82,7 +82,7 @@ namespace ViewModels
             });
         }
 
-        public MessageBoxResult bH9GgCMwitl() => result;
+        public MessageBoxResult GetResult() => result;
 
         private void Answer(MessageBoxResult value)
         {

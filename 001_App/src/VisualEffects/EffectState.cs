@@ -33,10 +33,10 @@ public class EffectState
 
     static EffectState()
     {
-        // Default settings are created once at type initialisation, with Hi1GVI8KNq set to true
+        // Default settings are created once at type initialisation, with SetShowWindow set to true
         // before any caller reads them.
         EffectSettings settings = new EffectSettings();
-        settings.Hi1GVI8KNq(true);
+        settings.SetShowWindow(true);
         SetEffectSettings(settings);
     }
 }

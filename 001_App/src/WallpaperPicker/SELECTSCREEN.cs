@@ -42,13 +42,13 @@ namespace WallpaperPicker
             internal bool MatchesIndex(IPlaybackControl control)
             {
                 // Matches the saved playback entry by screen index.
-                return control.lHyzUFHA2j() == index;
+                return control.GetScreenNumber() == index;
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal bool MatchesWallpaper(DownloadableWallpaper wallpaper)
             {
-                return wallpaper.Id == wallpaperInfo.tFCzFWeRV5();
+                return wallpaper.Id == wallpaperInfo.GetSelectedWallpaperId();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -67,8 +67,8 @@ namespace WallpaperPicker
             request = syncRequest;
             BuildScreens();
             // Both subscriptions use the same handler, so either event rebuilds the whole drawing.
-            DisplayChangeNotifier.PeANoa1dAn0(OnScreenCountChanged);
-            DisplayChangeNotifier.RZENoSi3dwc(OnScreenCountChanged);
+            DisplayChangeNotifier.SubscribeScreenCountChanged(OnScreenCountChanged);
+            DisplayChangeNotifier.AddDisplayChanged(OnScreenCountChanged);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -82,7 +82,7 @@ namespace WallpaperPicker
         {
             // Rebuilds from scratch each time, so buttons of removed monitors do not remain.
             container.Children.Clear();
-            List<ScreenDevice> screens = DisplayChangeNotifier.OqXNolW0BTs();
+            List<ScreenDevice> screens = DisplayChangeNotifier.GetScreens();
             // Before the first layout pass ActualWidth and ActualHeight are 0, so fixed sizes of
             // 590 by 290 are used for centering.
             double width = container.ActualWidth;
@@ -109,7 +109,7 @@ namespace WallpaperPicker
             List<System.Windows.Rect> screenRects = new List<System.Windows.Rect>();
             foreach (ScreenDevice item in screens)
             {
-                screenRects.Add(RectangleLayoutHelper.ToWpfRect(item.DObNo5GDoQ5()));
+                screenRects.Add(RectangleLayoutHelper.ToWpfRect(item.GetBounds()));
             }
 
             LayoutResult layout = RectangleLayoutHelper.BuildLayout(area, screenRects);
@@ -138,13 +138,13 @@ namespace WallpaperPicker
                 ScreenDevice screen = screens[i];
                 // The size label uses the screen's own pixel size, e.g. "1920*1080", not the
                 // scaled button size.
-                string size = screen.DObNo5GDoQ5().Width + "*" + screen.DObNo5GDoQ5().Height;
+                string size = screen.GetBounds().Width + "*" + screen.GetBounds().Height;
                 state.index = 0;
-                if (!string.IsNullOrEmpty(screen.tgHNo9ggwRH()))
+                if (!string.IsNullOrEmpty(screen.GetDeviceName()))
                 {
                     // A name such as "Screen2" gives index 2; a name that fails to parse leaves 0,
                     // so the fallback below applies.
-                    int.TryParse(screen.tgHNo9ggwRH().Replace("Screen", ""), out state.index);
+                    int.TryParse(screen.GetDeviceName().Replace("Screen", ""), out state.index);
                 }
 
                 if (state.index == 0)

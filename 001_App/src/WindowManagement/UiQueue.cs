@@ -8,7 +8,7 @@ namespace WindowManagement
     /// </summary>
     public class UiQueue
     {
-        public static void ruSNcEpj07O(Action action)
+        public static void RunOnUiThread(Action action)
         {
             Application app = Application.Current;
             if (app == null || app.Dispatcher.CheckAccess())

@@ -12,7 +12,7 @@ namespace WindowManagement
         /// command (which rewrites the record file) and no record is added from the program, so the
         /// grid itself neither adds nor deletes rows.
         /// </summary>
-        public static void ENUV1KWWtB(DataGrid grid)
+        public static void DisableRowAddDelete(DataGrid grid)
         {
             grid.CanUserAddRows = false;
             grid.CanUserDeleteRows = false;

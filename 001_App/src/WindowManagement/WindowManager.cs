@@ -24,12 +24,12 @@ namespace WindowManagement
         /// </summary>
         public static void Show(Window window) => ShowDialog(window);
 
-        public static bool? n3wVDN5CaM(Window window) => ShowDialog(window);
+        public static bool? ShowModal(Window window) => ShowDialog(window);
 
         public static void ShowWindow(Window window) => ShowDialog(window);
 
         public static IntPtr GetHandle(Window window) => new WindowInteropHelper(window).Handle;
 
-        public static IntPtr DelVvLRwb0(Window window) => GetHandle(window);
+        public static IntPtr GetWindowHandle(Window window) => GetHandle(window);
     }
 }

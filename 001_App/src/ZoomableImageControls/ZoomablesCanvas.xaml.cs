@@ -391,7 +391,7 @@ namespace ZoomableImageControls
             {
                 // The crop is passed on only when it exists; a null crop is never sent to the
                 // notifier.
-                selectionNotifier.X96GCpVIJeY(null, bitmap);
+                selectionNotifier.RaiseImageReady(null, bitmap);
             }
         }
     }

@@ -2,5 +2,5 @@ namespace AppPreferences;
 
 public partial class AppConfig
 {
-	public bool xXUNZX5fKAq() => CheckUpdate;
+	public bool IsCheckUpdateEnabled() => CheckUpdate;
 }

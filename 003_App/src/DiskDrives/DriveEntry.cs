@@ -136,8 +136,8 @@ namespace DiskDrives
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                string cmH0cG0xngeEG = this.GetVolumeLabel();
-                if (string.IsNullOrEmpty(cmH0cG0xngeEG))
+                string label = this.GetVolumeLabel();
+                if (string.IsNullOrEmpty(label))
                 {
                     // This runs only when the label is null or empty. Unknown, NoRootDirectory,
                     // Removable and Ram keep the empty label, and so does Network, which has no
@@ -150,17 +150,17 @@ namespace DiskDrives
                         case System.IO.DriveType.Ram:
                             break;
                         case System.IO.DriveType.Fixed:
-                            cmH0cG0xngeEG = "已启用";
+                            label = "已启用";
                             break;
                         case System.IO.DriveType.CDRom:
-                            cmH0cG0xngeEG = "已加载";
+                            label = "已加载";
                             break;
                     }
                 }
 
                 // Backslashes are removed from the drive name. For example, a fixed drive named
                 // "C:\" with no label gives "已启用：（C:）". A null Name throws here.
-                string PD9EKBenNHtn6Wu4bpg = string.Format("{0}：（{1}）", cmH0cG0xngeEG, Name.Replace("\\", ""));
+                string PD9EKBenNHtn6Wu4bpg = string.Format("{0}：（{1}）", label, Name.Replace("\\", ""));
                 return PD9EKBenNHtn6Wu4bpg;
             }
         }
@@ -249,10 +249,10 @@ namespace DiskDrives
         {
             // Size, SizeInfo and Selected are not raised here. FullSize and SizeColor are computed
             // from the current values each time a binding reads them.
-            this.M1iTVOWqTm(() => Name);
-            this.M1iTVOWqTm(() => FullName);
-            this.M1iTVOWqTm(() => FullSize);
-            this.M1iTVOWqTm(() => SizeColor);
+            this.RaisePropertyChanged(() => Name);
+            this.RaisePropertyChanged(() => FullName);
+            this.RaisePropertyChanged(() => FullSize);
+            this.RaisePropertyChanged(() => SizeColor);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace PropertyNotification
 	{
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		public void M1iTVOWqTm<T>(Expression<Func<T>> property)
+		public void RaisePropertyChanged<T>(Expression<Func<T>> property)
 		{
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(((MemberExpression)property.Body).Member.Name));
 		}

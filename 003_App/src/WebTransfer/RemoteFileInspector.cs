@@ -5,7 +5,7 @@ namespace WebTransfer
 	public static class RemoteFileInspector
 	{
 		/// <summary>The size the server gives for the file at url; -1 when it gives none or the request fails.</summary>
-		public static long D9977vN9KX(string url)
+		public static long GetRemoteFileSize(string url)
 		{
 			try
 			{

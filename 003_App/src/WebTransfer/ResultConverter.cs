@@ -9,7 +9,7 @@ namespace WebTransfer
 		/// The service's JSON answer as T. A failure comes as plain text (FileTransferClient): it
 		/// becomes a failed T (success, message) with that text.
 		/// </summary>
-		public static T qA5bXyZqygt<T>(string json)
+		public static T ParseResult<T>(string json)
 		{
 			try
 			{

@@ -5,6 +5,6 @@ namespace WebTransfer
 	public static class ServiceEndpoints
 	{
 		/// <summary>The upload address of the web service (the licence key is appended to it).</summary>
-		public static string ohnLGuv4vK => ServerConfig.ApiBaseUrl + "/Upload/";
+		public static string UploadBaseUrl => ServerConfig.ApiBaseUrl + "/Upload/";
 	}
 }

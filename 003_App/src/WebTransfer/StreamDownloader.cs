@@ -9,7 +9,7 @@ namespace WebTransfer
 	public static class StreamDownloader
 	{
 		/// <summary>Copies the file at url into destination, reporting the percentage received.</summary>
-		public static async Task dh97OOtZSt(HttpClient client, string url, Stream destination, int bufferSize, IProgress<float> progress, CancellationToken cancellationToken)
+		public static async Task CopyUrlToStreamAsync(HttpClient client, string url, Stream destination, int bufferSize, IProgress<float> progress, CancellationToken cancellationToken)
 		{
 			using (HttpResponseMessage response = await client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead, cancellationToken))
 			{

@@ -14,7 +14,7 @@ namespace NativeEnumeration
         {
             // Integer resource IDs are recorded as their numeric text; other names are read as
             // Unicode strings.
-            if (NativeStrings.ubDbO2fKri(name))
+            if (NativeStrings.IsIntResource(name))
             {
                 resourceNames.Add(name.ToString());
             }

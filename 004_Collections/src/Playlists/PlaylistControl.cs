@@ -36,12 +36,12 @@ namespace Playlists
             IListFormat format = binaryFormat;
             // The binary format replaces only the selected entry (or creates one when nothing is
             // selected), keeping its name; text and resource formats replace the whole list.
-            if (binaryFormat.LkHizx8lHB(o))
+            if (binaryFormat.CanRead(o))
             {
                 if (SelectedIndex == -1)
                 {
                     Clear();
-                    Add(format.ExLFhFXqo5(o)[0]);
+                    Add(format.Read(o)[0]);
                     // A freshly created single entry from a binary stream always gets this fixed
                     // name.
                     base[0].Name = "Buy";
@@ -50,7 +50,7 @@ namespace Playlists
                 {
                     // Captured before the swap so the replaced entry keeps the name the user saw.
                     string name = base[SelectedIndex].Name;
-                    base[SelectedIndex] = format.ExLFhFXqo5(o)[0];
+                    base[SelectedIndex] = format.Read(o)[0];
                     base[SelectedIndex].Name = name;
                 }
             }
@@ -58,19 +58,19 @@ namespace Playlists
             {
                 TextListFormat textFormat = new TextListFormat();
                 format = textFormat;
-                if (textFormat.LkHizx8lHB(o))
+                if (textFormat.CanRead(o))
                 {
-                    ReplaceWith(format.ExLFhFXqo5(o));
+                    ReplaceWith(format.Read(o));
                 }
                 else
                 {
                     ResourceNameCollector resourceFormat = new ResourceNameCollector();
                     format = resourceFormat;
-                    if (resourceFormat.LkHizx8lHB(o))
+                    if (resourceFormat.CanRead(o))
                     {
                         // Uses the path stored by LoadFile2, so a direct stream load leaves this
                         // path unset.
-                        ReplaceWith((format as ResourceNameCollector).NvGVXZwi2V(filePath));
+                        ReplaceWith((format as ResourceNameCollector).ReadFromFile(filePath));
                     }
                     else
                     {

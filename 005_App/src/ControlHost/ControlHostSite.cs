@@ -127,15 +127,15 @@ namespace ControlHost
         {
             // Buttons are added only for the Explorer element kind, and only when the first
             // TranslateKeys call with a null buffer and count zero returns 0.
-            if (this.Host.x9i292NKIXx.PCh2DyMWD2 == ViewHostKinds.ElementKind.Explorer && this.HostObject.TranslateKeys(IntPtr.Zero, 0, 1) == 0)
+            if (this.Host.ViewState.HostKind == ViewHostKinds.ElementKind.Explorer && this.HostObject.TranslateKeys(IntPtr.Zero, 0, 1) == 0)
             {
-                int n = this.Host.p7Q2Wd8meXE();
+                int n = this.Host.GetToolbarButtonCount();
                 if (n > 0)
                 {
                     // The buffer lives on the stack and is valid only for this call; the host
                     // fills it and TranslateKeys must consume it before the method returns.
                     ToolbarButtonStructs.ToolbarButtonInfo* s = stackalloc ToolbarButtonStructs.ToolbarButtonInfo[sizeof(ToolbarButtonStructs.ToolbarButtonInfo) * n];
-                    this.Host.CNZ2WmQ6iBb((IntPtr)(void*)s, (IntPtr)DefaultCursorId);
+                    this.Host.FillToolbarButtons((IntPtr)(void*)s, (IntPtr)DefaultCursorId);
 
                     this.HostObject.TranslateKeys((IntPtr)(void*)s, n, 1);
                 }
@@ -150,7 +150,7 @@ namespace ControlHost
         {
             // Menu merging applies only to the Explorer element kind; for other kinds neither the
             // create nor the remove branch runs.
-            if (this.Host.x9i292NKIXx.PCh2DyMWD2 != ViewHostKinds.ElementKind.Explorer)
+            if (this.Host.ViewState.HostKind != ViewHostKinds.ElementKind.Explorer)
             {
                 return;
             }
@@ -166,14 +166,14 @@ namespace ControlHost
                     this.HostObject.SetSite(this.menuHandle, ref widths);
                     MenuMergeStructs.MenuMergeInfo* item = stackalloc MenuMergeStructs.MenuMergeInfo[sizeof(MenuMergeStructs.MenuMergeInfo)];
 
-                    item->R8oiSgp5t0 = this.menuHandle;
-                    item->ymRiwE9IgZ = (uint)DefaultCursorId;
+                    item->Menu = this.menuHandle;
+                    item->IdCmdFirst = (uint)DefaultCursorId;
                     item->mjoiprcMxt = 32767;
                     item->htSinQQLPi = 0;
 
                     // The host fills the menu through the item descriptor built above, which
                     // carries the new menu handle, DefaultCursorId and the value 32767.
-                    this.Host.loo2WvqCDi6(item);
+                    this.Host.MergeMenu(item);
 
                     // The hosted control's window handle goes with the merged menu.
                     this.HostObject.SetMenuItems(this.menuHandle, IntPtr.Zero, this.HostedControl.Handle);
@@ -217,7 +217,7 @@ namespace ControlHost
                 this.HostObject = null;
                 this.BrowserPointer = IntPtr.Zero;
             }
-            this.Host.x9i292NKIXx.QxA2vohyQD();
+            this.Host.ViewState.OnViewClosed();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -249,7 +249,7 @@ namespace ControlHost
             // The window handle must exist before it can be re-parented, so CreateControl has to
             // run before this.
             Interop.NativeMethods.SetParent(this.HostedControl.Handle, parent);
-            this.Host.x9i292NKIXx.XeJ2eB5CWN(this.HostedControl.Handle);
+            this.Host.ViewState.OnWindowCreated(this.HostedControl.Handle);
             // If the control cannot take input, the view is torn down at once and the browser gets
             // a failure code with a zero window handle.
             if (this.HostedControl.CanHandleInput() == false)
@@ -375,10 +375,10 @@ namespace ControlHost
                     }
                     TreeEvents.ChildrenEventArgs args = new TreeEvents.ChildrenEventArgs(this.Host, selectedItems);
 
-                    // AZWh4VEPcbY runs before A9R2WnClSwP, which receives args.Request and the
+                    // PrepareDataObject runs before AddFileDescriptors, which receives args.Request and the
                     // items; args.Request is what is handed out below.
-                    this.Host.AZWh4VEPcbY(args);
-                    this.Host.A9R2WnClSwP(args.Request, selectedItems);
+                    this.Host.PrepareDataObject(args);
+                    this.Host.AddFileDescriptors(args.Request, selectedItems);
                     i = Marshal.GetComInterfaceForObject(args.Request, typeof(Interop.DataTransfer.IDataExchange));
                 }
                 else if (a == 1)
@@ -390,8 +390,8 @@ namespace ControlHost
                     }
                     TreeEvents.ChildrenEventArgs args = new TreeEvents.ChildrenEventArgs(this.Host, selectedItems);
 
-                    this.Host.AZWh4VEPcbY(args);
-                    this.Host.A9R2WnClSwP(args.Request, selectedItems);
+                    this.Host.PrepareDataObject(args);
+                    this.Host.AddFileDescriptors(args.Request, selectedItems);
                     i = Marshal.GetComInterfaceForObject(args.Request, typeof(Interop.DataTransfer.IDataExchange));
                 }
             }
@@ -411,13 +411,13 @@ namespace ControlHost
         [MethodImpl(MethodImplOptions.NoInlining)]
         int IRegistrable.Unregister(ref IntPtr a)
         {
-            return this.Host.mw62bxcog6B(ref a);
+            return this.Host.GetCurFolder(ref a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         int IRegistrable.GetId(out Guid a)
         {
-            return this.Host.Ti62bEyPinI(out a);
+            return this.Host.GetFolderClassId(out a);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,9 +10,9 @@ namespace MenuMergeStructs
     [StructLayout(LayoutKind.Sequential)]
     internal struct MenuMergeInfo
     {
-        internal IntPtr R8oiSgp5t0;
+        internal IntPtr Menu;
         internal uint htSinQQLPi;
-        internal uint ymRiwE9IgZ;
+        internal uint IdCmdFirst;
         internal uint mjoiprcMxt;
         internal IntPtr IdMap;
     }

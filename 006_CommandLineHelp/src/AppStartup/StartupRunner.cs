@@ -7,6 +7,6 @@ namespace AppStartup
         /// <summary>
         /// With admin rights and no task of its own, a run makes sure the service is up.
         /// </summary>
-        public static void RunDefault() => ServiceCommandRunner.OX9yBDStra();
+        public static void RunDefault() => ServiceCommandRunner.StartService();
     }
 }

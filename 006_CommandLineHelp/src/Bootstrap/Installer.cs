@@ -54,7 +54,7 @@ namespace Bootstrap
         /// </summary>
         public static void CopyBundledFiles()
         {
-            foreach (var module in ShellModuleCatalog.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e())
+            foreach (var module in ShellModuleCatalog.GetInstance().GetCatalog().GetModules())
             {
                 if (File.Exists(module.bqdWPV1udxt()))
                 {

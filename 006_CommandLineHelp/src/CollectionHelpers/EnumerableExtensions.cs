@@ -5,6 +5,6 @@ namespace CollectionHelpers
 {
     public static class EnumerableExtensions
     {
-        public static bool IsNullOrEmpty<T>(IEnumerable<T> items) => EmptySequenceCheck.N6WWoByFn1g(items);
+        public static bool IsNullOrEmpty<T>(IEnumerable<T> items) => EmptySequenceCheck.IsNullOrEmpty(items);
     }
 }

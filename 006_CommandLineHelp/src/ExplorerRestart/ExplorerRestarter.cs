@@ -7,7 +7,7 @@ namespace ExplorerRestart
         /// <summary>
         /// Restarts Explorer so it loads or drops the shell extension.
         /// </summary>
-        public static void T0AJwfQvNAU()
+        public static void RestartExplorer()
         {
             foreach (Process explorer in Process.GetProcessesByName("explorer"))
             {

@@ -16,6 +16,6 @@ namespace FileGroupingApp
         public List<string> GetIgnoredFiles() => IgnoredFiles;
         public List<string> GetDirectoryPaths() => DirectoryPaths;
         public List<string> GetNoExistPaths() => NoExistPaths;
-        public List<string> DEhtCUGG5F() => GetNoExistPaths();
+        public List<string> GetMissingPaths() => GetNoExistPaths();
     }
 }

@@ -48,16 +48,16 @@ namespace IconFileTypes
         /// </summary>
         public static void RefreshIconActionAfterEmptyWorkingSet(List<string> files)
         {
-            VxOJscF5b3r(files);
+            AddExtensionsOfFiles(files);
             ShellNotifier.RefreshAll();
         }
 
-        public static void VxOJscF5b3r(List<string> files)
+        public static void AddExtensionsOfFiles(List<string> files)
         {
             SetExtensions(GetExtensions().Concat(files.Select(file => Path.GetExtension(file).ToLowerInvariant())));
         }
 
-        public static void IXJJsATGXoN(bool add, string[] paths)
+        public static void AddOrRemoveExtensions(bool add, string[] paths)
         {
             var extensions = paths.Select(path => Path.GetExtension(path).ToLowerInvariant());
             SetExtensions(add ? GetExtensions().Concat(extensions) : GetExtensions().Except(extensions));
@@ -66,9 +66,9 @@ namespace IconFileTypes
         /// <summary>
         /// Every shell module file, for a repair of them all.
         /// </summary>
-        public static IEnumerable<string> VEqJsQfmKXm()
+        public static IEnumerable<string> GetAllModuleFiles()
         {
-            return ShellModuleCatalog.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e().Select(module => module.bqdWPV1udxt());
+            return ShellModuleCatalog.GetInstance().GetCatalog().GetModules().Select(module => module.bqdWPV1udxt());
         }
     }
 }

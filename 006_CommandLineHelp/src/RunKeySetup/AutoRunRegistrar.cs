@@ -8,7 +8,7 @@ namespace RunKeySetup
         /// <summary>
         /// Adds the program to, or takes it out of, the machine's Run key.
         /// </summary>
-        public static void rPlWuslQxAm(string exePath, bool enable)
+        public static void SetAutoRun(string exePath, bool enable)
         {
             using (RegistryKey run = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
             {

@@ -8,7 +8,7 @@ namespace SequenceChecks
         /// <summary>
         /// True for a null or empty sequence.
         /// </summary>
-        public static bool N6WWoByFn1g<T>(IEnumerable<T> items)
+        public static bool IsNullOrEmpty<T>(IEnumerable<T> items)
         {
             return items == null || !items.Any();
         }

@@ -41,7 +41,7 @@ namespace ShellIntegration
         {
             ProcessRelaunch.RestartHelper.Restart(null, true);
 
-            WindowsServiceControl.ServiceCommandRunner.IQSy6cKBDF();
+            WindowsServiceControl.ServiceCommandRunner.StopService();
 
             ApplyInstallOption(false, Localization.Messages.Q6ZWDgSF1v(5184), null);
 
@@ -52,11 +52,11 @@ namespace ShellIntegration
         {
             if (option)
             {
-                WindowsServiceControl.ServiceCommandRunner.OX9yBDStra();
+                WindowsServiceControl.ServiceCommandRunner.StartService();
             }
             else
             {
-                WindowsServiceControl.ServiceCommandRunner.IQSy6cKBDF();
+                WindowsServiceControl.ServiceCommandRunner.StopService();
             }
 
             return;
@@ -104,7 +104,7 @@ namespace ShellIntegration
 
             if (bVisible)
             {
-                RunKeySetup.AutoRunRegistrar.rPlWuslQxAm(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Localization.Messages.Q6ZWDgSF1v(5224)), options.AutoRun == 1);
+                RunKeySetup.AutoRunRegistrar.SetAutoRun(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Localization.Messages.Q6ZWDgSF1v(5224)), options.AutoRun == 1);
             }
 
             if (hasRegistry)
@@ -153,7 +153,7 @@ namespace ShellIntegration
                 LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5276) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), build));
                 foreach (var dllFile in build)
                 {
-                    ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(dllFile, true, true);
+                    ShellModuleRegistration.ShellModuleRegistrar.SetComRegistration(dllFile, true, true);
                 }
             }
 
@@ -163,13 +163,13 @@ namespace ShellIntegration
                 LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5300) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), unbuild));
                 foreach (var dllFile in unbuild)
                 {
-                    ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(dllFile, false, true);
+                    ShellModuleRegistration.ShellModuleRegistrar.SetComRegistration(dllFile, false, true);
                 }
             }
 
             Thread.Sleep(100);
 
-            ShellRefreshCalls.ShellRefresher.Vy0S3SkDB8();
+            ShellRefreshCalls.ShellRefresher.RefreshShell();
 
             return true;
         }
@@ -187,7 +187,7 @@ namespace ShellIntegration
             {
                 if (memberFilter.ToList()[0] == Localization.Messages.Q6ZWDgSF1v(5322))
                 {
-                    memberFilter = IconFileTypes.PathTypeChecker.VEqJsQfmKXm();
+                    memberFilter = IconFileTypes.PathTypeChecker.GetAllModuleFiles();
                 }
 
                 LoggingApp.Logger.LogSafely(Localization.Messages.Q6ZWDgSF1v(5328) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), memberFilter));
@@ -207,7 +207,7 @@ namespace ShellIntegration
 
                 if (changed)
                 {
-                    ShellRefreshCalls.ShellRefresher.Vy0S3SkDB8();
+                    ShellRefreshCalls.ShellRefresher.RefreshShell();
                 }
             }
 
@@ -229,24 +229,24 @@ namespace ShellIntegration
             {
                 bSetting = Bootstrap.Installer.ApplyAll(option);
 
-                foreach (var value in ShippedShellModules.ShellModuleCatalog.uU4WK5ZK2TI().LtWWR37o66i().bsmWWyuF39e())
+                foreach (var value in ShippedShellModules.ShellModuleCatalog.GetInstance().GetCatalog().GetModules())
                 {
                     // When removing, the flag stays false for every item. When installing, each
                     // item is enabled only if its own check also passes.
                     var bLayoutOption = option;
                     if (bLayoutOption)
                     {
-                        bLayoutOption &= value.LwNWPMxCxlB();
+                        bLayoutOption &= value.IsFilePresent();
                     }
 
-                    ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(value.bqdWPV1udxt(), bLayoutOption, bLayoutOption);
+                    ShellModuleRegistration.ShellModuleRegistrar.SetComRegistration(value.bqdWPV1udxt(), bLayoutOption, bLayoutOption);
                 }
 
                 if (bSetting)
                 {
                     LoggingApp.Logger.LogSafely((option ? Localization.Messages.Q6ZWDgSF1v(5420) : Localization.Messages.Q6ZWDgSF1v(5408)) + Localization.Messages.Q6ZWDgSF1v(5432));
 
-                    ExplorerRestart.ExplorerRestarter.T0AJwfQvNAU();
+                    ExplorerRestart.ExplorerRestarter.RestartExplorer();
                 }
 
                 // The service follows the install state in both directions.
@@ -257,7 +257,7 @@ namespace ShellIntegration
                 // An empty filter or one containing the sentinel from message 5460 applies the
                 // whole baseline. Otherwise each entry must be an integer from 1 to 3, which is
                 // cast straight to ItemType.
-                if (SequenceChecks.EmptySequenceCheck.N6WWoByFn1g<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
+                if (SequenceChecks.EmptySequenceCheck.IsNullOrEmpty<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
                 {
                     bSetting = Bootstrap.Installer.ApplyBaseline(option);
                     resultBuilder.AppendLine(Localization.Messages.Q6ZWDgSF1v(5468) + (option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5482)) + (bSetting ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
@@ -303,7 +303,7 @@ namespace ShellIntegration
             {
                 // Same shape as the menu branch, but entries range from 1 to 15 and cast to
                 // ScopeKind. This matches the upper bound ProcessPaths accepts for Overlay.
-                if (SequenceChecks.EmptySequenceCheck.N6WWoByFn1g<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
+                if (SequenceChecks.EmptySequenceCheck.IsNullOrEmpty<string>(memberFilter) || memberFilter.Contains(Localization.Messages.Q6ZWDgSF1v(5460)))
                 {
                     bSetting = Bootstrap.Installer.ApplyCore(option);
                     resultBuilder.AppendLine(Localization.Messages.Q6ZWDgSF1v(5618) + (option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5482)) + (bSetting ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
@@ -335,7 +335,7 @@ namespace ShellIntegration
                 {
                     LoggingApp.Logger.LogSafely(option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5682));
 
-                    ExplorerRestart.ExplorerRestarter.T0AJwfQvNAU();
+                    ExplorerRestart.ExplorerRestarter.RestartExplorer();
                 }
             }
             else if (ContextMenuHandler.CommandMatcher.IsRepairCommand(memberName))
@@ -357,7 +357,7 @@ namespace ShellIntegration
                     ReportingApp.Reporter.AddError(Localization.Messages.Q6ZWDgSF1v(5736) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), leftText));
                 }
 
-                var noneText = foundText.DEhtCUGG5F();
+                var noneText = foundText.GetMissingPaths();
                 if (noneText.Count > 0)
                 {
                     ReportingApp.Reporter.AddError(Localization.Messages.Q6ZWDgSF1v(5758) + string.Join(Localization.Messages.Q6ZWDgSF1v(5294), noneText));
@@ -371,7 +371,7 @@ namespace ShellIntegration
                     if (foundData.Count > 0)
                     {
                         LoggingApp.Logger.AppendToLogFile(Localization.Messages.Q6ZWDgSF1v(5800) + string.Join("", foundData));
-                        IconFileTypes.PathTypeChecker.VxOJscF5b3r(foundData);
+                        IconFileTypes.PathTypeChecker.AddExtensionsOfFiles(foundData);
                     }
                 }
                 else
@@ -380,7 +380,7 @@ namespace ShellIntegration
                     if (foundData.Count > 0)
                     {
                         LoggingApp.Logger.AppendToLogFile(Localization.Messages.Q6ZWDgSF1v(5814) + string.Join("", foundData));
-                        IconFileTypes.PathTypeChecker.IXJJsATGXoN(option, foundData.ToArray());
+                        IconFileTypes.PathTypeChecker.AddOrRemoveExtensions(option, foundData.ToArray());
                     }
                 }
             }
@@ -390,7 +390,7 @@ namespace ShellIntegration
                 // stop the others.
                 foreach (var text in memberFilter)
                 {
-                    bool success = ShellModuleRegistration.ShellModuleRegistrar.eJ1JV5x2xmu(text, option, true);
+                    bool success = ShellModuleRegistration.ShellModuleRegistrar.SetComRegistration(text, option, true);
                     resultBuilder.AppendLine((option ? Localization.Messages.Q6ZWDgSF1v(5216) : Localization.Messages.Q6ZWDgSF1v(5828)) + text + Localization.Messages.Q6ZWDgSF1v(5848) + (success ? Localization.Messages.Q6ZWDgSF1v(5498) : Localization.Messages.Q6ZWDgSF1v(5490)));
                 }
             }
@@ -440,7 +440,7 @@ namespace ShellIntegration
             var bSetting = false;
             // An empty path list is reported and returns false before anything is logged or
             // applied.
-            if (SequenceChecks.EmptySequenceCheck.N6WWoByFn1g<string>(options.Paths))
+            if (SequenceChecks.EmptySequenceCheck.IsNullOrEmpty<string>(options.Paths))
             {
                 ReportingApp.Reporter.AddError(Localization.Messages.Q6ZWDgSF1v(5884));
                 return false;
@@ -485,7 +485,7 @@ namespace ShellIntegration
         private static bool DeleteOverlayEntry(CyneBex.Cmd.CyneBexOption options)
         {
             string deleteName = options.DeleteOverlay;
-            using (RegistryKey existingCommands = RegistryBitnessViews.RegistryHiveOpener.VUaWdIwKiUk(RegistryScopes.RegistryScope.LocalMachine))
+            using (RegistryKey existingCommands = RegistryBitnessViews.RegistryHiveOpener.OpenNativeBaseKey(RegistryScopes.RegistryScope.LocalMachine))
             using (RegistryKey command = existingCommands.OpenSubKey(path, RegistryKeyPermissionCheck.ReadWriteSubTree, System.Security.AccessControl.RegistryRights.EnumerateSubKeys | System.Security.AccessControl.RegistryRights.Delete))
             {
                 // DeleteSubKeyTree(string) throws if the subkey does not exist, so a name that is

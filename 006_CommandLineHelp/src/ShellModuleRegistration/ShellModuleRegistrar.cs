@@ -11,7 +11,7 @@ namespace ShellModuleRegistration
     /// </summary>
     public class ShellModuleRegistrar
     {
-        public static bool eJ1JV5x2xmu(string file, bool register, bool codeBase)
+        public static bool SetComRegistration(string file, bool register, bool codeBase)
         {
             try
             {
@@ -31,7 +31,7 @@ namespace ShellModuleRegistration
         /// </summary>
         public static bool xXFJVDQ5lve(string file)
         {
-            return File.Exists(file) && eJ1JV5x2xmu(file, true, true);
+            return File.Exists(file) && SetComRegistration(file, true, true);
         }
     }
 }

@@ -4,6 +4,6 @@ namespace ShellRefreshCalls
 {
     public class ShellRefresher
     {
-        public static void Vy0S3SkDB8() => ShellNotifier.RefreshAll();
+        public static void RefreshShell() => ShellNotifier.RefreshAll();
     }
 }

@@ -11,11 +11,11 @@ namespace ShippedShellModules
     {
         private static readonly ShellModuleCatalog instance = new ShellModuleCatalog();
 
-        public static ShellModuleCatalog uU4WK5ZK2TI() => instance;
+        public static ShellModuleCatalog GetInstance() => instance;
 
-        public ShellModuleCatalog LtWWR37o66i() => this;
+        public ShellModuleCatalog GetCatalog() => this;
 
-        public IEnumerable<Module> bsmWWyuF39e()
+        public IEnumerable<Module> GetModules()
         {
             yield return new Module(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shell.dll"));
         }
@@ -34,7 +34,7 @@ namespace ShippedShellModules
             /// <summary>
             /// A module can be registered only when its file is there.
             /// </summary>
-            public bool LwNWPMxCxlB() => File.Exists(file);
+            public bool IsFilePresent() => File.Exists(file);
         }
     }
 }

@@ -19,8 +19,8 @@ namespace WindowsServiceControl
             Process.Start(info)?.WaitForExit(10000);
         }
 
-        public static void OX9yBDStra() => RunServiceCommand("start");
+        public static void StartService() => RunServiceCommand("start");
 
-        public static void IQSy6cKBDF() => RunServiceCommand("stop");
+        public static void StopService() => RunServiceCommand("stop");
     }
 }

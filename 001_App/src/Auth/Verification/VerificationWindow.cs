@@ -29,7 +29,7 @@ namespace Auth.Verification
                 var codeInputWindow = new CodeInputUI.CodeInputWindow();
                 // Any result other than true, including null from a closed dialog, closes this
                 // window.
-                if (WindowManagement.WindowManager.n3wVDN5CaM(codeInputWindow)==true)
+                if (WindowManagement.WindowManager.ShowModal(codeInputWindow)==true)
                 {
                     viewModel.SetPassword(codeInputWindow.Code);
                 }

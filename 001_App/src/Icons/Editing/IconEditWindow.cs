@@ -96,7 +96,7 @@ namespace Icons.Editing
             if (!string.IsNullOrEmpty(errorMessage))
             {
 
-                Dialogs2.MessageBoxHelper.G7xGaAdQZpL(errorMessage);
+                Dialogs2.MessageBoxHelper.ShowWarningMessage(errorMessage);
                 return;
             }
 

@@ -10,6 +10,6 @@ namespace CyneBex.Common.Models
 
 		public string Title { get; set; }
 
-		public string B2uNyBk9kaP() => Values;
+		public string GetValues() => Values;
 	}
 }
