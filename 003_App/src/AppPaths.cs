@@ -12,8 +12,6 @@ public static class AppPaths
 
 	public static string CachesPathName => SettingsStore.CacheFolder();
 
-	public static string gsqPQCOoDs => CachesPathName;
-
 	public static string ExecutablePath => AppDomain.CurrentDomain.BaseDirectory;
 
 	public static string LocalAppFolder => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), LookupStrings.Get(46322));

@@ -284,7 +284,7 @@ namespace zr3ZjXTUhMG6UaR0MoJ
         internal unsafe void MergeMenu(MenuMergeInfo* menu)
         {
             viewMenu = new OwnerDrawMenuHost(this, null);
-            viewMenu.MeasureMenuLayout(menu->Menu, (int)menu->htSinQQLPi, (int)menu->IdCmdFirst, (int)menu->mjoiprcMxt, 0);
+            viewMenu.MeasureMenuLayout(menu->Menu, (int)menu->IndexMenu, (int)menu->IdCmdFirst, (int)menu->IdCmdLast, 0);
         }
 
         /// <summary>

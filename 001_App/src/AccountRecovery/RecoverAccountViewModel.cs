@@ -255,7 +255,7 @@ namespace AccountRecovery
             {
                 PasswordRequests.ResetPasswordRequest resetRequest = new PasswordRequests.ResetPasswordRequest();
                 ((UserRequestContracts.IUserRequest)resetRequest).BkyIgNxTLt(this.userId);
-                resetRequest.fCJLMFqnEQ(this.PassWord);
+                resetRequest.SetPassword(this.PassWord);
                 error = (await AsyncApiCalls.ApiClient.PostAsync(ResourceStrings.StringTable.dlkG5CVw4QA(42804), (object)resetRequest)).GetErrorMessage();
             }
 

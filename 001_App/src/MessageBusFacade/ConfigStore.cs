@@ -15,7 +15,5 @@ namespace MessageBusFacade
         public static bool SetValue(string name, string value) => Publish(name, value);
 
         public static bool Save(string name, string value) => Publish(name, value);
-
-        public static bool zmlUGCxQTM(string name, string value) => Publish(name, value);
     }
 }

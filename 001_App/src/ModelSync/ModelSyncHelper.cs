@@ -29,7 +29,7 @@ namespace ModelSync
         public static async void SyncModelAsync(SettingsModel currentModel)
         {
             await ContextMenuRegistrar.ApplyMenuOptionsAsync(new bool?(currentModel.GetRightMenu()), new bool?(currentModel.IsMyComputerEnabled()), new bool?(currentModel.IsLeftNavigationEnabled()), new bool?(currentModel.IsAutoRun()), null);
-            string str1 = ShortcutCommands.CommandRegistry.qRadaXaJfi(currentModel.GetConfigColors());
+            string str1 = ShortcutCommands.CommandRegistry.RegisterGlobalHotKey(currentModel.GetConfigColors());
             ModelSnapshot str = currentModel.GetSelectedLanguage();
             ThemeLoader.LoadThemeFile(str.GetResourceName(), str.GetTitle());
             StringBuilder stringBuilder = new StringBuilder();
@@ -48,7 +48,7 @@ namespace ModelSync
         {
             ModelSyncHelper.UpdateThemeIfChanged(configModel, currentModel);
             ModelSyncHelper.UpdateFallbackThemeIfChanged(configModel, currentModel);
-            string message1 = CommandRegistry.qRadaXaJfi(currentModel.GetConfigColors());
+            string message1 = CommandRegistry.RegisterGlobalHotKey(currentModel.GetConfigColors());
             if (!string.IsNullOrEmpty(message1))
                 MessageBoxHelper.ShowError(message1);
             bool? wallpaper = new bool?();
@@ -131,6 +131,6 @@ namespace ModelSync
             AppRestarter.RestartExplorer();
         }
 
-        internal static void ShowNotice() => MessageBusFacade.ConfigStore.zmlUGCxQTM(StringTable.dlkG5CVw4QA(14476), "");
+        internal static void ShowNotice() => MessageBusFacade.ConfigStore.Publish(StringTable.dlkG5CVw4QA(14476), "");
     }
 }

@@ -21,8 +21,6 @@ namespace PasswordRequests
 
         public void SetOldPassword(string value) => oldPassword = value;
 
-        public void fCJLMFqnEQ(string value) => SetPassword(value);
-
         void IUserRequest.OnInit(CurrentUserInfo info) => userId = info?.UserId;
 
         void IUserRequest.BkyIgNxTLt(string id) => userId = id;

@@ -78,8 +78,6 @@ namespace ShortcutCommands
         }
 
         public static string OnWindowRenderFinish(IntPtr hwnd) => RegisterTrayClickAction(hwnd);
-
-        public static string qRadaXaJfi(IEnumerable<HotKeyItem> appConfigColors) => RegisterGlobalHotKey(appConfigColors);
         /// <summary>
         /// Registered hotkeys are cleared first so a changed configuration does not leave stale
         /// bindings. This assumes the service was already created and is a HotkeyService.

@@ -168,8 +168,8 @@ namespace ControlHost
 
                     item->Menu = this.menuHandle;
                     item->IdCmdFirst = (uint)DefaultCursorId;
-                    item->mjoiprcMxt = 32767;
-                    item->htSinQQLPi = 0;
+                    item->IdCmdLast = 32767;
+                    item->IndexMenu = 0;
 
                     // The host fills the menu through the item descriptor built above, which
                     // carries the new menu handle, DefaultCursorId and the value 32767.

@@ -11,9 +11,9 @@ namespace MenuMergeStructs
     internal struct MenuMergeInfo
     {
         internal IntPtr Menu;
-        internal uint htSinQQLPi;
+        internal uint IndexMenu;
         internal uint IdCmdFirst;
-        internal uint mjoiprcMxt;
+        internal uint IdCmdLast;
         internal IntPtr IdMap;
     }
 }

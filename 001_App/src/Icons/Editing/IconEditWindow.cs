@@ -60,7 +60,7 @@ namespace Icons.Editing
         {
             // Every save goes to the same file name and FileMode.Create truncates it, so a later
             // extraction overwrites the earlier one.
-            string filePath = System.IO.Path.Combine(AppPaths.gsqPQCOoDs, ResourceStrings.StringTable.dlkG5CVw4QA(7024));
+            string filePath = System.IO.Path.Combine(AppPaths.CachesPathName, ResourceStrings.StringTable.dlkG5CVw4QA(7024));
             using System.IO.FileStream fileStream = new(filePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
             icon.Save(fileStream);
             return filePath;
