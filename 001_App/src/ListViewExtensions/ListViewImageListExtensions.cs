@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using App.Imaging2;
 
@@ -73,7 +72,7 @@ namespace ListViewExtensions
 				finally
 				{
 					icon.Dispose();
-					DestroyIcon(intPtr);
+					CursorInterop.CursorHandle.DestroyIcon(intPtr);
 				}
 			}
 			// The kind values match the list view's own image list numbering, so the same enum
@@ -103,10 +102,6 @@ namespace ListViewExtensions
 				}
 			}
 		}
-
-		[DllImport("user32.dll", SetLastError = true)]
-		[return: MarshalAs(UnmanagedType.Bool)]
-		private static extern bool DestroyIcon(IntPtr hIcon);
 
 		/// <summary>
 		/// The ListViewImageListKind enum describes the type of <see cref="T:System.Windows.Forms.ImageList" /> contained within
