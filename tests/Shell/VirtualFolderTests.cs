@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using AlphabetGrouping;
 using ColumnModel;
+using ComStreams;
 using ComVariantInterop;
 using CyneBex.Common;
 using FileExplorer.Nodes;
@@ -181,6 +182,21 @@ namespace Tests.Shell
             Assert.True(groups.CompareColumns(0, 1) < 0);
             Assert.True(groups.CompareColumns(1, 2) < 0);
             Assert.True(groups.CompareColumns(27, 2) > 0);
+        }
+
+        [Fact]
+        public unsafe void DraggedFileStreamSeeksBackAndReportsAFailedSeek()
+        {
+            var adapter = new StreamAdapter(new MemoryStream(new byte[] { 1, 2, 3, 4 }));
+            var buffer = new byte[1];
+            adapter.ReadChunk(buffer, 0, 1);
+            adapter.ReadChunk(buffer, 0, 1);
+
+            Assert.Equal(0, adapter.Seek(-2, 1, null));
+            adapter.ReadChunk(buffer, 0, 1);
+            Assert.Equal(1, buffer[0]);
+            // Past the start the stream refuses the position.
+            Assert.True(adapter.Seek(-5, 1, null) < 0);
         }
 
         [Fact]

@@ -126,9 +126,8 @@ internal class StreamAdapter : IDisposable, IComStream
           }
           break;
         case 1:
-          // Only forward moves are applied from the current position. A zero or negative offset
-          // leaves the position unchanged but still returns success.
-          if (offset > 0)
+          // A zero offset leaves the position unchanged; a negative one moves back.
+          if (offset != 0)
           {
             stream.Position = position + offset;
             position += offset;
@@ -153,8 +152,8 @@ internal class StreamAdapter : IDisposable, IComStream
     {
     }
     // Any exception from setting Position, such as on a non-seekable stream, is turned into a
-    // return of 1.
-    return 1;
+    // failure code, 0x80004005 (E_FAIL).
+    return -2147467259;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
