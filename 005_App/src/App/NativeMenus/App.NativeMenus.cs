@@ -247,9 +247,8 @@ public class NativeMenuItem
 		structure.Size = (uint)Marshal.SizeOf(structure);
 		structure.Mask = 256u;
 		NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
-		// The mask 256 asks only for the type bits. In this class, type bit 0x100 means
-		// right-justified.
-		return (structure.Type & 0x100) != 0;
+		// The mask 256 asks only for the type bits. Type bit 0x4000 means right-justified.
+		return (structure.Type & 0x4000) != 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -264,12 +263,12 @@ public class NativeMenuItem
 			NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
 			if (rightJustified)
 			{
-				structure.Type |= 256u;
+				structure.Type |= 16384u;
 			}
 			else
 			{
-				// 0xFFFFFEFF is every bit except 0x100, so only the right-justify flag is cleared.
-				structure.Type &= 0xFFFFFEFFu;
+				// 0xFFFFBFFF is every bit except 0x4000, so only the right-justify flag is cleared.
+				structure.Type &= 0xFFFFBFFFu;
 			}
 			RightJustified = rightJustified;
 			NativeMethods.SetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
@@ -331,8 +330,7 @@ public class NativeMenuItem
 			structure.Size = (uint)Marshal.SizeOf(structure);
 			structure.Mask = 1u;
 			NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
-			// State bit 8 is the checked flag. Checked and GetDefaultItem both read and write this
-			// same bit.
+			// State bit 8 is the checked flag.
 			return (structure.State & 8) != 0;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -371,13 +369,8 @@ public class NativeMenuItem
 		// 257 is 256 + 1, so both type and state are fetched in one call.
 		structure.Mask = 257u;
 		NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
-		// The item is reported as default only when type bit 0x200 is set and state bit 8 is also
-		// set. State bit 8 alone means checked.
-		if ((structure.Type & 0x200) != 0)
-		{
-			return (structure.State & 8) != 0;
-		}
-		return false;
+		// State bit 0x1000 is the default flag.
+		return (structure.State & 0x1000) != 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -392,15 +385,11 @@ public class NativeMenuItem
 			NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
 			if (defaultItem)
 			{
-				// Setting the default also sets bit 8, which Checked reads. Clearing the default
-				// clears it too, which unchecks the item.
-				structure.State |= 8u;
-				structure.Type |= 512u;
+				structure.State |= 4096u;
 			}
 			else
 			{
-				structure.State &= 0xFFFFFFF7;
-				structure.Type &= 0xFFFFFDFF;
+				structure.State &= 0xFFFFEFFFu;
 			}
 			DefaultItem = defaultItem;
 			NativeMethods.SetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
@@ -419,9 +408,9 @@ public class NativeMenuItem
 		structure.Size = (uint)Marshal.SizeOf(structure);
 		structure.Mask = 256u;
 		NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
-		// Type bit 0x40 is the radio flag. Only the type mask is requested, so state is not read
+		// Type bit 0x200 is the radio flag. Only the type mask is requested, so state is not read
 		// here.
-		return (structure.Type & 0x40) != 0;
+		return (structure.Type & 0x200) != 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -436,11 +425,11 @@ public class NativeMenuItem
 			NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
 			if (radioChecked)
 			{
-				structure.Type |= 64u;
+				structure.Type |= 512u;
 			}
 			else
 			{
-				structure.Type &= 0xFFFFFFBFu;
+				structure.Type &= 0xFFFFFDFFu;
 			}
 			RadioChecked = radioChecked;
 			NativeMethods.SetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
@@ -498,8 +487,8 @@ public class NativeMenuItem
 		structure.Size = (uint)Marshal.SizeOf(structure);
 		structure.Mask = 1u;
 		NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
-		// State bit 0x1000 is the highlight flag.
-		return (structure.State & 0x1000) != 0;
+		// State bit 0x80 is the highlight flag.
+		return (structure.State & 0x80) != 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -514,11 +503,11 @@ public class NativeMenuItem
 			NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
 			if (highlighted)
 			{
-				structure.State |= 4096u;
+				structure.State |= 128u;
 			}
 			else
 			{
-				structure.State &= 0xFFFFEFFFu;
+				structure.State &= 0xFFFFFF7Fu;
 			}
 			HighlightedCache = highlighted;
 			NativeMethods.SetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
@@ -546,8 +535,8 @@ public class NativeMenuItem
 		structure.Size = (uint)Marshal.SizeOf(structure);
 		structure.Mask = 256u;
 		NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
-		// Type bit 0x800 is the owner-drawn flag.
-		return (structure.Type & 0x800) != 0;
+		// Type bit 0x100 is the owner-drawn flag.
+		return (structure.Type & 0x100) != 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -562,11 +551,11 @@ public class NativeMenuItem
 			NativeMethods.GetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
 			if (ownerDrawn)
 			{
-				structure.Type |= 2048u;
+				structure.Type |= 256u;
 			}
 			else
 			{
-				structure.Type &= 0xFFFFF7FFu;
+				structure.Type &= 0xFFFFFEFFu;
 			}
 			OwnerDrawn = ownerDrawn;
 			NativeMethods.SetMenuItemInfo(OwnerMenu.Handle, (uint)ItemId, 0, ref structure);
