@@ -29,6 +29,8 @@ namespace HandleTable
             NextId++;
         }
 
+        internal void RemoveEntry(int id) => items.Remove(id);
+
         internal NativeMenuItem FindEntry(int id)
         {
             NativeMenuItem item;

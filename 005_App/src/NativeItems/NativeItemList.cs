@@ -113,6 +113,7 @@ namespace NativeItems
                 // The submenu handle is read before removal, because RemoveMenu detaches it
                 // without destroying it.
                 IntPtr menuItemHandle = NativeMethods.GetSubMenu(Handle, index);
+                ItemInfo.RemoveEntry(NativeMethods.GetMenuItemID(Handle, index));
                 // 1024 removes by position.
                 NativeMethods.RemoveMenu(Handle, index, 1024);
                 if (menuItemHandle != IntPtr.Zero)
@@ -178,6 +179,7 @@ namespace NativeItems
             for (int index = GetCount() - 1; index >= 0; index--)
             {
                 IntPtr menuItemHandle = NativeMethods.GetSubMenu(Handle, index);
+                ItemInfo.RemoveEntry(NativeMethods.GetMenuItemID(Handle, index));
                 NativeMethods.RemoveMenu(Handle, index, 1024);
                 if (menuItemHandle != IntPtr.Zero)
                 {
