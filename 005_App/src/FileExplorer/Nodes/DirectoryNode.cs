@@ -506,14 +506,15 @@ namespace FileExplorer.Nodes
 						// is outside the try blocks, so it ends the whole drop.
 						if ((File.GetAttributes(source) & FileAttributes.Directory) != 0)
 						{
-							// Copy errors are swallowed. The effect below is still reported for
-							// this item as if it had succeeded.
+							// A failed copy turns the drop into a copy, so the drag source keeps
+							// its originals.
 							try
 							{
 								CopyDirectory(source, text);
 							}
 							catch
 							{
+								args.Effect = DragDropEffects.Copy;
 							}
 						}
 						else
@@ -524,6 +525,7 @@ namespace FileExplorer.Nodes
 							}
 							catch
 							{
+								args.Effect = DragDropEffects.Copy;
 							}
 						}
 						args.Data.SetPerformedEffect(args.Effect);
