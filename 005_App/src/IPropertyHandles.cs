@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 
 /// <summary>
-/// This shares its GUID with IPropertyReader, but declares different slot signatures.
+/// This shares its GUID with IPropertyReader; its first slot hands the text back as a raw pointer.
 /// </summary>
 [ComImport]
 [Guid("00021500-0000-0000-C000-000000000046")]
@@ -16,5 +16,5 @@ public interface IPropertyHandles
     [PreserveSig]
     void GetPropertyHandle(int p0, out nint p1);
     [PreserveSig]
-    void SetPropertyHandle(nint p0);
+    void SetPropertyHandle(out int p0);
 }

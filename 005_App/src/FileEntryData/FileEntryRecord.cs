@@ -11,11 +11,7 @@ namespace FileEntryData
         public uint Size;
         public uint Flags;
         public uint Attributes;
-        /// <summary>
-        /// ByValTStr sizes a 100-character inline field even though the managed type is a single
-        /// char.
-        /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 100)]
-        public char FileName;
+        public string FileName;
     }
 }

@@ -115,7 +115,7 @@ namespace ShellExtensionCore {
 			StoreTargetInfo(b, c, d);
 			// A non-zero high word means the field holds a string pointer rather than a small
 			// numeric value.
-			if (!b && Macros.HighWord(c.Menu.ToInt32()) != 0) {
+			if (!b && (c.Menu.ToInt64() >> 16) != 0) {
 				string b0 = Marshal.PtrToStringAnsi(c.Menu);
 				this.WriteLine(String.Format(
 					"Determined target info from std OBJECT_INFO structure, helpFile={0}",
@@ -123,7 +123,7 @@ namespace ShellExtensionCore {
 				if (!HelperInstance.ClickByName(b0)) {
 					Marshal.ThrowExceptionForHR(E_FAIL);
 				}
-			} else if (b && Macros.HighWord(((IntPtr)d.Context).ToInt32()) != 0) {
+			} else if (b && (((IntPtr)d.Context).ToInt64() >> 16) != 0) {
 				string b0 = Marshal.PtrToStringAnsi(c.Menu);
 				this.WriteLine(String.Format(
 					"Determined target info from std OBJECT_INFO structure, helpFile={0}", b0));

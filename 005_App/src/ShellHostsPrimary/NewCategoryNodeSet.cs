@@ -145,9 +145,10 @@ namespace ShellItems
             int height = item.GetHeight();
 
             // The current handle is square using the height, and the large handle is square using
-            // the width. With width 48 and height 16 this gives a 16x16 and a 48x48 icon.
-            item.SetCurrentHandle(ResizeIcon(icon, new Size(height, height)).Handle);
-            item.SetPreviousHandle(ResizeIcon(icon, new Size(width, width)).Handle);
+            // the width. With width 48 and height 16 this gives a 16x16 and a 48x48 icon. The shell
+            // owns the handles, so they are made by GetHicon and no Icon frees them.
+            item.SetCurrentHandle(ResizeIcon(icon, new Size(height, height)).ToBitmap().GetHicon());
+            item.SetPreviousHandle(ResizeIcon(icon, new Size(width, width)).ToBitmap().GetHicon());
         }
 
         /// <summary>
