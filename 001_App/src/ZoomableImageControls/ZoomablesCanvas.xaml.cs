@@ -271,6 +271,7 @@ namespace ZoomableImageControls
             e.Handled = true;
             // The scaled copy is rebuilt on every zoom step, because cropping reads pixels from it
             // at the current scale.
+            scaledBitmap?.Dispose();
             scaledBitmap = ScaleBitmap(sourceBitmap, zoomableCanvas.Scale);
             innerCanvas.CommitClip();
         }
@@ -296,16 +297,16 @@ namespace ZoomableImageControls
             backImage.Source = sourceBitmap.ToBitmapSource();
             int width = sourceBitmap.Width;
             int height = sourceBitmap.Height;
-            // The smaller ratio fits the whole image inside the control. Width and Height are the
-            // set sizes, so if they are left unset they are NaN and the scale is NaN too.
-            double scale = Math.Min(Width / (double)width, Height / (double)height);
+            // The smaller ratio fits the whole image inside the control at its laid-out size.
+            double scale = Math.Min(ActualWidth / (double)width, ActualHeight / (double)height);
             // A negative offset centres the image when it is smaller than the control along that
             // axis. For example, an image 800 wide scaled to 600 in a control 1000 wide gives
             // (600-1000)/2 = -200.
-            var offset = new Point((width * scale - Width) / 2.0, (height * scale - Height) / 2.0);
+            var offset = new Point((width * scale - ActualWidth) / 2.0, (height * scale - ActualHeight) / 2.0);
             zoomableCanvas.Scale = scale;
             zoomableCanvas.Offset = offset;
             // This must follow the scale change so that crops match what is displayed.
+            scaledBitmap?.Dispose();
             scaledBitmap = ScaleBitmap(sourceBitmap, zoomableCanvas.Scale);
         }
 
@@ -345,8 +346,8 @@ namespace ZoomableImageControls
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Bitmap CropScaledBitmap(Rect selection)
         {
-            // A zero-width selection is rejected here, but a zero height is not.
-            if (selection.Width == 0 || scaledBitmap == null)
+            // A selection under one pixel on either side would crop to an empty bitmap.
+            if (selection.Width < 1 || selection.Height < 1 || scaledBitmap == null)
             {
                 return null;
             }
