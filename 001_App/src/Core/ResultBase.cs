@@ -8,5 +8,10 @@ namespace Core
     /// </summary>
     public class ResultBase
     {
+        public bool IsSuccess { get; set; }
+
+        public string Code { get; set; }
+
+        public string Message { get; set; }
     }
 }

@@ -158,8 +158,8 @@ namespace ProxyGeneration
         private void EmitMethodBody(MethodBuilder methodBuilder, MethodInfo method)
         {
             string name = method.Name;
-            // The method name can be replaced by a LookupAttribute value; when several
-            // ControllerBase methods carry one, the last one found wins.
+            // A ControllerBase method whose LookupAttribute names the interface method takes its
+            // place.
             MethodInfo[] methods = typeof(ControllerBase).GetMethods();
             foreach (MethodInfo methodInfo in methods)
             {
@@ -167,9 +167,9 @@ namespace ProxyGeneration
                 if (customAttributes != null && customAttributes.Length != 0)
                 {
                     LookupAttribute attribute = customAttributes[0] as LookupAttribute;
-                    if (attribute != null)
+                    if (attribute != null && attribute.GetLookupName() == method.Name)
                     {
-                        name = attribute.GetLookupName();
+                        name = methodInfo.Name;
                     }
                 }
             }

@@ -7,6 +7,7 @@ namespace Results
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result(T value)
         {
+            IsSuccess = true;
             Value = value;
         }
     }

@@ -15,8 +15,8 @@ namespace Results
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static implicit operator Result<T>(T value)
         {
-            // Lets a plain T be returned where Result<T> is expected; the flag, code and message
-            // are discarded.
+            // Lets a plain T be returned where Result<T> is expected, as a success with no code or
+            // message.
             return new Result<T>(value);
         }
         /// <summary>
@@ -33,7 +33,9 @@ namespace Results
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Result(bool isSuccess, string code, string message, T value)
         {
-            // Only the value is kept; isSuccess, code and message are not stored.
+            IsSuccess = isSuccess;
+            Code = code;
+            Message = message;
             Value = value;
         }
         /// <summary>

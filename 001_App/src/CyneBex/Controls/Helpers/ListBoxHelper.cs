@@ -57,7 +57,7 @@ namespace CyneBex.Controls.Helpers
             return (int)obj.GetValue(NestingLevelProperty);
         }
 
-        public static void SetNestingValue(DependencyObject obj, Brush value)
+        public static void SetNestingValue(DependencyObject obj, int value)
         {
             obj.SetValue(NestingLevelProperty, value);
         }
