@@ -164,9 +164,16 @@ namespace FileDownloads
             }
             catch (AggregateException ex)
             {
-                // Only AggregateExceptions are caught, and only cancellation inside them is
-                // swallowed; any other inner exception is rethrown.
+                // Only cancellation inside an AggregateException is swallowed; any other inner
+                // exception is rethrown.
                 ex.Handle(e => e is OperationCanceledException);
+            }
+            catch (Exception ex) when (ex is WebException || ex is IOException)
+            {
+                // An awaited failure arrives unwrapped; a failed request or read stops the
+                // download here, and the offset reached is kept for resuming.
+                Console.WriteLine(string.Format("Failed at {0} bytes: {1}", (object)this.startingPosition, ex.Message));
+                response?.Close();
             }
             finally
             {
