@@ -63,7 +63,7 @@ namespace Functional.Maybe
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Option<T> ToOption<T>(this T value)
         {
-            return OptionOps.From<T>(value);
+            return OptionOps.FromNullable<T>(value);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static Option<TResult> Bind<T, TResult>(this Option<T> option, Func<T, Option<TResult>> binder)
